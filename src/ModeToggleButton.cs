@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class ModeToggleButton : MonoBehaviour
+{
+	public UIToggle toggle;
+
+	void Update()
+	{
+		toggle.value = GameData.isButtonMode;
+	}
+
+	void OnClick()
+	{
+		if (!GameData.isInGuideScene)//不在新手引导界面
+		{
+			GameData.isButtonMode = GameData.isButtonMode ? false : true;
+			CommonUtil.SetDataBool("isButtonMode", GameData.isButtonMode);
+		}
+	}
+}

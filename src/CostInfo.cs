@@ -105,7 +105,7 @@ public class CostInfo {
                 else {
 				// The dialog reads the missing amount. For example, a value of 300 against 120
 				// gold on hand gives 180.
-				UI.GoldDeficiencyDialog.ShortGold = value - GameData.goldCount;
+				UI.GoldDeficiencyByMoneyDialog.ShortDiamond = value - GameData.goldCount;
                     DialogRootController.instance.ShowDialog(DialogType.GoldDeficiencyByMoney);
                 }
                 break;

@@ -601,7 +601,7 @@ public class GameData
             }
             allStarCount += seasonDatas[i].starCount;
         }
-        seasonShowIndex = UserAllInfo.allInfo.seasonShowIndex;
+        seasonShowIndex = CommonUtil.GetDataInt("SeasonShowIndex", UserAllInfo.allInfo.seasonShowIndex);
     }
 
     /// <summary>

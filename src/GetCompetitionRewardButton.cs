@@ -24,7 +24,7 @@ public class GetCompetitionRewardButton : MonoBehaviour
 		{
 			return;
 		}
-		_data.isGetReward = CommonUtil.GetDataBool("Comp" + _data.actId + "Reward");
+		_data.isGetReward = CommonUtil.GetDataBool("Comp" + _data.actId + "Reward", false);
 		if (_data.isGetReward)
 		{
 			giftIcon.SetActive(false);

@@ -99,13 +99,13 @@ public class TurnTableTest : MonoBehaviour
         }
 
 
-        // Lights slots 0 to ran-1 in turn and leaves the last one on. For example, ran = 3 stops
-        // on slot 2, and ran = 0 lights nothing.
-        for (int i = 0; i < ran; i++)
+        // Lights slots 0 to ran in turn and leaves slot ran on. For example, ran = 3 stops on
+        // slot 3, and ran = 0 lights slot 0.
+        for (int i = 0; i <= ran; i++)
         {
             spriteList[i].SetActive(true);
             yield return new WaitForSeconds(0.5f);
-            if (i != ran - 1)
+            if (i != ran)
             {
                 spriteList[i].SetActive(false);
             }

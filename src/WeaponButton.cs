@@ -18,10 +18,7 @@ public class WeaponButton : MonoBehaviour
 		Update();
 	}
 
-	/// <summary>
-	/// Unity looks for OnEnable, so as spelled this method is not called by the engine.
-	/// </summary>
-	void OnEnabel()
+	void OnEnable()
 	{
 		Update();
 	}

@@ -36,7 +36,7 @@ namespace UI
 
 		public void GetFree()
 		{
-			GameData.diamondCount = CommonUtil.GetDataInt("DiamondCount");
+			GameData.diamondCount = CommonUtil.GetDataInt("DiamondCount", 20);
 			GameData.diamondCount += freeCount;
 			Interface.DiamondChange(GameData.diamondCount);//异步操作
 			btnGet.isEnabled = BillingManager.hasVideoAdsCache();

@@ -85,7 +85,7 @@ namespace UI
 			{
 				// The count is reloaded from storage before checking, so a purchase made elsewhere
 				// is seen.
-				GameData.propDatas[propIndex].propCount = CommonUtil.GetDataInt("Prop" + propIndex + "Count");
+				GameData.propDatas[propIndex].propCount = CommonUtil.GetDataInt("Prop" + propIndex + "Count", 0);
 				if(GameData.propDatas[propIndex].propCount <= 0)//如果个数不够, 则动态显示钻石购买
 				{
 					DynamicPropController.instance.ShowDyanmicMissileProp(propIndex);

@@ -68,7 +68,7 @@ namespace UI
 		
 		private void OnClick()
 		{
-			GameData.propDatas[propIndex].propCount = CommonUtil.GetDataInt("Prop" + propIndex + "Count");
+			GameData.propDatas[propIndex].propCount = CommonUtil.GetDataInt("Prop" + propIndex + "Count", 0);
 			if(GameData.propDatas[propIndex].propCount <= 0)//如果个数不够, 则动态显示钻石购买
 			{
 				// Diamonds are reloaded from storage with 20 as the default when nothing is saved.

@@ -1,0 +1,28 @@
+/// <summary>
+/// The menus MenuRootController shows, one at a time.
+/// </summary>
+public enum MenuType
+{
+	MAIN,
+	GARAGE,
+	MOTOR_VIEW,
+	LEVEL,
+	LEVEL_INFO,
+	START_LOAD,
+	PROP,
+	WEAPON,
+	STORE,
+	MISSION,
+	LOTTERY,
+	USER_CENTER,
+	BUTTON_PLAY,
+	OVER,
+	END_COMP,
+	COMPETITIONSUMMARY,
+	COMPETITIONDETAILS,
+	COMPETITIONLIST,
+	MUILTY_PLAYER,
+	MATCH_PALYER,
+	MUITYPLAY_RANK,
+	MUITYPLAY_RECORD
+}

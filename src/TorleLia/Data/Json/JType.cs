@@ -1,0 +1,9 @@
+namespace TorleLia.Data.Json
+{
+    public enum JType
+    {
+        None,
+        Object,
+        String
+    }
+}

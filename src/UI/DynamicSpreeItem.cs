@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// One reward of a bundle: itemId is a reward type of CommonUtil.setLocalRewardByType.
+/// </summary>
+[Serializable]
+public class DynamicSpreeItem
+{
+    public int itemId;
+    public int count;
+}

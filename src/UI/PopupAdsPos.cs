@@ -1,0 +1,8 @@
+/// <summary>
+/// Where a popup ad is shown.
+/// </summary>
+public enum PopupAdsPos
+{
+    PopupDialog,
+    Multiplay
+}

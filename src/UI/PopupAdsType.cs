@@ -1,0 +1,7 @@
+/// <summary>
+/// What a popup ad advertises; its id names the thing (for a bundle, the bundle id).
+/// </summary>
+public enum PopupAdsType
+{
+    Spree
+}

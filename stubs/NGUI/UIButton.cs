@@ -1,0 +1,62 @@
+// Stand-in for the NGUI UI kit: a button runs its onClick delegates when clicked while enabled; there is no drawing.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIButton : MonoBehaviour
+{
+    public string normalSprite;
+    public List<EventDelegate> onClick = new List<EventDelegate>();
+    private bool mIsEnabled = true;
+
+    // As in NGUI, a disabled button also turns its collider off, so it takes no clicks.
+    public bool isEnabled
+    {
+        get { return enabled && mIsEnabled; }
+        set
+        {
+            mIsEnabled = value;
+            Collider col = GetComponent<Collider>();
+            if (col != null)
+            {
+                col.enabled = value;
+            }
+        }
+    }
+
+    void OnClick()
+    {
+        if (isEnabled)
+        {
+            for (int i = 0; i < onClick.Count; i++)
+            {
+                onClick[i].Execute();
+            }
+        }
+    }
+}
+
+// A call set in the inspector: the public method named methodName, without arguments, on the target behaviour.
+[System.Serializable]
+public class EventDelegate
+{
+    public MonoBehaviour target;
+    public string methodName;
+
+    public EventDelegate()
+    {
+    }
+
+    public EventDelegate(MonoBehaviour target, string methodName)
+    {
+        this.target = target;
+        this.methodName = methodName;
+    }
+
+    public void Execute()
+    {
+        if (target != null)
+        {
+            target.GetType().GetMethod(methodName, System.Type.EmptyTypes).Invoke(target, null);
+        }
+    }
+}

@@ -123,7 +123,7 @@ public static class GameHost
     {
         string whole = string.Empty;
         GameObject parent = root;
-        foreach (string name in path.Split('/'))
+        foreach (string name in path.Length == 0 ? new string[0] : path.Split('/'))
         {
             whole += (whole.Length > 0 ? "/" : string.Empty) + name;
             GameObject go;

@@ -6,7 +6,7 @@ namespace Client {
 	/// <summary>
 	/// Logs the player in to the game server, then enters the menu scene and hands the server's
 	/// bundle list to DynamicSpreeController once that scene is there. It stays across scene loads
-	/// so that BillingManager can ask for the bundles again later.
+	/// so that BillingManager can ask for the bundles again later, and with it the login dialogs, hidden once in.
 	/// </summary>
 	public class ClientLogin : MonoBehaviour {
 		public static ClientLogin instance;
@@ -26,6 +26,7 @@ namespace Client {
 				switch(code) {
 					case 10000:
 						isGetLoginData = true;
+						UI.AccountLoginController.instance.SetAllDisable();
 						logoController.EnterMenuScene();
 						StartCoroutine(GetSpreeInfoInMenu());
 						break;

@@ -15,14 +15,22 @@ public class CompetitionButton : MonoBehaviour
 
 	public void OnClick()
 	{
-		// With no competition running the mode is shown as not open.
-		if (CompetitionController.instance.competitions.Length == 0)
+		if (!Interface.isNetworkConnected())
 		{
-			FunctionSwitchController.instance.IsSelectedCompetitionMode = true;
-			DialogRootController.instance.ShowDialog(DialogType.FunctionTip);
+			DialogRootController.instance.ShowDialog(DialogType.NoConnection);
 			return;
 		}
-		GameData.selectedComp = CompetitionController.instance.competitions[0];
-		MenuRootController.instance.ShowMenu(MenuType.COMPETITIONDETAILS);
+		Interface.GetCompetitionInfo(true, (ondone) =>
+		{
+			// With no competition running the mode is shown as not open.
+			if (CompetitionController.instance.competitions.Length == 0)
+			{
+				FunctionSwitchController.instance.IsSelectedCompetitionMode = true;
+				DialogRootController.instance.ShowDialog(DialogType.FunctionTip);
+				return;
+			}
+			GameData.selectedComp = CompetitionController.instance.competitions[0];
+			MenuRootController.instance.ShowMenu(MenuType.COMPETITIONDETAILS);
+		});
 	}
 }

@@ -21,7 +21,7 @@ public class CompetitionRewardScrollViewController : MonoBehaviour {
 	{
 		if(GameData.selectedComp==null)
 			return;
-		// awardList is indexed in step with selectedComp.award and must be filled before enabling.
+		awardList = System.Array.ConvertAll(GameData.selectedComp.award, a => new ArrayList { CommonUtil.getRewardByType(a.awardtype, a.awardcount) });
 		for(int i=0;i<awardList.Length;i++)
 		{
 			if(GameData.selectedComp.award[i].ranking==0)

@@ -12,6 +12,8 @@ public class GetCompetitionRewardButton : MonoBehaviour
 
 	void OnEnable()
 	{
+		_data = rewardIndex < CompetitionController.instance.finishedCompetitions.Length ? CompetitionController.instance.finishedCompetitions[rewardIndex] : null;
+		gameObject.SetActive(_data != null);
 		UpdateInfo();
 	}
 

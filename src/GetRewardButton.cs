@@ -15,7 +15,9 @@ public class GetRewardButton : MonoBehaviour
 			if (!ondone)
 			{
 				DialogRootController.instance.ShowDialog(DialogType.Timeout);
+				return;
 			}
+			MenuRootController.instance.ShowMenu(MenuType.COMPETITIONSUMMARY);
 		});
 	}
 }

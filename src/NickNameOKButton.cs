@@ -89,6 +89,7 @@ public class NickNameOKButton : MonoBehaviour
                 }
                 else//再次改昵称，增加付费确认
                 {
+                    instance = this;
                     DialogRootController.instance.ShowDialog(DialogType.ChangeNicknameConfirm);
                 }
             }

@@ -38,8 +38,9 @@ namespace UI
         public void CloseSelf()
         {
             DialogRootController.instance.CloseDialog();
-            // On closing, the second gift at the current point is offered.
-            DynamicSpreeController.instance.ShowSpreeByPointIndex(DynamicSpreeController.instance.GetCurrentShowPointIndex(), 1);
+            // On closing the first gift, the second gift at the current point is offered.
+            if (DynamicSpreeController.instance.CurrentSpIndex == 0)
+                DynamicSpreeController.instance.ShowSpreeByPointIndex(DynamicSpreeController.instance.GetCurrentShowPointIndex(), 1);
         }
     }
 }

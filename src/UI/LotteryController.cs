@@ -16,8 +16,8 @@ namespace UI
 
 		/// <summary>
 		/// CostInfo.Cost only checks the balance, so the price is taken off here, in the same
-		/// change as the gold and diamonds won (Lottery prices are paid in diamonds). A free draw
-		/// (price 0) records its time, from which the free draw of that currency is due again.
+		/// change as the gold and diamonds won (Lottery prices are paid in diamonds). The draw's
+		/// time is recorded per currency; LotteryButton's red dot counts the free hours from it.
 		/// </summary>
 		public void CalculatAward(CostInfo cost)
 		{
@@ -65,19 +65,16 @@ namespace UI
 			Interface.GoldChange(gold, false);
 			Interface.DiamondChange(diamond, false);
 
-			if (cost.value == 0)
+			long now = UIInfo.ConvertDateTimeLong(DateTime.Now);
+			if (cost.type == CostType.Gold)
 			{
-				long now = UIInfo.ConvertDateTimeLong(DateTime.Now);
-				if (cost.type == CostType.Gold)
-				{
-					UserAllInfo.allInfo.lastGoldLotteryTime = now;
-					CommonUtil.SetDataLong(GameData.LAST_GOLD_LOTTERY_TIME, now);
-				}
-				else
-				{
-					UserAllInfo.allInfo.lastDiamondLotteryTime = now;
-					CommonUtil.SetDataLong(GameData.LAST_DIAMOND_LOTTERY_TIME, now);
-				}
+				UserAllInfo.allInfo.lastGoldLotteryTime = now;
+				CommonUtil.SetDataLong(GameData.LAST_GOLD_LOTTERY_TIME, now);
+			}
+			else
+			{
+				UserAllInfo.allInfo.lastDiamondLotteryTime = now;
+				CommonUtil.SetDataLong(GameData.LAST_DIAMOND_LOTTERY_TIME, now);
 			}
 			awardShowController.ShowAwards(lotteryAwardDatas);
 		}

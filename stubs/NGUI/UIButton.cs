@@ -35,12 +35,14 @@ public class UIButton : MonoBehaviour
     }
 }
 
-// A call set in the inspector: the public method named methodName, without arguments, on the target behaviour.
+// A call set in the inspector: the public method named methodName on the target behaviour, with the values of
+// parameters (NGUI's EventDelegate parameters) converted to its argument types.
 [System.Serializable]
 public class EventDelegate
 {
     public MonoBehaviour target;
     public string methodName;
+    public string[] parameters = new string[0];
 
     public EventDelegate()
     {
@@ -56,7 +58,9 @@ public class EventDelegate
     {
         if (target != null)
         {
-            target.GetType().GetMethod(methodName, System.Type.EmptyTypes).Invoke(target, null);
+            System.Reflection.MethodInfo method = System.Array.Find(target.GetType().GetMethods(), m => m.Name == methodName && m.GetParameters().Length == parameters.Length);
+            method.Invoke(target, System.Array.ConvertAll(method.GetParameters(), p => p.ParameterType.IsEnum ? System.Enum.Parse(p.ParameterType, parameters[p.Position])
+                : System.Convert.ChangeType(parameters[p.Position], p.ParameterType, System.Globalization.CultureInfo.InvariantCulture)));
         }
     }
 }

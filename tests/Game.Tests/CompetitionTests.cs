@@ -1,0 +1,275 @@
+using System;
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using UI;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// J15 competitions (details, rewards, ranking list, claiming, the prize contact form) and J16 multiplayer.
+/// </summary>
+public class CompetitionTests
+{
+	const string Main = "UIRoot/Menus/MAIN/";
+	const string Details = "UIRoot/Menus/COMPETITIONDETAILS/";
+	const string Form = "UIRoot/Dialogs/GetReward/OKButton/";
+
+	/// <summary>
+	/// The game server's saved file, changed as other players' results and the account's own would change it.
+	/// </summary>
+	static void Server(Action<JObject> change)
+	{
+		string file = Path.Combine(Path.GetDirectoryName(PlayerPrefs.FilePath), "GameServer.json");
+		JObject db = JObject.Parse(File.ReadAllText(file));
+		change(db);
+		File.WriteAllText(file, db.ToString());
+	}
+
+	/// <summary>
+	/// The player's time between two rivals (120 and 130 s) in competition id, this week or weeksAgo before.
+	/// </summary>
+	static void Race(int id, int weeksAgo, float time)
+	{
+		int week = (int)(DateTime.Now - new DateTime(2001, 1, 1)).TotalDays / 7 - weeksAgo;
+		Server(db => db["results"][(id * 10000 + week).ToString()] = JArray.FromObject(new[] {
+			new { username = "", nickName = "甲", motorId = 3, recordTime = 120f },
+			new { username = UserAllInfo.allInfo.username, nickName = "我", motorId = 1, recordTime = time },
+			new { username = "", nickName = "乙", motorId = 5, recordTime = 130f } }));
+	}
+
+	static string Text(string path)
+	{
+		return Play.Get<UILabel>(path).text;
+	}
+
+	static float[] Alphas()
+	{
+		return Play.Find(Details + "CompetitionDetailLeftPartController").GetComponentsInChildren<RewardItemPrefab>()
+			.Select(row => (float)Math.Round(row.background[0].color.a * 255)).ToArray();
+	}
+
+	[Fact]
+	public void TheDetailsShowTheCompetitionItsRewardRowsAndTheTopGroups()
+	{
+		Play.Start();
+		Play.Line("click " + Main + "CompetitionButton");
+
+		Assert.Equal(MenuType.COMPETITIONDETAILS, MenuRootController.instance.currentType());
+		Assert.Equal("周末经典赛", Text(Details + "CompetitionDitailsController/labName"));
+		Assert.Equal("Map_1", Play.Get<UISprite>(Details + "CompetitionDitailsController/sprMapIcon").spriteName);
+		Assert.StartsWith("比赛剩余 ", Text(Details + "CompetitionDetailLeftPartController/leftTime"));
+		Assert.Equal("未排名", Text(Details + "CompetitionDetailLeftPartController/myRank"));
+		Assert.Equal(new[] { "金币 500", "钻石 10", "导弹 2 个", "钻石 50", "金币 3000", "抵御伤害 3 个" },
+			Play.Find(Details + "CompetitionDetailLeftPartController").GetComponentsInChildren<RewardItemPrefab>().Select(row => row.reward.text));
+		Assert.Equal(new float[] { 0x32, 0x32, 0x32, 0x32, 0x32, 0x32 }, Alphas());
+
+		Assert.Equal(new[] { "金币 500", "钻石 10", "导弹 2 个" },
+			Play.Find(Details + "CompetitionRewardScrollViewController/finishGrid").GetComponentsInChildren<UILabel>().Select(l => l.text));
+		ChildContent[] groups = Play.Find(Details + "CompetitionRewardScrollViewController/fatherGrid").GetComponentsInChildren<ChildContent>();
+		Assert.Equal(new[] { "Top 1", "Top 3", "Top 10" }, groups.Select(g => g.top.text));
+		Assert.Equal(new[] { "钻石 50", "金币 3000", "抵御伤害 3 个" }, groups.Select(g => g.childGrid.GetComponentInChildren<UILabel>().text));
+	}
+
+	[Fact]
+	public void ARewardRowIsMetByFinishingByFirstPlaceByTheTimeAndByTheRank()
+	{
+		Play.Start();
+		Race(1, 0, 125f);
+		Play.Line("click " + Main + "CompetitionButton");
+
+		Assert.Equal("2", Text(Details + "CompetitionDetailLeftPartController/myRank"));
+		Assert.Equal(new float[] { 0xcc, 0x32, 0xcc, 0x32, 0xcc, 0xcc }, Alphas());
+	}
+
+	[Fact]
+	public void TheRankingListHasARowPerResultWithThePlayersRowTinted()
+	{
+		Play.Start();
+		Race(1, 0, 125f);
+		Play.Line("click " + Main + "CompetitionButton");
+		Play.Line("click " + Details + "ShowCompetitionListButton");
+
+		const string List = "UIRoot/Menus/COMPETITIONLIST/CompetitionListController/";
+		CompetitionListItem[] rows = Play.Find(List + "scrollView/grid").GetComponentsInChildren<CompetitionListItem>();
+		Assert.Equal(new[] { "1 甲 02:00.000", "2 我 02:05.000", "3 乙 02:10.000" }, rows.Select(r => r.pos.text + " " + r.labName.text + " " + r.time.text));
+		Assert.Equal(new[] { 1f, 0xa0 / 255f, 1f }, rows.Select(r => r.background.color.a));
+		Assert.Equal(800, rows[0].GetComponent<UIWidget>().width);
+		Assert.Equal("第 2 名", Text(List + "myRank"));
+		Assert.Equal("02:05.000", Text(List + "bestRecord"));
+	}
+
+	[Fact]
+	public void AFinishedCompetitionsRewardIsClaimedOnce()
+	{
+		Play.Start();
+		Race(1, 1, 99.5f);
+		Play.Line("click " + Main + "CompetitionButton");
+		Play.Line("click " + Details + "GetRewardButton");
+		Assert.Equal(MenuType.COMPETITIONSUMMARY, MenuRootController.instance.currentType());
+		Assert.Equal("周末经典赛", Text("UIRoot/Menus/COMPETITIONSUMMARY/Reward0/competitionName"));
+		Assert.False(Play.Shown("UIRoot/Menus/COMPETITIONSUMMARY/Reward1"));
+		int gold = GameData.goldCount, diamonds = GameData.diamondCount, missiles = GameData.propDatas[6].propCount;
+
+		Play.Line("click UIRoot/Menus/COMPETITIONSUMMARY/Reward0");
+		Assert.Equal(gold + 3500, GameData.goldCount);
+		Assert.Equal(diamonds + 60, GameData.diamondCount);
+		Assert.Equal(missiles + 2, GameData.propDatas[6].propCount);
+		Assert.Equal(gold + 3500, CommonUtil.GetDataInt("GoldCount", 0));
+		Assert.True(CommonUtil.GetDataBool("Comp" + CompetitionController.instance.finishedCompetitions[0].actId + "Reward", false));
+		Assert.True(Play.Shown("UIRoot/Dialogs/GetReward"));
+		Assert.True(Play.Shown("UIRoot/Menus/COMPETITIONSUMMARY/Reward0/haveGet"));
+
+		Play.Line("click UIRoot/Dialogs/GetReward/CloseButton");
+		Play.Line("click UIRoot/Menus/COMPETITIONSUMMARY/Reward0");
+		Assert.Equal(gold + 3500, GameData.goldCount);
+		Assert.False(Play.Shown("UIRoot/Dialogs/GetReward"));
+	}
+
+	[Fact]
+	public void TheContactFormChecksPhoneQQAndAddressAndTheNextRunShowsWhatWasPosted()
+	{
+		Play.Start();
+		Play.Line("click " + Main + "CompetitionButton");
+		DialogRootController.instance.ShowDialog(DialogType.GetReward);
+		Play.Line("type " + Form + "inpTelNum 12345");
+		Play.Line("click " + Form.TrimEnd('/'));
+		Assert.StartsWith("[FF0000]号码错误", Text(Form + "labTipInfo"));
+		Play.Line("type " + Form + "inpTelNum 138 0013 8000");
+		Play.Line("type " + Form + "inpQQ 0123");
+		Play.Line("click " + Form.TrimEnd('/'));
+		Assert.StartsWith("[FF0000]QQ号错误", Text(Form + "labTipInfo"));
+		Play.Line("type " + Form + "inpQQ 123456");
+		Play.Line("type " + Form + "inpAddress abc");
+		Play.Line("click " + Form.TrimEnd('/'));
+		Assert.StartsWith("[FF0000]地址错误", Text(Form + "labTipInfo"));
+		Play.Line("type " + Form + "inpAddress 江苏省南京市玄武区中山路一号");
+		Play.Line("click " + Form.TrimEnd('/'));
+		Assert.False(Play.Shown("UIRoot/Dialogs/GetReward"));
+
+		Play.Restart();
+		Play.Line("click " + Main + "CompetitionButton");
+		DialogRootController.instance.ShowDialog(DialogType.GetReward);
+		Assert.Equal("13800138000", Play.Get<UIInput>(Form + "inpTelNum").value);
+		Assert.Equal("123456", Play.Get<UIInput>(Form + "inpQQ").value);
+		Assert.Equal("江苏省南京市玄武区中山路一号", Play.Get<UIInput>(Form + "inpAddress").value);
+	}
+
+	[Fact]
+	public void OfflineTheCompetitionButtonsShowNoConnection()
+	{
+		Play.Start();
+		Race(1, 1, 99.5f);
+		Race(1, 0, 125f);
+		ChannelSdk.NetworkConnected = false;
+		Play.Line("click " + Main + "CompetitionButton");
+		Assert.True(Play.Shown("UIRoot/Dialogs/NoConnection"));
+		Assert.Equal(MenuType.MAIN, MenuRootController.instance.currentType());
+
+		DialogRootController.instance.Clear();
+		ChannelSdk.NetworkConnected = true;
+		Play.Line("click " + Main + "CompetitionButton");
+		Play.Line("click " + Details + "GetRewardButton");
+		int gold = GameData.goldCount;
+		ChannelSdk.NetworkConnected = false;
+
+		Play.Line("click UIRoot/Menus/COMPETITIONSUMMARY/Reward0");
+		Assert.True(Play.Shown("UIRoot/Dialogs/NoConnection"));
+		Assert.Equal(gold, GameData.goldCount);
+		Assert.False(CommonUtil.GetDataBool("Comp" + CompetitionController.instance.finishedCompetitions[0].actId + "Reward", false));
+		DialogRootController.instance.Clear();
+		DialogRootController.instance.ShowDialog(DialogType.GetReward);
+		Play.Line("type " + Form + "inpTelNum 13800138000");
+		Play.Line("type " + Form + "inpQQ 123456");
+		Play.Line("type " + Form + "inpAddress 江苏省南京市玄武区中山路一号");
+		Play.Line("click " + Form.TrimEnd('/'));
+		Assert.True(Play.Shown("UIRoot/Dialogs/NoConnection"));
+		Assert.Null(CompetitionController.instance.telAndAddress.phone);
+
+		MenuRootController.instance.BackMenu(true);
+		DialogRootController.instance.Clear();
+		Play.Line("click " + Details + "ShowCompetitionListButton");
+		Assert.True(Play.Shown("UIRoot/Dialogs/NoConnection"));
+		Assert.Empty(Play.Find("UIRoot/Menus/COMPETITIONLIST").GetComponentsInChildren<CompetitionListItem>());
+	}
+
+	[Fact]
+	public void MultiplayerOpensWithTheNicknameFromTheServerAndStartsEitherMode()
+	{
+		Play.Start();
+		Server(db => db["users"][UserAllInfo.allInfo.username]["nickname"] = "风驰电掣");
+		Play.Line("click " + Main + "MuityplayerButton");
+
+		Assert.Equal("风驰电掣", UserAllInfo.allInfo.nickname);
+		Assert.Equal(MenuType.MUILTY_PLAYER, MenuRootController.instance.currentType());
+		Assert.Matches(@"^\[8E8E8E\]您正与 \[46A3FF\]\d+\[-\] 位赛车手在线游戏\[-\]$", Text("UIRoot/Menus/MUILTY_PLAYER/MuiltyplayerBoard/NowPlayerCount"));
+		Assert.Equal(new[] { "0 1000", "1 8" }, MuiltyplayerController.instance.GetRewardList(LevelType.MultiplayerKnockout, 1).Select(r => r.type + " " + r.count));
+		Assert.Equal(new[] { "0 400" }, MuiltyplayerController.instance.GetRewardList(LevelType.MultiplayerClassic, 3).Select(r => r.type + " " + r.count));
+
+		Play.Line("click UIRoot/Menus/MUILTY_PLAYER/KnockoutButton");
+		Assert.Equal(MenuType.GARAGE, MenuRootController.instance.currentType());
+		Assert.Equal(LevelType.MultiplayerKnockout, GameData.selectedLevel.levelType);
+		MenuRootController.instance.BackMenu(true);
+		Play.Line("click UIRoot/Menus/MUILTY_PLAYER/ClassicButton");
+		Assert.Equal(LevelType.MultiplayerClassic, GameData.selectedLevel.levelType);
+	}
+
+	[Fact]
+	public void MultiplayerIsGatedByTheMaskTheSwitchTheNetworkAndTheNickname()
+	{
+		Play.Start();
+		try
+		{
+			ChannelSdk.MaskMuityplayer = 1;
+			Play.Line("click " + Main + "MuityplayerButton");
+			Assert.True(Play.Shown("UIRoot/Dialogs/FunctionLock"));
+		}
+		finally
+		{
+			ChannelSdk.MaskMuityplayer = 0;
+		}
+		DialogRootController.instance.Clear();
+		FunctionSwitchController.instance.IsMultiplayerModeOpened = false;
+		Play.Line("click " + Main + "MuityplayerButton");
+		Assert.True(Play.Shown("UIRoot/Dialogs/FunctionTip"));
+		Assert.False(FunctionSwitchController.instance.IsSelectedCompetitionMode);
+
+		DialogRootController.instance.Clear();
+		FunctionSwitchController.instance.IsMultiplayerModeOpened = true;
+		ChannelSdk.NetworkConnected = false;
+		Play.Line("click " + Main + "MuityplayerButton");
+		Assert.True(Play.Shown("UIRoot/Dialogs/NoConnection"));
+
+		DialogRootController.instance.Clear();
+		ChannelSdk.NetworkConnected = true;
+		Play.Line("click " + Main + "MuityplayerButton");
+		Assert.True(Play.Shown("UIRoot/Dialogs/EditUserNickname"));
+		Assert.Equal(MenuType.MAIN, MenuRootController.instance.currentType());
+	}
+
+	[Fact]
+	public void TheMultiplayerRankRowsShowTheRacersWithThePlayersRowMarked()
+	{
+		Play.Start();
+		try
+		{
+			GameData.MuityplayerInfos = new[] {
+				new MuityplayerInfo { Nickname = "我", Rank = 2, MotorType = MotorType.BaoMa, Time = 95.5f },
+				new MuityplayerInfo { Nickname = "甲", Rank = 1, Time = 90f },
+				new MuityplayerInfo { Nickname = " ", Rank = 3, Time = 99f } };
+			MenuRootController.instance.ShowMenu(MenuType.MUITYPLAY_RANK);
+			Play.Frames(2);
+
+			const string Rank = "UIRoot/Menus/MUITYPLAY_RANK/RankItem";
+			Assert.Equal("甲", Text(Rank + "1/Nickname"));
+			Assert.False(Play.Shown(Rank + "1/PlayerBG"));
+			Assert.Equal("我 宝马幻影 01:35.500", Text(Rank + "2/Nickname") + " " + Text(Rank + "2/MotorName") + " " + Text(Rank + "2/RecordTime"));
+			Assert.True(Play.Shown(Rank + "2/PlayerBG"));
+			Assert.Equal("游客", Text(Rank + "3/Nickname"));
+		}
+		finally
+		{
+			GameData.MuityplayerInfos = null;
+		}
+	}
+}

@@ -1,0 +1,185 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// J7 garage and J8 paying in game currency.
+/// </summary>
+public class GarageTests
+{
+    const string Units = "UIRoot/Menus/GARAGE/StartBoard/updateBoard/Unit";
+
+    static void ToGarage()
+    {
+        Play.Start();
+        Play.Line("click UIRoot/Menus/MAIN/GarageButton");
+    }
+
+    /// <summary>
+    /// A drag to the left across MotorViewButton, then the release.
+    /// </summary>
+    static void SwipeLeft()
+    {
+        Input.mouseButtonsDown[0] = true;
+        Input.mousePosition = new Vector3(300, 100, 0);
+        Play.Frames(1);
+        Input.mouseButtons[0] = true;
+        Input.mousePosition = new Vector3(200, 100, 0);
+        Play.Frames(1);
+        Input.mouseButtons[0] = false;
+        Play.Find("UIRoot/Menus/GARAGE/MotorViewButton").SendMessage("OnPress", false);
+        Play.Frames(3);
+    }
+
+    [Fact]
+    public void UpgradeWithGoldRaisesTheGradeChargesItAndTheNextRunKeepsIt()
+    {
+        ToGarage();
+        Play.Line("click " + Units + "0/updateButton");
+
+        Assert.Equal(1, GameData.motorDatas[0].motorUnits[0].unitGrade);
+        Assert.Equal(300, GameData.goldCount);
+        Assert.Equal(300, CommonUtil.GetDataInt(GameData.GOLD_COUNT, 0));
+        Assert.Equal("94", Play.Get<UILabel>(Units + "0/beforeLabel").text);
+        Assert.Equal("98", Play.Get<UILabel>(Units + "0/afterLabel").text);
+        Assert.Equal("400", Play.Get<UILabel>(Units + "0/updateButton/costLabel").text);
+        Assert.True(Play.Shown(Units + "0/progress/1"));
+        Assert.False(Play.Shown(Units + "0/progress/2"));
+
+        Play.Restart();
+        Assert.Equal(1, MotorShowController.instance.SelectedMotor().motorUnits[0].unitGrade);
+        Assert.Equal(300, GameData.goldCount);
+    }
+
+    [Fact]
+    public void ShortGoldShortDiamondsAndTheLastGradeChargeNothing()
+    {
+        ToGarage();
+        Interface.GoldChange(100);
+        Play.Line("click " + Units + "0/updateButton");
+        Assert.True(Play.Shown("UIRoot/Dialogs/GoldDeficiencyByMoney"));
+        Assert.Equal("8000", Play.Get<UILabel>("UIRoot/Dialogs/GoldDeficiencyByMoney/labCount").text);
+        Play.Line("click UIRoot/Dialogs/GoldDeficiencyByMoney/RightButton");
+        Assert.Equal("17000", Play.Get<UILabel>("UIRoot/Dialogs/GoldDeficiencyByMoney/labCount").text);
+        Play.Line("click UIRoot/Dialogs/GoldDeficiencyByMoney/LeftButton");
+        Assert.Equal("8000", Play.Get<UILabel>("UIRoot/Dialogs/GoldDeficiencyByMoney/labCount").text);
+        Play.Line("click UIRoot/Dialogs/GoldDeficiencyByMoney/CloseButton");
+        Assert.Equal(100, GameData.goldCount);
+        Assert.Equal(0, GameData.motorDatas[0].motorUnits[0].unitGrade);
+
+        Interface.MotorUnitLevelUp(0, 1, 4, 100, 5, null);
+        Play.Frames(1);
+        Play.Line("click " + Units + "1/updateButton");
+        Assert.True(Play.Shown("UIRoot/Dialogs/DiamondDeficiency"));
+        Assert.Equal(5, UI.DiamondDeficiencyDialog.ShortDiamond);
+        Assert.Equal(5, GameData.diamondCount);
+        Assert.Equal(4, GameData.motorDatas[0].motorUnits[1].unitGrade);
+        DialogRootController.instance.Clear();
+
+        Interface.MotorUnitLevelUp(0, 2, 5, 100, 5, null);
+        Play.Frames(3);
+        Assert.True(Play.Shown(Units + "2/maxTag"));
+        Assert.False(Play.Shown(Units + "2/afterLabel"));
+        Assert.Equal("not shown: " + Units + "2/updateButton", GameHost.Run("click " + Units + "2/updateButton"));
+    }
+
+    [Fact]
+    public void ADiamondPriceBoughtWithNewDiamondsIsConfirmedThenUpgrades()
+    {
+        ToGarage();
+        Interface.MotorUnitLevelUp(0, 0, 4, 500, 5, null);
+        Play.Frames(1);
+        Play.Line("click " + Units + "0/updateButton");
+        ChannelSdk.PayAnswer = true;
+        Play.Line("click UIRoot/Dialogs/DiamondDeficiency/BuyButton");
+        Play.Frames(5);
+
+        Assert.True(Play.Shown("UIRoot/Dialogs/Confirm"));
+        Assert.Equal("升级赛车？", Play.Get<UILabel>("UIRoot/Dialogs/Confirm/infoLabel").text);
+        Assert.Equal("10", Play.Get<UILabel>("UIRoot/Dialogs/Confirm/countLabel").text);
+        Play.Line("click UIRoot/Dialogs/Confirm/OKButton");
+        Assert.Equal(5, GameData.motorDatas[0].motorUnits[0].unitGrade);
+        Assert.Equal(5, UserAllInfo.allInfo.diamond);
+        Assert.False(Play.Shown("UIRoot/Dialogs/Confirm"));
+    }
+
+    [Fact]
+    public void TheMenuGuideUpgradeOfTheFirstPartIsFree()
+    {
+        ToGarage();
+        GameData.isShowMenuGuide = true;
+        Play.Line("click " + Units + "0/updateButton");
+        GameData.isShowMenuGuide = false;
+
+        Assert.Equal(1, UserAllInfo.allInfo.motorDatas[0].motorUnits[0].unitGrade);
+        Assert.Equal(500, GameData.goldCount);
+    }
+
+    [Fact]
+    public void ASwipeShowsTheNextMotorWithItsNameAndGrade()
+    {
+        ToGarage();
+        SwipeLeft();
+
+        Assert.Equal(1, GameData.motorShowIndex);
+        Assert.Equal("D级力帆火刃", Play.Get<UILabel>("UIRoot/TopBoard/goMotorInfo/nameLabel").text);
+        Assert.Equal("Icon_Motor_Grade_D", Play.Get<UISprite>("UIRoot/TopBoard/goMotorInfo/iconSprite").spriteName);
+        Assert.True(Play.Shown("UIRoot/Menus/GARAGE/StartBoard/lockBoard/HireMotorButton"));
+    }
+
+    [Fact]
+    public void RentingChargesTheHireCostAndCountsTheHire()
+    {
+        ToGarage();
+        Interface.GoldChange(1000);
+        SwipeLeft();
+        Play.Line("click UIRoot/Menus/GARAGE/StartBoard/lockBoard/HireMotorButton");
+
+        Assert.Equal(700, GameData.goldCount);
+        Assert.True(UserAllInfo.allInfo.motorDatas[1].isHired);
+        Assert.Equal(1, GameData.motorDatas[1].hiredTimes);
+        Assert.Equal(1, CommonUtil.GetDataInt("Motor1HiredTimes", 0));
+    }
+
+    [Fact]
+    public void CostCallsBackWhenEnoughAndShowsLabelAndIcon()
+    {
+        Play.Start();
+        int paid = 0;
+        new CostInfo { type = CostType.Gold, value = 500 }.Cost(null, ok => paid++);
+        new CostInfo { type = CostType.Lottery, value = 20 }.Cost(null, ok => paid++);
+        Assert.Equal(2, paid);
+
+        CostInfo yuan = new CostInfo { type = CostType.Yuan, value = 6 };
+        UILabel label = new GameObject("label").AddComponent<UILabel>();
+        UISprite icon = new GameObject("icon").AddComponent<UISprite>();
+        yuan.UpdateLabel(label);
+        yuan.UpdateIcon(icon);
+        Assert.Equal("6.00", label.text);
+        Assert.Equal("Icon_UI_RMB", icon.spriteName);
+    }
+
+    [Fact]
+    public void CostShortOrOfflineOpensTheMatchingDialog()
+    {
+        Play.Start();
+        int paid = 0;
+        UI.FunctionSwitchController.instance.MaxPayValue = 12;
+        new CostInfo { type = CostType.Gold, value = 30500 }.Cost(null, ok => paid++);
+        Assert.Equal(30000, UI.GoldDeficiencyByMoneyDialog.ShortDiamond);
+        Assert.Equal("17000", Play.Get<UILabel>("UIRoot/Dialogs/GoldDeficiencyByMoney/labCount").text);
+
+        new CostInfo { type = CostType.Diamond, value = 50 }.Cost(null, ok => paid++);
+        Assert.True(Play.Shown("UIRoot/Dialogs/DiamondDeficiency"));
+        Assert.Equal(30, UI.DiamondDeficiencyDialog.ShortDiamond);
+
+        ChannelSdk.NetworkConnected = false;
+        new CostInfo { type = CostType.MonthCard, value = 30 }.Cost(null, ok => paid++);
+        Assert.True(Play.Shown("UIRoot/Dialogs/NoConnection"));
+        ChannelSdk.NetworkConnected = true;
+        UserAllInfo.allInfo.isMonthAvailable = false;
+        new CostInfo { type = CostType.MonthCard, value = 30 }.Cost(null, ok => paid++);
+        Assert.True(Play.Shown("UIRoot/Dialogs/RevicedMonth"));
+        Assert.Equal(0, paid);
+        Assert.Empty(ChannelSdk.Calls.FindAll(c => c.Contains("Billing")));
+    }
+}

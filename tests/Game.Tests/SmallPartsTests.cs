@@ -1,0 +1,176 @@
+using TorleLia.Data.Json;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// J17 the TorleLia JSON collection, J18 the small parts.
+/// </summary>
+public class SmallPartsTests
+{
+    [Fact]
+    public void JsonPathWalksAndAPlainValueNamesItselfInTheError()
+    {
+        JObject root = new JObject(), a = new JObject();
+        a.Add("b", new JString("x"));
+        root.Add("a", a);
+
+        Assert.Equal("x", ((JString)root.Get("a.b")).Value);
+        JToken none = root.Get("a.b.c");
+        Assert.Equal(JType.None, none.Type);
+        Assert.Equal("c", none.Name);
+        Assert.Equal("z", root.Get("a.z").Name);
+        JToken b = root["a"]["b"];
+        Assert.Equal("Try to do AsCollection() on String token! (name=\"b\")", Assert.Throws<JInvalidTypeException>(() => b.AsCollection()).Message);
+        Assert.Contains("GetCollection()", Assert.Throws<JInvalidTypeException>(() => b.GetCollection()).Message);
+        Assert.Contains("Get()", Assert.Throws<JInvalidTypeException>(() => b.Get("c")).Message);
+        Assert.Contains("Count()", Assert.Throws<JInvalidTypeException>(() => b.Count).Message);
+        Assert.Same(a, b.OptCollection(a));
+    }
+
+    [Fact]
+    public void GarageEffectsSetTheirRenderQueueAndGoAwayAfterTheirTime()
+    {
+        Play.Start();
+        Material material = Play.Get<RenderQueueSet>("UIRoot/Effects/ChangeEffect").materials[0];
+        Play.Line("click UIRoot/Menus/MAIN/GarageButton");
+        MotorShowController.instance.ShowUpdateGlow();
+        Play.Frames(1);
+
+        Assert.True(GameObject.Find("ChangeEffect(Clone)") != null);
+        Assert.True(GameObject.Find("UpdateGlow(Clone)") != null);
+        Assert.Equal(3000, material.renderQueue);
+        Play.Frames(22);
+        Assert.True(GameObject.Find("ChangeEffect(Clone)") == null);
+        Assert.True(GameObject.Find("UpdateGlow(Clone)") == null);
+        Assert.True(Play.Find("UIRoot/Effects/UpdateGlow") != null);
+    }
+
+    [Fact]
+    public void AdaptToolsSizesFromItsFirstSizeOnEveryEnable()
+    {
+        Play.Start();
+        GameObject go = new GameObject("Background");
+        UISprite sprite = go.AddComponent<UISprite>();
+        sprite.width = 912;
+        sprite.height = 684;
+        go.AddComponent<AdaptTools>();
+
+        Assert.Equal(649, sprite.width);
+        Assert.Equal(649, sprite.height);
+        Screen.width = 912;
+        Screen.height = 684;
+        go.SetActive(false);
+        go.SetActive(true);
+        Assert.Equal(912, sprite.width);
+        Assert.Equal(684, sprite.height);
+    }
+
+    [Fact]
+    public void TipFadesAndHidesAfterShowTime()
+    {
+        Play.Start();
+        GameObject go = new GameObject("Tip");
+        go.SetActive(false);
+        TipController tip = go.AddComponent<TipController>();
+        tip.Tip = go.AddComponent<UILabel>();
+        tip.ShowTime = 2f;
+        tip.TipColor = Color.red;
+        go.SetActive(true);
+
+        Play.Frames(30);
+        Assert.Equal(0.5f, tip.Tip.color.a, 3);
+        Assert.Equal(1f, tip.Tip.color.r);
+        Play.Frames(12);
+        Assert.False(go.activeSelf);
+        go.SetActive(true);
+        Play.Frames(1);
+        Assert.True(go.activeSelf);
+    }
+
+    [Fact]
+    public void CoresRateTheDeviceForThePlayerCountAndInputReadsAxisAndBackKey()
+    {
+        Play.Start();
+        LevelData level = new GameObject("Level").AddComponent<LevelData>();
+        level.playerCount = new[] { 6, 4, 2 };
+        int cores = SystemInfo.processorCount;
+        try
+        {
+            foreach (int[] pair in new[] { new[] { 1, 2 }, new[] { 2, 4 }, new[] { 3, 6 } })
+            {
+                SystemInfo.processorCount = pair[0];
+                EquipmentRate.currentEPR = EquipmentRate.EPR.None;
+                Assert.Equal(pair[1], level.GetPlayerCount());
+            }
+            SystemInfo.processorCount = 1;
+            Assert.Equal(6, level.GetPlayerCount());
+        }
+        finally
+        {
+            SystemInfo.processorCount = cores;
+            EquipmentRate.currentEPR = EquipmentRate.EPR.None;
+        }
+
+        Input.axes["Horizontal"] = -0.5f;
+        Input.keysDown.Add(KeyCode.Escape);
+        Assert.Equal(-0.5f, GameInput.Horizontal);
+        Assert.True(GameInput.GetBackKeyDown());
+    }
+
+    [Fact]
+    public void EffectsAreSilentWhileTheDeviceMutesTheGame()
+    {
+        ChannelSdk.IsMuteGame = true;
+        try
+        {
+            Play.Start();
+        }
+        finally
+        {
+            ChannelSdk.IsMuteGame = false;
+        }
+        GameObject listener = SoundManager.instance.audioListner.gameObject;
+
+        Assert.True(GameData.isEffectPaused);
+        SoundManager.instance.PlayButtonClickEffect();
+        SoundManager.instance.PlayGameWinVoices();
+        Assert.Null(listener.GetComponent<AudioSource>());
+        GameData.isEffectPaused = false;
+        SoundManager.instance.PlayButtonClickEffect();
+        Assert.NotNull(listener.GetComponent<AudioSource>());
+    }
+
+    [Fact]
+    public void PlatformCallsReachTheGameAndTheChannel()
+    {
+        Play.Start();
+        object spree = UI.DynamicSpreeController.instance.spreeDatas;
+        EngineHost.SendMessageLater("BillingManager", "DoGetCity", "12@34");
+        EngineHost.SendMessageLater("BillingManager", "IsOPPOPlatform", "1");
+        EngineHost.SendMessageLater("BillingManager", "SetServiceURL", "http://localhost/game/");
+        EngineHost.SendMessageLater("BillingManager", "DoExit", string.Empty);
+        Play.Frames(2);
+
+        Assert.Equal(12, UserAllInfo.allInfo.provinceId);
+        Assert.Equal(34, UserAllInfo.allInfo.cityId);
+        Assert.NotSame(spree, UI.DynamicSpreeController.instance.spreeDatas);
+        Assert.True(BillingManager.isOPPO);
+        Assert.Equal("http://localhost/game/", Interface.url);
+        Assert.True(Play.Shown("UIRoot/Dialogs/Exit"));
+
+        Client.ClientLogin.instance.isGetLoginData = false;
+        spree = UI.DynamicSpreeController.instance.spreeDatas;
+        EngineHost.SendMessageLater("BillingManager", "IsOPPOPlatform", "0");
+        EngineHost.SendMessageLater("BillingManager", "DoGetCity", "5@6");
+        Play.Frames(2);
+        Assert.Same(spree, UI.DynamicSpreeController.instance.spreeDatas);
+        Assert.Equal(6, UserAllInfo.allInfo.cityId);
+        Assert.False(BillingManager.isOPPO);
+
+        GameObject billing = GameObject.Find("BillingManager");
+        billing.SendMessage("OnApplicationPause", true);
+        billing.SendMessage("OnApplicationPause", false);
+        Application.Quit();
+        Assert.Equal(new[] { "doPause", "doResume", "destroy" }, ChannelSdk.Calls.FindAll(c => c == "doPause" || c == "doResume" || c == "destroy"));
+    }
+}

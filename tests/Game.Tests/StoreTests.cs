@@ -1,0 +1,211 @@
+using System.Linq;
+using UI;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// J9 real-money store, bundles and props through the billing stand-in, J10 free diamonds for a video ad.
+/// </summary>
+public class StoreTests
+{
+	const string Dialogs = "UIRoot/Dialogs/";
+
+	/// <summary>
+	/// A click as NGUI delivers it, without the frames the typed line runs, so the wait dialog can be seen.
+	/// </summary>
+	static void Click(string path)
+	{
+		Assert.Null(GameHost.Click(path));
+	}
+
+	static void Pay(string buyButton)
+	{
+		Click(buyButton);
+		Assert.True(Play.Shown(Dialogs + "BuyWait"));
+		Play.Frames(1);
+		Assert.False(Play.Shown(Dialogs + "BuyWait"));
+	}
+
+	static DynamicSpreeShow Offered(int spreeId)
+	{
+		return Play.Find("UIRoot/Menus/STORE/Spree/GenerateDynamicSpreeItem/goGrid").GetComponentsInChildren<DynamicSpreeShow>()
+			.FirstOrDefault(show => show.labSpreeName.text == DynamicSpreeController.instance.GetSpreeDataById(spreeId).spreeName);
+	}
+
+	[Fact]
+	public void AGoldPackFailsUnpaidAndIsGrantedOnlyWhenPaid()
+	{
+		Play.Start();
+		Play.Line("click UIRoot/Menus/MAIN/StoreGoldButton");
+		int gold = GameData.goldCount;
+
+		Pay("UIRoot/Menus/STORE/GoldByMoney/MoneyBuyGoldButton1");
+		Assert.True(Play.Shown(Dialogs + "BuyFail"));
+		Assert.Equal(gold, GameData.goldCount);
+		Assert.False(GameData.hasRechargeDiamond);
+		Play.Line("click " + Dialogs + "BuyFail/OKButton");
+
+		ChannelSdk.PayAnswer = true;
+		Pay("UIRoot/Menus/STORE/GoldByMoney/MoneyBuyGoldButton1");
+		Assert.True(Play.Shown(Dialogs + "BuySuccess"));
+		Assert.Equal(gold + 8000, GameData.goldCount);
+		Assert.Equal(gold + 8000, CommonUtil.GetDataInt("GoldCount", 0));
+		Assert.True(GameData.hasRechargeDiamond);
+	}
+
+	[Fact]
+	public void ADiamondPackForADiamondBundleFailsUnpaidAndWhenPaidGrantsThePackThatCoversTheShortfall()
+	{
+		Play.Start();
+		Play.Line("click UIRoot/Menus/MAIN/StoreSpreeButton");
+		Play.Line("click " + Dialogs + "DynamicSpree/CloseButton");
+		Play.Line("click " + Dialogs + "DynamicSpree/CloseButton");
+		Assert.False(Play.Shown(Dialogs + "DynamicSpree"));
+		Offered(106).SendMessage("OnClick");
+		Play.Line("click " + Dialogs + "DynamicSpree/BuyButton");
+		Assert.True(Play.Shown(Dialogs + "DiamondDeficiency"));
+		Assert.Equal(30, DiamondDeficiencyDialog.ShortDiamond);
+
+		Pay(Dialogs + "DiamondDeficiency/BuyButton");
+		Assert.True(Play.Shown(Dialogs + "BuyFail"));
+		Assert.Equal(20, GameData.diamondCount);
+
+		ChannelSdk.PayAnswer = true;
+		Play.Line("click " + Dialogs + "DynamicSpree/BuyButton");
+		Pay(Dialogs + "DiamondDeficiency/BuyButton");
+		Assert.Equal(20 + 66, GameData.diamondCount);
+		Assert.True(GameData.hasRechargeDiamond);
+	}
+
+	[Fact]
+	public void APropIsBoughtThroughItsDiamondPackAndTheMissileWithMoney()
+	{
+		Play.Start();
+		DynamicPropController.instance.ShowDyanmicProp(3);
+		Play.Line("click " + Dialogs + "PropDeficiency/RightButton");
+		Assert.Equal("4", Play.Get<UILabel>(Dialogs + "PropDeficiency/labPropCount").text);
+		Assert.Equal("40", Play.Get<UILabel>(Dialogs + "PropDeficiency/labCostCount").text);
+		Pay(Dialogs + "PropDeficiency/BuyButton");
+		Assert.True(Play.Shown(Dialogs + "BuyFail"));
+		Assert.Equal(0, GameData.propDatas[3].propCount);
+
+		ChannelSdk.PayAnswer = true;
+		DynamicPropController.instance.ShowDyanmicProp(3);
+		Pay(Dialogs + "PropDeficiency/BuyButton");
+		Assert.True(Play.Shown(Dialogs + "BuySuccess"));
+		Assert.Equal(3, GameData.propDatas[3].propCount);
+		Assert.Equal(20 + 66 - 30, GameData.diamondCount);
+		Assert.Equal(3, UserAllInfo.allInfo.propDatas[3].propCount);
+
+		DynamicPropController.instance.ShowDyanmicMissileProp(6);
+		Assert.Equal("2.00", Play.Get<UILabel>(Dialogs + "MissileBuy/labCostCount").text);
+		Pay(Dialogs + "MissileBuy/BuyButton");
+		Assert.Equal(5, GameData.propDatas[6].propCount);
+		Assert.Equal(20 + 66 - 30, GameData.diamondCount);
+	}
+
+	[Fact]
+	public void TheServerBundlesAreListedOfferedAndAOneTimeBundleIsNotOfferedAgain()
+	{
+		Play.Start();
+		Assert.NotSame(DynamicSpreeController.instance.localSpreeDatas, DynamicSpreeController.instance.spreeDatas);
+		Assert.Equal(104, DynamicSpreeController.instance.GetMonthData().spreeId);
+		Play.Line("click UIRoot/Menus/MAIN/StoreSpreeButton");
+		Assert.Equal(new[] { "6.00", "20.00", "29.00", "50" },
+			Play.Find("UIRoot/Menus/STORE/Spree/GenerateDynamicSpreeItem/goGrid").GetComponentsInChildren<DynamicSpreeShow>().Select(s => s.labCost.text));
+		Assert.Equal("免费礼包", Play.Get<UILabel>(Dialogs + "DynamicSpree/labSpreeName").text);
+		int gold = GameData.goldCount;
+		Play.Line("click " + Dialogs + "DynamicSpree/BuyButton");
+		Assert.True(Play.Shown(Dialogs + "BuySuccess"));
+		Assert.Equal(gold + 1000, GameData.goldCount);
+		Assert.True(CommonUtil.GetDataBool("Spree105", false));
+
+		Play.Restart();
+		Play.Line("click UIRoot/Menus/MAIN/StoreSpreeButton");
+		Assert.False(Play.Shown(Dialogs + "DynamicSpree"));
+		Assert.False(DynamicSpreeController.instance.ShowSpree(105, 1));
+		Assert.Equal(gold + 1000, GameData.goldCount);
+	}
+
+	[Fact]
+	public void APaidBundleGoesThroughBillingAndTheFirstBundleBeforeARechargeOpensTheDiamondStore()
+	{
+		Play.Start();
+		Play.Line("click UIRoot/Menus/MAIN/StoreGoldButton");
+		Play.Line("click " + Dialogs + "DynamicSpree/CloseButton");
+		Assert.Equal("超值礼包", Play.Get<UILabel>(Dialogs + "DynamicSpree/labSpreeName").text);
+		Pay(Dialogs + "DynamicSpree/BuyButton");
+		Assert.True(Play.Shown(Dialogs + "BuyFail"));
+		Assert.Equal(20, GameData.diamondCount);
+		Play.Line("click " + Dialogs + "BuyFail/OKButton");
+		ChannelSdk.PayAnswer = true;
+		Pay(Dialogs + "DynamicSpree/BuyButton");
+		Assert.True(Play.Shown(Dialogs + "BuySuccess"));
+		Assert.Equal(220, GameData.diamondCount);
+		Assert.Equal(5, GameData.propDatas[3].propCount);
+		Assert.False(CommonUtil.GetDataBool("Spree102", false));
+		Play.Line("click " + Dialogs + "BuySuccess/OKButton");
+		Play.Line("click " + Dialogs + "DynamicSpree/CloseButton");
+
+		Offered(101).SendMessage("OnClick");
+		Play.Line("click " + Dialogs + "DynamicSpree/BuyButton");
+		Assert.Equal("免费礼包", Play.Get<UILabel>(Dialogs + "DynamicSpree/labSpreeName").text);
+		Assert.True(StoreBoardController.instance.toggles[0].value);
+		Assert.False(StoreBoardController.instance.toggles[2].value);
+		Assert.False(GameData.hasBuyFirstSpree);
+	}
+
+	[Fact]
+	public void TheMonthCardFailsUnpaidStartsWhenPaidAndIsRefusedWhileItRunsOrOffline()
+	{
+		Play.Start();
+		Play.Line("click UIRoot/Menus/MAIN/MonthSpreeButton");
+		Pay(Dialogs + "DynamicSpree/BuyButton");
+		Assert.True(Play.Shown(Dialogs + "BuyFail"));
+		Assert.True(UserAllInfo.allInfo.isMonthAvailable);
+
+		ChannelSdk.PayAnswer = true;
+		Pay(Dialogs + "DynamicSpree/BuyButton");
+		Assert.False(UserAllInfo.allInfo.isMonthAvailable);
+		Assert.Equal(20 + 30, GameData.diamondCount);
+		Play.Line("click " + Dialogs + "DynamicSpree/BuyButton");
+		Assert.True(Play.Shown(Dialogs + "RevicedMonth"));
+
+		ChannelSdk.NetworkConnected = false;
+		Play.Line("click " + Dialogs + "DynamicSpree/BuyButton");
+		Assert.True(Play.Shown(Dialogs + "NoConnection"));
+	}
+
+	[Fact]
+	public void AnUnpaidOrderQueriedFailsAndAReissueGrantsOnlyThePackOfItsPayCode()
+	{
+		Play.Start();
+		Play.Line("click UIRoot/Menus/MAIN/StoreGoldButton");
+		Pay("UIRoot/Menus/STORE/GoldByMoney/MoneyBuyGoldButton2");
+		Play.Line("click " + Dialogs + "BuyFail/OKButton");
+		int gold = GameData.goldCount;
+		BillingManager.instance.DoQuery();
+		Assert.True(Play.Shown(Dialogs + "BuyFail"));
+		Assert.Equal(gold, GameData.goldCount);
+
+		BillingManager.instance.DoOrderReissue("DM01");
+		Assert.Equal(30, GameData.diamondCount);
+		Assert.Equal(gold, GameData.goldCount);
+		Assert.False(GameData.hasRechargeDiamond);
+		BillingManager.instance.DoOrderReissue("GD02");
+		Assert.Equal(gold + 17000, GameData.goldCount);
+		Assert.Equal(30, GameData.diamondCount);
+		Assert.True(GameData.hasRechargeDiamond);
+	}
+
+	[Fact]
+	public void AVideoAdGivesTheFreeDiamonds()
+	{
+		Play.Start();
+		Play.Line("click UIRoot/Menus/MAIN/GetFreeDiamondButton/btnGet");
+		Assert.Contains("showVideoAds", ChannelSdk.Calls);
+		Assert.Equal(25, GameData.diamondCount);
+		Assert.Equal(25, UserAllInfo.allInfo.diamond);
+		Assert.True(Play.Get<UIButton>("UIRoot/Menus/MAIN/GetFreeDiamondButton/btnGet").isEnabled);
+	}
+}

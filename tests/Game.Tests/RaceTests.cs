@@ -1,0 +1,340 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// J13 level select and guide, J14 the race.
+/// </summary>
+public class RaceTests
+{
+    const string Level = "UIRoot/Menus/LEVEL/";
+    const string Info = "UIRoot/Menus/LEVEL_INFO/LevelInfo/";
+    const string Buttons = "UIRoot/Menus/BUTTON_PLAY/";
+
+    /// <summary>
+    /// A new player; what a race of an earlier test left in the static race state is cleared, as a new process has it.
+    /// </summary>
+    static void Fresh()
+    {
+        Play.Start();
+        foreach (FieldInfo f in typeof(PlayExeMessage).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+        {
+            f.SetValue(null, null);
+        }
+        GameStaticData.ais.Clear();
+        EliminateRank.Instance().racers.Clear();
+    }
+
+    static void Race(string level)
+    {
+        Play.Line("click UIRoot/Menus/MAIN/NormalModeButton");
+        Play.Line("click " + Level + level);
+        Play.Line("click " + Info + "goStartButton");
+        Play.Frames(300, () => GameStaticData.myRaceManager != null && GameStaticData.myRaceManager.raceState == RaceState.Started);
+        Assert.Equal(RaceState.Started, GameStaticData.myRaceManager.raceState);
+    }
+
+    static void Hit(string racer, string by)
+    {
+        Play.Find(racer).SendMessage("OnTriggerEnter", Play.Find(by).GetComponent<Collider>());
+    }
+
+    [Fact]
+    public void SeasonPagesMoveWithTheArrowsAndThePageComesBackAfterARestart()
+    {
+        Play.Start();
+        Play.Line("click UIRoot/Menus/MAIN/NormalModeButton");
+        Assert.False(Play.Shown(Level + "LeftButton"));
+        Play.Line("click " + Level + "RightButton");
+        Assert.Equal("赛季二：城市街道", Play.Get<UILabel>(Level + "SeasonInfo/nameLabel").text);
+        Assert.True(Play.Shown(Level + "SeasonIndexPoints/1") && !Play.Shown(Level + "SeasonIndexPoints/0"));
+        Assert.Equal("not shown: " + Level + "P/S1/L0", GameHost.Run("click " + Level + "P/S1/L0"));
+
+        Play.Restart();
+        Play.Line("click UIRoot/Menus/MAIN/NormalModeButton");
+        Assert.Equal(1, Play.Get<SeasonShowController>(Level + "SeasonShowController").seasonIndex);
+        Play.Get<SeasonShowController>(Level + "SeasonShowController").ShowSeason(20);
+        Play.Frames(3);
+        Assert.Equal(9, GameData.seasonShowIndex);
+        Assert.False(Play.Shown(Level + "RightButton"));
+    }
+
+    [Fact]
+    public void EarnedStarsUnlockSeasonsAndLevelsForGoodButNotWithoutNetwork()
+    {
+        Play.Start();
+        ChannelSdk.NetworkConnected = false;
+        GameData.allStarCount = 18;
+        Play.Line("click UIRoot/Menus/MAIN/NormalModeButton");
+        Assert.True(GameData.seasonDatas[1].isLock);
+        Assert.True(Play.Shown(Level + "P/S1/lockInfo"));
+
+        ChannelSdk.NetworkConnected = true;
+        Play.Frames(3);
+        Assert.False(GameData.seasonDatas[1].isLock || UserAllInfo.allInfo.seasonDatas[1].isLock);
+        Assert.False(GameData.seasonDatas[1].levelDatas[1].isLock);
+        Assert.True(GameData.seasonDatas[1].levelDatas[2].isLock);
+        Assert.False(Play.Shown(Level + "P/S1/lockInfo"));
+
+        Play.Restart();
+        Assert.Equal(0, GameData.allStarCount);
+        Assert.False(GameData.seasonDatas[1].isLock || GameData.seasonDatas[0].levelDatas[5].isLock);
+    }
+
+    [Fact]
+    public void DiamondsUnlockASeasonWhoseAnimationEndsInEndAnimationAndShortDiamondsAsk()
+    {
+        Play.Start();
+        Play.Line("click UIRoot/Menus/MAIN/NormalModeButton");
+        Play.Line("click " + Level + "RightButton");
+        Play.Line("click " + Level + "P/S1/lockInfo/lockButton");
+        Assert.True(Play.Shown("UIRoot/Dialogs/DiamondDeficiency"));
+        Assert.True(GameData.seasonDatas[1].isLock);
+
+        Interface.DiamondChange(100);
+        Play.Line("click " + Level + "P/S1/lockInfo/lockButton");
+        Assert.Equal(70, GameData.diamondCount);
+        Assert.False(UserAllInfo.allInfo.seasonDatas[1].isLock);
+        Assert.True(GameData.isPlayAnimation);
+        Play.Frames(100, () => !GameData.isPlayAnimation);
+        Assert.False(GameData.isPlayAnimation);
+        Play.Frames(2);
+        Assert.False(Play.Shown(Level + "P/S1/lockInfo"));
+    }
+
+    [Fact]
+    public void LevelInfoShowsTheLevelAndDiamondsUnlockIt()
+    {
+        Play.Start();
+        Play.Line("click UIRoot/Menus/MAIN/NormalModeButton");
+        Play.Line("click " + Level + "P/S0/L1");
+        Assert.Equal("1-2", Play.Get<UILabel>(Info + "labLevelName").text);
+        Assert.Equal("障碍赛", Play.Get<UILabel>(Info + "labLevelType").text);
+        Assert.StartsWith("第一名 01:00.000", Play.Get<UILabel>(Info + "labStarInfo").text);
+        Assert.Equal("无损伤完成比赛", Play.Get<UILabel>(Info + "goTaskInfo/Task0/taskInfo").text);
+        Assert.True(Play.Shown(Info + "goLockTag") && !Play.Shown(Info + "goStartButton"));
+
+        Play.Line("click " + Info + "UnLockLevelButton");
+        Assert.Equal(10, GameData.diamondCount);
+        Play.Frames(30);
+        Assert.False(GameData.isPlayAnimation || GameData.selectedLevel.isLock);
+        Assert.True(Play.Shown(Info + "goStartButton") && !Play.Shown(Info + "goLockTag"));
+    }
+
+    [Fact]
+    public void TheGuideRaceSetsItsFlagsAndPassingItClearsThemForGood()
+    {
+        Fresh();
+        Play.Line("click UIRoot/Menus/MAIN/GuideButton");
+        Play.Line("click UIRoot/Dialogs/GuideTipConfirm/OKButton");
+        Assert.Equal(MenuType.START_LOAD, MenuRootController.instance.currentType());
+        Assert.Equal(LevelType.Guide, GameData.selectedLevel.levelType);
+        Assert.False(GameData.isFirstIntoGame || CommonUtil.GetDataBool("isFirstIntoGame", true));
+        Assert.True(GameData.isNeedMenuGuide);
+
+        Play.Frames(800, () => GuideShowController.instance.CurrentType() == GuideType.FINISH);
+        Assert.True(GameData.isInGuideScene);
+        Play.Line("click UIRoot/Guides/FINISH/OKButton");
+        Assert.Equal(MenuType.MAIN, MenuRootController.instance.currentType());
+        Assert.False(GameData.isInGuideScene || GameData.isNeedMenuGuide || GameData.isNeedUpdateGuide);
+        Assert.False(UserAllInfo.allInfo.settingDatas.isNeedMenuGuide || CommonUtil.GetDataBool("isNeedUpdateGuide", true));
+    }
+
+    [Fact]
+    public void AGuideOverlayTakesTheInputUntilItCloses()
+    {
+        Play.Start();
+        GameObject nitro = Play.Find(Buttons + "NitrogenButton");
+        GuideExeMessage.instance.ShowGuide(GuideType.FUEL);
+        GuideExeMessage.instance.ShowGuide(GuideType.FUEL);
+        Assert.Equal(256, GuideShowController.instance.NGUICamera.eventReceiverMask.value);
+        Assert.Equal(8, nitro.layer);
+        Assert.True(Play.Shown("UIRoot/Guides/FUEL") && GameData.isShowDialog);
+
+        GuideExeMessage.instance.CloseGuide();
+        Assert.Equal(32, GuideShowController.instance.NGUICamera.eventReceiverMask.value);
+        Assert.Equal(5, nitro.layer);
+        Assert.False(Play.Shown("UIRoot/Guides/FUEL"));
+    }
+
+    [Fact]
+    public void ARaceFromTheMenuUsesTheMotorPropsAndWeaponAndEndsOnTheOverMenu()
+    {
+        Fresh();
+        Interface.MotorHired(500, 1, 2, null);
+        Interface.MotorUnitLevelUp(1, 3, 1, 500, 20, null);
+        MotorShowController.instance.ShowByIndex(1);
+        Interface.PropCountChange(5, 1);
+        CommonUtil.SetDataInt("Weapon3Count", 2);
+        GameData.weaponShowIndex = 3;
+        Play.Line("click UIRoot/Menus/MAIN/NormalModeButton");
+        Play.Line("click " + Level + "P/S0/L0");
+        Play.Line("click " + Info + "goStartButton");
+        Play.Frames(25);
+        Assert.Equal("MenuScene", Application.loadedLevelName);
+
+        MotorData motor = GameData.selectedMotor;
+        Assert.Equal(motor.motorUnits[0].unitGradeInfos[0].unitValue * 1.1f, motor.CurrentEngineValue, 3);
+        Assert.Equal(motor.motorUnits[3].unitGradeInfos[1].unitValue, motor.CurrentTireValue);
+        Assert.Equal(1, CommonUtil.GetDataInt("Motor1HiredTimes", 0));
+        Assert.Equal(1, UserAllInfo.allInfo.weaponDatas[3].weaponCount);
+        Assert.Equal(1, CommonUtil.GetDataInt("Weapon3Count", 0));
+        Assert.True(GameData.selectedProp.isAutoNitrogen);
+        Assert.Equal(20f, GameData.selectedProp.nitrogenValue);
+
+        string[] order = { "MotorCamera", "MinimapCamera", "LapDisplay", "RacePrepare", "UIRoot/Menus/BUTTON_PLAY", "Scenery" };
+        int[] at = new int[order.Length];
+        for (int frame = 1; frame < 60 && at[order.Length - 1] == 0; frame++)
+        {
+            Play.Frames(1);
+            for (int i = 0; i < order.Length; i++)
+            {
+                GameObject go = EngineHost.FindPath(order[i]);
+                at[i] = at[i] == 0 && go != null && go.activeSelf ? frame : at[i];
+            }
+        }
+        Assert.True(at[0] > 0 && at[0] < at[1] && at[1] < at[2] && at[2] < at[3] && at[3] < at[4] && at[4] <= at[5], string.Join(",", at));
+        Assert.False(Play.Shown("UIRoot/GarageCamera"));
+
+        Play.Frames(1200, () => MenuRootController.instance.currentType() == MenuType.OVER);
+        Assert.Equal(MenuType.OVER, MenuRootController.instance.currentType());
+        Assert.Equal(3, GameData.selectedLevel.CurrentLap);
+        Play.Line("click UIRoot/Menus/OVER/NextLevelButton");
+        Assert.Equal(MenuType.MAIN, MenuRootController.instance.currentType());
+        Assert.True(Play.Shown("UIRoot/GarageCamera"));
+    }
+
+    [Fact]
+    public void NextLevelGoesToTheNextUnlockedLevelOnlyAndQuitLeavesForTheMenu()
+    {
+        Play.Start();
+        LevelData[] season0 = Play.Get<SeasonData>(Level + "P/S0").levelDatas;
+        GameData.selectedLevel = season0[0];
+        PlayExeMessage.instance.NextLevel();
+        Assert.Equal(MenuType.MAIN, MenuRootController.instance.currentType());
+
+        GameData.seasonDatas[0].levelDatas[1].isLock = false;
+        PlayExeMessage.instance.NextLevel();
+        Assert.Same(season0[1], GameData.selectedLevel);
+        Assert.Equal(MenuType.LEVEL_INFO, MenuRootController.instance.currentType());
+        GameData.selectedLevel = season0[5];
+        Assert.False(PlayExeMessage.instance.seasonController.hasNextLevel());
+        GameData.selectedLevel = Play.Get<SeasonData>(Level + "P/S9").levelDatas[5];
+        Assert.False(PlayExeMessage.instance.seasonController.hasNextLevel());
+
+        MenuRootController.instance.ShowMenu(MenuType.MUITYPLAY_RANK);
+        Play.Line("click UIRoot/Menus/MUITYPLAY_RANK/QuitMuityplayButton");
+        Assert.Equal(MenuType.MAIN, MenuRootController.instance.currentType());
+    }
+
+    [Fact]
+    public void TheEndBoardLeadsToTheMenuOfTheLevelType()
+    {
+        Play.Start();
+        UI.EndBoard board = Play.Get<UI.EndBoard>(Buttons + "EndBoard");
+        GameData.selectedLevel = Play.Get<LevelData>(Level + "P/S0/L0");
+        foreach (var route in new[] { Tuple.Create(LevelType.Knockout, MenuType.OVER), Tuple.Create(LevelType.CompetitionFence, MenuType.END_COMP),
+            Tuple.Create(LevelType.MultiplayerClassic, MenuType.MUITYPLAY_RANK) })
+        {
+            GameData.selectedLevel.levelType = route.Item1;
+            board.OverGame();
+            Assert.Equal(route.Item2, MenuRootController.instance.currentType());
+        }
+    }
+
+    [Fact]
+    public void InRaceButtonsUseTheCountsThenAskToBuyAndWaitForTheirCooldown()
+    {
+        Fresh();
+        Interface.PropCountChange(6, 1);
+        Race("P/S0/L0");
+        GameStaticData.pauseController.activatePause = true;
+        Play.Line("click " + Buttons + "NitrogenButton");
+        Assert.True(GameStaticData.inputPlayer.useSpeedMotor);
+
+        Play.Line("click " + Buttons + "UseMissileButton");
+        Assert.Equal(0, UserAllInfo.allInfo.propDatas[6].propCount);
+        Assert.True(Play.Shown("Player/missile"));
+        Assert.StartsWith("not shown", GameHost.Run("click " + Buttons + "UseMissileButton"));
+        Play.Frames(205);
+        Play.Line("click " + Buttons + "UseMissileButton");
+        Assert.True(Play.Shown("UIRoot/Dialogs/MissileBuy"));
+        DialogRootController.instance.CloseDialog();
+
+        Play.Line("click " + Buttons + "UseShieldButton");
+        Assert.Equal(10, GameData.diamondCount);
+        Assert.True(Play.Shown("Player/Shield"));
+        Assert.StartsWith("not shown", GameHost.Run("click " + Buttons + "UseShieldButton"));
+        Interface.DiamondChange(5);
+        Play.Frames(405);
+        Play.Line("click " + Buttons + "UseShieldButton");
+        Assert.True(Play.Shown("UIRoot/Dialogs/PropDeficiency"));
+        Assert.Equal(5, GameData.diamondCount);
+    }
+
+    [Fact]
+    public void CrashesShieldsAndKnockoutHits()
+    {
+        Fresh();
+        GameData.seasonDatas[0].levelDatas[2].isLock = false;
+        Race("P/S0/L2");
+        MotorInput player = GameStaticData.inputPlayer;
+        GameObject rock = new GameObject("Rock");
+        rock.tag = "ObstacleCrash";
+        player.control.speed = 70;
+        player.SendMessage("OnCollisionEnter", new Collision { gameObject = rock });
+        Assert.False(player.isCrash);
+        player.control.speed = 90;
+        player.SendMessage("OnCollisionEnter", new Collision { gameObject = rock });
+        Assert.True(player.isCrash);
+        Assert.Equal(1, Handheld.vibrateCount);
+        Assert.Equal(1, GameData.selectedLevel.DamageCount);
+        Play.Frames(45);
+        Assert.False(player.isCrash);
+
+        Hit("AI1", "Player/missile");
+        Assert.False(Play.Shown("AI1"));
+        Assert.Equal(1, GameData.selectedLevel.KnockedCount);
+        Assert.True(Play.Shown(Buttons + "KnockedTip"));
+        Assert.Equal(0.3f, Time.timeScale);
+
+        player.shieldTrigger.Open(true);
+        Hit("Player", "AI2/weapon");
+        Assert.False(player.isCrash || Play.Shown("Player/Shield"));
+        Hit("Player", "AI2/weapon");
+        Assert.Equal(RaceState.Finished, GameStaticData.myRaceManager.raceState);
+        Assert.Equal(4, GameData.selectedLevel.OverRank);
+    }
+
+    [Fact]
+    public void CameraLapBannersAndMinimapFollowThePlayer()
+    {
+        Fresh();
+        Race("P/S0/L0");
+        Play.Frames(10);
+        Assert.True(Play.Shown("LapDisplay/lap") && Play.Shown("LapDisplay/num2"));
+        Assert.False(Play.Get<UI.NickNameLabel>("AI1/NickNameLabel").nameText.gameObject.activeSelf);
+        Play.Frames(100);
+        GameStaticData.pauseController.activatePause = true;
+        Play.Frames(3);
+        Assert.Equal(GameStaticData.playerControl.speed / 10 + 70, Camera.main.fieldOfView, 0);
+        Vector3 player = GameStaticData.player.transform.position;
+        Assert.True(player.z > 100);
+        Assert.Equal(player.z, Play.Find("MinimapCamera").transform.position.z);
+        Assert.Equal(player.z, Play.Get<MinimapTag>("Player").tagInstance.position.z);
+
+        GameStaticData.player.transform.position = Vector3.zero;
+        Play.Frames(1);
+        GameStaticData.playerDetail.RacerDistance = 2100;
+        GameStaticData.pauseController.activatePause = false;
+        Play.Frames(10);
+        Assert.True(Play.Shown("LapDisplay/end") && !Play.Shown("LapDisplay/lap"));
+
+        Play.Line("click " + Buttons + "CameraButton");
+        Assert.Equal(1, PlayerPrefs.GetInt("cameraPos"));
+        Play.Line("click " + Buttons + "CameraButton");
+        Play.Line("click " + Buttons + "CameraButton");
+        Assert.Equal(0, PlayerPrefs.GetInt("cameraPos"));
+    }
+}

@@ -82,11 +82,6 @@ namespace UnityEngine
             EngineHost.StopCoroutines(c => c == routine);
         }
 
-        public void StopAllCoroutines()
-        {
-            EngineHost.StopCoroutines(c => c.owner == this);
-        }
-
         public void Invoke(string methodName, float time)
         {
             EngineHost.timers.Add(new EngineHost.Timer { owner = this, method = methodName, due = Time.time + time, rate = -1f });
@@ -258,7 +253,6 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip { get; set; }
-        public float volume { get; set; } = 1f;
         public bool isPlaying { get; private set; }
 
         public void Play() { isPlaying = true; }

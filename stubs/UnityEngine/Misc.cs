@@ -103,11 +103,6 @@ namespace UnityEngine
             }
             return i;
         }
-
-        public static string LayerToName(int layer)
-        {
-            return layer >= 0 && layer < 32 ? names[layer] ?? "" : "";
-        }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
@@ -160,7 +155,4 @@ namespace UnityEngine
 namespace UnityEngine.SocialPlatforms
 {
     // Declared only so the namespace exists: LoadingManager names it in a using line.
-    public interface ISocialPlatform
-    {
-    }
 }

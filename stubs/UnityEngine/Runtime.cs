@@ -45,13 +45,12 @@ namespace UnityEngine
     public static class Time
     {
         internal const float Step = 0.05f;
-        internal static double gameTime, realTime;
+        internal static double gameTime;
 
         public static float time { get { return (float)gameTime; } }
         public static float timeScale { get; set; } = 1f;
         public static float deltaTime { get { return Step * timeScale; } }
         public static float unscaledDeltaTime { get { return Step; } }
-        public static float realtimeSinceStartup { get { return (float)realTime; } }
         public static int frameCount { get; internal set; }
     }
 
@@ -207,7 +206,6 @@ namespace UnityEngine
         {
             Time.frameCount++;
             Time.gameTime += (double)Time.Step * Time.timeScale;
-            Time.realTime += Time.Step;
             string[][] sent = messages.ToArray();
             messages.Clear();
             foreach (string[] m in sent)
@@ -318,7 +316,6 @@ namespace UnityEngine
             Resources.Clear();
             Time.gameTime = 0.0;
             Time.timeScale = 1f;
-            Time.realTime = 0.0;
             Time.frameCount = 0;
             Application.quitRequested = false;
             Application.loadedLevelName = "";

@@ -16,7 +16,7 @@ using UnityEngine;
 /// </summary>
 public static class GameHost
 {
-    public static JObject Data;
+    static JObject data;
 
     static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
     static readonly List<Component> scripts = new List<Component>();
@@ -32,7 +32,7 @@ public static class GameHost
         Assembly game = typeof(GameData).Assembly;
         using (Stream stream = game.GetManifestResourceStream(game.GetManifestResourceNames().First(n => n.EndsWith("SceneData.json"))))
         {
-            Data = JObject.Parse(new StreamReader(stream).ReadToEnd());
+            data = JObject.Parse(new StreamReader(stream).ReadToEnd());
         }
         foreach (Type type in game.GetTypes())
         {
@@ -47,8 +47,8 @@ public static class GameHost
         });
         scripts.Clear();
         AndroidJavaClass.Register("com.mogoomobile.billing.BillingManager", ChannelSdk.CallStatic);
-        EngineHost.SceneNames = Data["scenes"].ToObject<string[]>();
-        EngineHost.SceneBuilder = name => Build((JObject)(Data[name] ?? Data["RaceScene"]), null);
+        EngineHost.SceneNames = data["scenes"].ToObject<string[]>();
+        EngineHost.SceneBuilder = name => Build((JObject)(data[name] ?? data["RaceScene"]), null);
         EngineHost.ResourceLoader = LoadPrefab;
         Application.LoadLevel(0);
         EngineHost.Frames(3);
@@ -59,7 +59,7 @@ public static class GameHost
     /// </summary>
     static UnityEngine.Object LoadPrefab(string name)
     {
-        JObject section = (JObject)Data["Prefabs"][name];
+        JObject section = (JObject)data["Prefabs"][name];
         if (section == null)
         {
             return null;
@@ -190,15 +190,10 @@ public static class GameHost
                 }
                 Fill(value, owner, depth + 1, widget);
             }
-            if (value is IList && !(value is string) && depth < 5)
+            if (value is IList && depth < 5)
             {
                 foreach (object item in (IList)value)
                 {
-                    EventDelegate call = item as EventDelegate;
-                    if (call != null && call.target != null)
-                    {
-                        call.target = call.target.GetComponents<MonoBehaviour>().First(s => s.GetType().GetMethod(call.methodName) != null);
-                    }
                     if (item != null && item.GetType().IsClass && item.GetType().IsDefined(typeof(SerializableAttribute), false))
                     {
                         Fill(item, owner, depth + 1, widget);
@@ -328,9 +323,12 @@ public static class GameHost
         }
     }
 
-    public static string PathOf(GameObject go)
+    /// <summary>
+    /// NGUI reaches only shown objects, and none whose collider is turned off.
+    /// </summary>
+    static bool Touchable(GameObject go)
     {
-        return go.transform.parent == null ? go.name : PathOf(go.transform.parent.gameObject) + "/" + go.name;
+        return go != null && go.activeInHierarchy && (go.GetComponent<Collider>() == null || go.GetComponent<Collider>().enabled);
     }
 
     /// <summary>
@@ -339,7 +337,7 @@ public static class GameHost
     public static string Click(string path)
     {
         GameObject go = EngineHost.FindPath(path);
-        if (go == null || !go.activeInHierarchy || (go.GetComponent<UIButton>() != null && !go.GetComponent<UIButton>().isEnabled))
+        if (!Touchable(go) || (go.GetComponent<UIButton>() != null && !go.GetComponent<UIButton>().isEnabled))
         {
             return "not shown: " + path;
         }
@@ -352,7 +350,7 @@ public static class GameHost
     public static string Type(string path, string text)
     {
         GameObject go = EngineHost.FindPath(path);
-        if (go == null || !go.activeInHierarchy || go.GetComponent<UIInput>() == null)
+        if (!Touchable(go) || go.GetComponent<UIInput>() == null)
         {
             return "no input shown: " + path;
         }

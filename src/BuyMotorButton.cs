@@ -17,6 +17,7 @@ public class BuyMotorButton : MonoBehaviour {
 				if (ondone) {
 					// Reward type 11 unlocks the motor, as a lottery motor is unlocked.
 					CommonUtil.setLocalRewardByType(11, motorData.motorIndex);
+					Interface.RecordChange();
 					SoundManager.instance.PlayBuySuccess();
 					UI.StartBoard.instance.UpdateGarageBoard();
 				}

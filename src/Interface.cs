@@ -288,6 +288,18 @@ public static class Interface
         }
         Done(onDone, isDone);
     }
+
+    /// <summary>
+    /// Stores what the scripts changed in UserAllInfo themselves (CommonUtil.setLocalRewardByType,
+    /// weapon uses, draw times, bundle flags), so that the next login gives it back.
+    /// </summary>
+    public static void RecordChange()
+    {
+        UserAllInfo info = UserAllInfo.allInfo;
+        Send(new JObject { { "gold", info.gold }, { "diamond", info.diamond }, { "lastGoldLotteryTime", info.lastGoldLotteryTime }, { "lastDiamondLotteryTime", info.lastDiamondLotteryTime },
+            { "motorDatas", JArray.FromObject(info.motorDatas) }, { "weaponDatas", JArray.FromObject(info.weaponDatas) }, { "propDatas", JArray.FromObject(info.propDatas) },
+            { "seasonDatas", JArray.FromObject(info.seasonDatas) }, { "settingDatas", JObject.FromObject(info.settingDatas) } });
+    }
     #endregion
 
     #region 计费与礼包

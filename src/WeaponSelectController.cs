@@ -51,6 +51,7 @@ public class WeaponSelectController : MonoBehaviour
 					GameData.weaponDatas[weapon.weaponIndex].weaponCount += weapon.buyCount;
 					UserAllInfo.allInfo.weaponDatas[weapon.weaponIndex].weaponCount = GameData.weaponDatas[weapon.weaponIndex].weaponCount;
 					CommonUtil.SetDataInt("Weapon" + weapon.weaponIndex + "Count", GameData.weaponDatas[weapon.weaponIndex].weaponCount, true);
+					Interface.RecordChange();
 					TalkingDataAnalytics.ItemPurchase(weapon.type, weapon.buyCount, weapon.buyCost);
 				}
 			});

@@ -106,36 +106,34 @@ public class iTween : MonoBehaviour
     {
         elapsed += true.Equals(args["ignoretimescale"]) ? Time.unscaledDeltaTime : Time.deltaTime;
         float t = time > 0f ? Mathf.Clamp01(elapsed / time) : 1f;
-        Vector3 shake = t < 1f ? new Vector3(Random.Range(-1f, 1f) * to.x, Random.Range(-1f, 1f) * to.y, Random.Range(-1f, 1f) * to.z) * (1f - t) : Vector3.zero;
+        Vector3 value = Vector3.Lerp(from, to, t);
+        if (type.StartsWith("shake"))
+        {
+            // A shake swings randomly by up to its amounts, less as it runs out, and ends where it began.
+            value = from + (t < 1f ? new Vector3(Random.Range(-1f, 1f) * to.x, Random.Range(-1f, 1f) * to.y, Random.Range(-1f, 1f) * to.z) * (1f - t) : Vector3.zero);
+        }
         switch (type)
         {
             case "move":
                 if (true.Equals(args["islocal"]))
                 {
-                    transform.localPosition = Vector3.Lerp(from, to, t);
+                    transform.localPosition = value;
                 }
                 else
                 {
-                    transform.position = Vector3.Lerp(from, to, t);
+                    transform.position = value;
                 }
                 break;
             case "scale":
-                transform.localScale = Vector3.Lerp(from, to, t);
-                break;
             case "shakescale":
-                transform.localScale = from + shake;
+                transform.localScale = value;
                 break;
             case "shakerotation":
-                transform.localEulerAngles = from + shake;
+                transform.localEulerAngles = value;
                 break;
             case "value":
-                float value = Mathf.Lerp(from.x, to.x, t);
-                object sent = value;
-                if (args["from"] is int)
-                {
-                    sent = t < 1f ? Mathf.RoundToInt(value) : System.Convert.ToInt32(args["to"]);
-                }
-                gameObject.SendMessage((string)args["onupdate"], sent);
+                // The scripts count ints: rounded on the way, exact at the end.
+                gameObject.SendMessage((string)args["onupdate"], t < 1f ? Mathf.RoundToInt(value.x) : System.Convert.ToInt32(args["to"]));
                 break;
         }
         if (t < 1f)

@@ -58,40 +58,13 @@ public class DynamicSpreeData
     }
 
     /// <summary>
-    /// Grants the rewards locally through CommonUtil, then sends the new values to the server.
+    /// Grants the rewards locally through CommonUtil, then stores them on the server.
     /// </summary>
     public void CostSuccess()
     {
         foreach (DynamicSpreeItem item in contents)
         {
             CommonUtil.setLocalRewardByType(item.itemId, item.count);
-            switch (item.itemId)
-            {
-                case 0:
-                    Interface.GoldChange(GameData.goldCount, false);
-                    break;
-                case 1:
-                    Interface.DiamondChange(GameData.diamondCount, false);
-                    break;
-                case 2:
-                case 3:
-                case 4:
-                case 5:
-                case 6:
-                case 7:
-                case 13:
-                    // Reward 2 is the missile (prop 6), 13 the nitrogen bottle (prop 7), 3 to 7 are props 1 to 5.
-                    int propIndex = item.itemId == 2 ? 6 : (item.itemId == 13 ? 7 : item.itemId - 2);
-                    Interface.PropCountChange(propIndex, GameData.propDatas[propIndex].propCount);
-                    break;
-                case 12:
-                    for (int i = 0; i < item.count; i++)
-                    {
-                        Interface.UnlockSeason(i, GameData.diamondCount, null);
-                        Interface.UnlockCheckpoint(i, 0, GameData.diamondCount, null);
-                    }
-                    break;
-            }
         }
         if (!isBuyMore)
         {
@@ -102,6 +75,7 @@ public class DynamicSpreeData
         {
             GameData.hasBuyFirstSpree = UserAllInfo.allInfo.settingDatas.hasBuyFirstSpree = true;
         }
+        Interface.RecordChange();
         SoundManager.instance.PlayBuySuccess();
         DialogRootController.instance.ShowDialog(DialogType.BuySuccess);
     }

@@ -8,19 +8,11 @@ public class UIButton : MonoBehaviour
     public List<EventDelegate> onClick = new List<EventDelegate>();
     private bool mIsEnabled = true;
 
-    // As in NGUI, a disabled button also turns its collider off, so it takes no clicks.
+    // A disabled button takes no clicks.
     public bool isEnabled
     {
         get { return enabled && mIsEnabled; }
-        set
-        {
-            mIsEnabled = value;
-            Collider col = GetComponent<Collider>();
-            if (col != null)
-            {
-                col.enabled = value;
-            }
-        }
+        set { mIsEnabled = value; }
     }
 
     void OnClick()
@@ -43,16 +35,6 @@ public class EventDelegate
     public MonoBehaviour target;
     public string methodName;
     public string[] parameters = new string[0];
-
-    public EventDelegate()
-    {
-    }
-
-    public EventDelegate(MonoBehaviour target, string methodName)
-    {
-        this.target = target;
-        this.methodName = methodName;
-    }
 
     public void Execute()
     {

@@ -54,15 +54,12 @@ public class UICenterOnChild : MonoBehaviour
 // Moves its object toward target each frame; on arrival it disables itself and calls onFinished.
 public class SpringPanel : MonoBehaviour
 {
-    public delegate void OnFinished();
-
     public Vector3 target = Vector3.zero;
-    public float strength = 10f;
-    public OnFinished onFinished;
+    public System.Action onFinished;
 
     void Update()
     {
-        Vector3 position = Vector3.Lerp(transform.localPosition, target, Mathf.Clamp01(strength * Time.unscaledDeltaTime));
+        Vector3 position = Vector3.Lerp(transform.localPosition, target, Mathf.Clamp01(10f * Time.unscaledDeltaTime));
         bool arrived = Vector3.Distance(position, target) < 0.1f;
         transform.localPosition = arrived ? target : position;
         if (arrived)

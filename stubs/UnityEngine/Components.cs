@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (not rebuilt): components, behaviours, the transform tree and the
 // plain engine components and assets the scripts hold (no physics, rendering or audio device).
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -11,7 +10,7 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
         public Camera camera { get { return gameObject.camera; } }
-        public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
+        public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 
         public override string name
         {
@@ -19,26 +18,10 @@ namespace UnityEngine
             set { gameObject.name = value; }
         }
 
-        public string tag
-        {
-            get { return gameObject.tag; }
-            set { gameObject.tag = value; }
-        }
-
         public bool CompareTag(string tag) { return gameObject.tag == tag; }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
         public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, SendMessageOptions options) { gameObject.SendMessage(methodName, options); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObject.SendMessage(methodName, value, options); }
-        public void BroadcastMessage(string methodName) { gameObject.BroadcastMessage(methodName); }
-        public void BroadcastMessage(string methodName, object value) { gameObject.BroadcastMessage(methodName, value); }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { gameObject.BroadcastMessage(methodName, options); }
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { gameObject.BroadcastMessage(methodName, value, options); }
     }
 
     public class Behaviour : Component
@@ -53,7 +36,7 @@ namespace UnityEngine
                 if (isEnabled != value)
                 {
                     isEnabled = value;
-                    if (this is MonoBehaviour && gameObject != null)
+                    if (this is MonoBehaviour)
                     {
                         EngineHost.Refresh((MonoBehaviour)this);
                     }
@@ -72,16 +55,6 @@ namespace UnityEngine
             return EngineHost.StartCoroutine(this, routine);
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            EngineHost.StopCoroutines(c => c.owner == this && c.routine == routine);
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            EngineHost.StopCoroutines(c => c == routine);
-        }
-
         public void Invoke(string methodName, float time)
         {
             EngineHost.timers.Add(new EngineHost.Timer { owner = this, method = methodName, due = Time.time + time, rate = -1f });
@@ -90,11 +63,6 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
             EngineHost.timers.Add(new EngineHost.Timer { owner = this, method = methodName, due = Time.time + time, rate = repeatRate });
-        }
-
-        public void CancelInvoke()
-        {
-            EngineHost.timers.RemoveAll(t => t.owner == this);
         }
 
         public void CancelInvoke(string methodName)
@@ -147,7 +115,7 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentTransform; }
-            set { SetParent(value); }
+            set { SetParent(value, true); }
         }
 
         public Transform root
@@ -160,11 +128,6 @@ namespace UnityEngine
         public Transform GetChild(int index)
         {
             return children[index];
-        }
-
-        public void SetParent(Transform parent)
-        {
-            SetParent(parent, true);
         }
 
         public void SetParent(Transform parent, bool worldPositionStays)
@@ -192,32 +155,19 @@ namespace UnityEngine
             EngineHost.RefreshTree(gameObject);
         }
 
-        // A child by name, or by a relative path "a/b"; inactive children are found too.
+        // A child by name; inactive children are found too.
         public Transform Find(string name)
         {
-            Transform t = this;
-            foreach (string part in name.Split('/'))
-            {
-                t = t.children.Find(c => c.name == part);
-                if (t == null)
-                {
-                    return null;
-                }
-            }
-            return t;
+            return children.Find(c => c.name == name);
         }
 
+        // Turns forward toward the target, with no roll (up stays up).
         public void LookAt(Transform target)
         {
-            LookAt(target.position);
-        }
-
-        public void LookAt(Vector3 worldPosition)
-        {
-            Vector3 d = worldPosition - position;
+            Vector3 d = target.position - position;
             if (d.magnitude > 1E-05f)
             {
-                rotation = Quaternion.LookRotation(d, Vector3.up);
+                rotation = Quaternion.Euler(-Mathf.Atan2(d.y, Mathf.Sqrt(d.x * d.x + d.z * d.z)) * Mathf.Rad2Deg, Mathf.Atan2(d.x, d.z) * Mathf.Rad2Deg, 0f);
             }
         }
 
@@ -259,7 +209,7 @@ namespace UnityEngine
         public void Pause() { isPlaying = false; }
         public void Stop() { isPlaying = false; }
 
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
+        public void PlayOneShot(AudioClip clip)
         {
         }
     }
@@ -314,10 +264,6 @@ namespace UnityEngine
     }
 
     public class Texture : Object
-    {
-    }
-
-    public class Texture2D : Texture
     {
     }
 }

@@ -17,10 +17,6 @@ namespace UnityEngine
         internal bool keep, prefab;
         readonly Transform trans;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -42,7 +38,6 @@ namespace UnityEngine
         }
 
         public Camera camera { get { return GetComponent<Camera>(); } }
-        public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 
         public bool CompareTag(string tag)
         {
@@ -105,15 +100,10 @@ namespace UnityEngine
             return GetComponentsInChildren<T>().FirstOrDefault();
         }
 
-        // Depth first, this object first; inactive objects only when asked.
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        // Depth first, this object first; active objects only.
+        public T[] GetComponentsInChildren<T>()
         {
-            var found = new List<T>();
-            foreach (GameObject go in Tree(includeInactive))
-            {
-                found.AddRange(go.components.OfType<T>());
-            }
-            return found.ToArray();
+            return Tree(false).SelectMany(go => go.components.OfType<T>()).ToArray();
         }
 
         internal List<GameObject> Tree(bool includeInactive)
@@ -153,21 +143,6 @@ namespace UnityEngine
         public void BroadcastMessage(string methodName)
         {
             Send(Tree(false), methodName, null, false, SendMessageOptions.RequireReceiver);
-        }
-
-        public void BroadcastMessage(string methodName, object value)
-        {
-            Send(Tree(false), methodName, value, true, SendMessageOptions.RequireReceiver);
-        }
-
-        public void BroadcastMessage(string methodName, SendMessageOptions options)
-        {
-            Send(Tree(false), methodName, null, false, options);
-        }
-
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-        {
-            Send(Tree(false), methodName, value, true, options);
         }
 
         // Calls the method of that name on every behaviour of active objects; Unity skips inactive ones.

@@ -14,7 +14,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
         Escape = 27
     }
 
@@ -74,34 +73,17 @@ namespace UnityEngine
     [Serializable]
     public struct LayerMask
     {
-        // Unity's built-in layers; a new name takes the next free user layer (8 and up).
-        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI", null, null,
-            null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null };
+        // Unity's built-in layers, then the project's user layer 8 (its Tags and Layers settings).
+        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI", null, null, "Guide" };
 
         [SerializeField]
         int m_Mask;
 
-        public int value
-        {
-            get { return m_Mask; }
-            set { m_Mask = value; }
-        }
-
-        public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
-        public static implicit operator LayerMask(int value) { return new LayerMask { m_Mask = value }; }
+        public int value { get { return m_Mask; } }
 
         public static int NameToLayer(string layerName)
         {
-            int i = Array.IndexOf(names, layerName);
-            if (i < 0 && !string.IsNullOrEmpty(layerName))
-            {
-                i = Array.IndexOf(names, null, 8);
-                if (i >= 0)
-                {
-                    names[i] = layerName;
-                }
-            }
-            return i;
+            return Array.IndexOf(names, layerName);
         }
     }
 

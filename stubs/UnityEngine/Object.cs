@@ -75,35 +75,19 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject go = target as GameObject ?? (target as Component).gameObject;
-            go.transform.root.gameObject.keep = true;
+            ((GameObject)target).transform.root.gameObject.keep = true;
         }
 
+        // The scripts copy prefabs and scene objects (GameObjects).
         public static Object Instantiate(Object original)
         {
-            var c = original as Component;
-            GameObject go = c != null ? c.gameObject : original as GameObject;
-            if (go == null)
-            {
-                var copy = (Object)original.MemberwiseClone();
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
-            Dictionary<Object, Object> map = Clone(go, go.transform.position, go.transform.rotation);
-            return c != null ? map[c] : map[go];
+            Transform t = ((GameObject)original).transform;
+            return Instantiate(original, t.position, t.rotation);
         }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            var c = original as Component;
-            GameObject go = c != null ? c.gameObject : (GameObject)original;
-            Dictionary<Object, Object> map = Clone(go, position, rotation);
-            return c != null ? map[c] : map[go];
-        }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return FindObjectsOfType<T>().FirstOrDefault();
+            return Clone((GameObject)original, position, rotation)[original];
         }
 
         public static Object FindObjectOfType(Type type)
@@ -151,12 +135,11 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                var to = (Component)pair.Value;
-                Type stop = from is MonoBehaviour ? typeof(MonoBehaviour) : from is Behaviour ? typeof(Behaviour) : typeof(Component);
-                CopyFields(from, to, stop, map, !(from is MonoBehaviour), 0);
-                if (from is Behaviour)
+                var b = from as MonoBehaviour;
+                CopyFields(from, pair.Value, b != null ? typeof(MonoBehaviour) : typeof(Component), map, b == null, 0);
+                if (b != null)
                 {
-                    ((Behaviour)to).isEnabled = ((Behaviour)from).isEnabled;
+                    ((Behaviour)pair.Value).isEnabled = b.isEnabled;
                 }
             }
             foreach (MonoBehaviour b in made)

@@ -8,11 +8,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public class YieldInstruction
-    {
-    }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
 
@@ -22,7 +18,7 @@ namespace UnityEngine
         }
     }
 
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
@@ -32,7 +28,7 @@ namespace UnityEngine
         internal bool done;
     }
 
-    public class AsyncOperation : YieldInstruction
+    public sealed class AsyncOperation
     {
         internal string scene;
         internal int frame;
@@ -58,8 +54,8 @@ namespace UnityEngine
     {
         public static int targetFrameRate { get; set; } = -1;
         public static string loadedLevelName { get; internal set; } = "";
-        // Stand-in only: set by Quit, for the host and tests.
-        public static bool quitRequested { get; internal set; }
+        // Set by the first Quit: the application ends once.
+        internal static bool quitRequested;
 
         public static void LoadLevel(int index)
         {
@@ -105,19 +101,13 @@ namespace UnityEngine
         public static Object Load(string path)
         {
             Object o;
-            if (loaded.TryGetValue(path, out o) && o != null || EngineHost.ResourceLoader == null)
+            if (loaded.TryGetValue(path, out o) && o != null)
             {
                 return o;
             }
             EngineHost.holdBack++;
-            try
-            {
-                o = EngineHost.ResourceLoader(path);
-            }
-            finally
-            {
-                EngineHost.holdBack--;
-            }
+            o = EngineHost.ResourceLoader(path);
+            EngineHost.holdBack--;
             if (o is GameObject)
             {
                 EngineHost.MakePrefab((GameObject)o);
@@ -160,32 +150,21 @@ namespace UnityEngine
         static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo[]> methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo[]>();
         internal static int holdBack;
 
-        public static IEnumerable<GameObject> Roots
-        {
-            get { return objects.Where(go => go.transform.parent == null && !go.prefab).ToArray(); }
-        }
-
         // The object at this full path from a root, active or not.
         public static GameObject FindPath(string path)
         {
             return Find("/" + path.TrimStart('/'), false);
         }
 
-        // Takes a built tree out of the scene: no messages, not found, kept across loads; Instantiate copies it.
-        public static void MakePrefab(GameObject go)
+        // Takes a tree built for Resources.Load out of the scene before its scripts wake: no messages, not found,
+        // kept across loads; Instantiate copies it.
+        internal static void MakePrefab(GameObject go)
         {
             foreach (GameObject o in go.Tree(true))
             {
                 o.prefab = true;
-                foreach (MonoBehaviour b in o.components.OfType<MonoBehaviour>())
-                {
-                    pending.Remove(b);
-                    b.live = false;
-                    StopCoroutines(c => c.owner == b);
-                    timers.RemoveAll(t => t.owner == b);
-                }
+                pending.RemoveAll(b => b.gameObject == o);
             }
-            go.transform.SetParent(null, false);
         }
 
         // What Java's UnitySendMessage does: delivered at the start of the next frame.
@@ -352,26 +331,14 @@ namespace UnityEngine
 
         internal static void LoadScene(string name)
         {
-            foreach (GameObject go in Roots)
+            foreach (GameObject go in objects.Where(go => go.transform.parent == null && !go.prefab && !go.keep).ToArray())
             {
-                if (!go.keep)
-                {
-                    DestroyNow(go);
-                }
+                DestroyNow(go);
             }
             Application.loadedLevelName = name;
             holdBack++;
-            try
-            {
-                if (SceneBuilder != null)
-                {
-                    SceneBuilder(name);
-                }
-            }
-            finally
-            {
-                holdBack--;
-            }
+            SceneBuilder(name);
+            holdBack--;
             Flush();
         }
 
@@ -447,33 +414,16 @@ namespace UnityEngine
             }
         }
 
+        // A GameObject with its children, or one component; dying keeps a message that destroys it again from running twice.
         internal static void DestroyNow(Object obj)
         {
-            if (obj.destroyed || obj is Transform || !dying.Add(obj))
+            if (obj.destroyed || !dying.Add(obj))
             {
                 return;
             }
-            try
-            {
-                Remove(obj);
-            }
-            finally
-            {
-                dying.Remove(obj);
-            }
-        }
-
-        static void Remove(Object obj)
-        {
             var go = obj as GameObject;
-            var c = obj as Component;
-            if (go == null && c == null)
-            {
-                obj.destroyed = true;
-                return;
-            }
             List<GameObject> tree = go != null ? go.Tree(true) : new List<GameObject>();
-            List<Component> parts = go != null ? tree.SelectMany(o => o.components).ToList() : new List<Component> { c };
+            List<Component> parts = go != null ? tree.SelectMany(o => o.components).ToList() : new List<Component> { (Component)obj };
             foreach (MonoBehaviour b in parts.OfType<MonoBehaviour>())
             {
                 if (b.live)
@@ -511,6 +461,7 @@ namespace UnityEngine
                     objects.Remove(o);
                 }
             }
+            dying.Remove(obj);
         }
 
         // Calls a message method found by name (private ones too); false when the behaviour has none.

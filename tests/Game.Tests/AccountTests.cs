@@ -1,6 +1,3 @@
-using System;
-using System.IO;
-using Newtonsoft.Json.Linq;
 using UI;
 using UnityEngine;
 using Xunit;
@@ -33,23 +30,6 @@ public class AccountTests
         Play.Line("click " + Center + "/BindingButton");
         Bind("rider@example.com", "secret1", "secret1");
         CommonUtil.SetDataBool("UserAllDataAutoLogin", true);
-    }
-
-    /// <summary>
-    /// Changes the bound account's record in the server stand-in's file.
-    /// </summary>
-    static void EditAccount(Action<JObject> edit)
-    {
-        string path = Path.Combine(Path.GetDirectoryName(PlayerPrefs.FilePath), "GameServer.json");
-        JObject db = JObject.Parse(File.ReadAllText(path));
-        foreach (JProperty user in ((JObject)db["users"]).Properties())
-        {
-            if ((string)user.Value["account"] == "rider@example.com")
-            {
-                edit((JObject)user.Value);
-            }
-        }
-        File.WriteAllText(path, db.ToString());
     }
 
     static void RestartAtLogin()
@@ -115,18 +95,18 @@ public class AccountTests
     }
 
     [Fact]
-    public void WrongPasswordShowsTheLoginDialogAndABlockedAccountTheBlockTip()
+    public void ABlockedAccountShowsTheBlockTipAndAWrongPasswordTheLoginDialog()
     {
         StartBound();
-        EditAccount(rec => rec["password"] = StringEncryption.GetMd5_16("changed"));
-        RestartAtLogin();
-        Assert.True(Play.Shown(Login + "/LoginDialog"));
-        Assert.False(MenuUIManager.isLoadUIFinished);
-
-        EditAccount(rec => { rec["password"] = StringEncryption.GetMd5_16("secret1"); rec["isBlocked"] = true; });
+        Play.Server(db => db["users"][SystemInfo.deviceUniqueIdentifier]["isBlocked"] = true);
         RestartAtLogin();
         Assert.True(Play.Shown(Login + "/BlockTip"));
         Assert.Equal("您的账号已被封停，如有疑问请联系客服。", Play.Get<UILabel>(Login + "/BlockTip/labTip").text);
+        Assert.False(MenuUIManager.isLoadUIFinished);
+
+        Play.Server(db => db["users"][SystemInfo.deviceUniqueIdentifier]["password"] = StringEncryption.GetMd5_16("changed"));
+        RestartAtLogin();
+        Assert.True(Play.Shown(Login + "/LoginDialog"));
         Assert.False(MenuUIManager.isLoadUIFinished);
     }
 

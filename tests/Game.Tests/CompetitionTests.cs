@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using UI;
@@ -16,23 +15,12 @@ public class CompetitionTests
 	const string Form = "UIRoot/Dialogs/GetReward/OKButton/";
 
 	/// <summary>
-	/// The game server's saved file, changed as other players' results and the account's own would change it.
-	/// </summary>
-	static void Server(Action<JObject> change)
-	{
-		string file = Path.Combine(Path.GetDirectoryName(PlayerPrefs.FilePath), "GameServer.json");
-		JObject db = JObject.Parse(File.ReadAllText(file));
-		change(db);
-		File.WriteAllText(file, db.ToString());
-	}
-
-	/// <summary>
 	/// The player's time between two rivals (120 and 130 s) in competition id, this week or weeksAgo before.
 	/// </summary>
 	static void Race(int id, int weeksAgo, float time)
 	{
 		int week = (int)(DateTime.Now - new DateTime(2001, 1, 1)).TotalDays / 7 - weeksAgo;
-		Server(db => db["results"][(id * 10000 + week).ToString()] = JArray.FromObject(new[] {
+		Play.Server(db => db["results"][(id * 10000 + week).ToString()] = JArray.FromObject(new[] {
 			new { username = "", nickName = "甲", motorId = 3, recordTime = 120f },
 			new { username = UserAllInfo.allInfo.username, nickName = "我", motorId = 1, recordTime = time },
 			new { username = "", nickName = "乙", motorId = 5, recordTime = 130f } }));
@@ -197,7 +185,7 @@ public class CompetitionTests
 	public void MultiplayerOpensWithTheNicknameFromTheServerAndStartsEitherMode()
 	{
 		Play.Start();
-		Server(db => db["users"][UserAllInfo.allInfo.username]["nickname"] = "风驰电掣");
+		Play.Server(db => db["users"][UserAllInfo.allInfo.username]["nickname"] = "风驰电掣");
 		Play.Line("click " + Main + "MuityplayerButton");
 
 		Assert.Equal("风驰电掣", UserAllInfo.allInfo.nickname);

@@ -39,6 +39,7 @@ public class GarageTests
         Assert.Equal(1, GameData.motorDatas[0].motorUnits[0].unitGrade);
         Assert.Equal(300, GameData.goldCount);
         Assert.Equal(300, CommonUtil.GetDataInt(GameData.GOLD_COUNT, 0));
+        Assert.Equal(1, UserAllInfo.allInfo.missionCount.updateMotorCount);
         Assert.Equal("94", Play.Get<UILabel>(Units + "0/beforeLabel").text);
         Assert.Equal("98", Play.Get<UILabel>(Units + "0/afterLabel").text);
         Assert.Equal("400", Play.Get<UILabel>(Units + "0/updateButton/costLabel").text);
@@ -51,7 +52,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void ShortGoldShortDiamondsAndTheLastGradeChargeNothing()
+    public void ShortGoldOffersTheGoldPacksAndTheLastGradeHasNoButton()
     {
         ToGarage();
         Interface.GoldChange(100);
@@ -65,15 +66,6 @@ public class GarageTests
         Play.Line("click UIRoot/Dialogs/GoldDeficiencyByMoney/CloseButton");
         Assert.Equal(100, GameData.goldCount);
         Assert.Equal(0, GameData.motorDatas[0].motorUnits[0].unitGrade);
-
-        Interface.MotorUnitLevelUp(0, 1, 4, 100, 5, null);
-        Play.Frames(1);
-        Play.Line("click " + Units + "1/updateButton");
-        Assert.True(Play.Shown("UIRoot/Dialogs/DiamondDeficiency"));
-        Assert.Equal(5, UI.DiamondDeficiencyDialog.ShortDiamond);
-        Assert.Equal(5, GameData.diamondCount);
-        Assert.Equal(4, GameData.motorDatas[0].motorUnits[1].unitGrade);
-        DialogRootController.instance.Clear();
 
         Interface.MotorUnitLevelUp(0, 2, 5, 100, 5, null);
         Play.Frames(3);

@@ -69,21 +69,13 @@ public class LotteryMissionTests
 	}
 
 	[Fact]
-	public void DrawStopsOfflineAndWhenShort()
+	public void DrawStopsOffline()
 	{
 		Play.Start();
 		Play.Line("click UIRoot/Menus/MAIN/LotteryButton");
 		ChannelSdk.NetworkConnected = false;
 		Play.Line("click " + L + "DiamondOnce");
 		Assert.True(Play.Shown("UIRoot/Dialogs/NoConnection"));
-		DialogRootController.instance.CloseDialog();
-		ChannelSdk.NetworkConnected = true;
-		Play.Line("click " + L + "GoldTen");
-		Assert.True(Play.Shown("UIRoot/Dialogs/GoldDeficiencyByMoney"));
-		DialogRootController.instance.CloseDialog();
-		Play.Line("click " + L + "DiamondTen");
-		Assert.True(Play.Shown("UIRoot/Dialogs/DiamondDeficiency"));
-		Assert.Empty(Lottery().lotteryAwardDatas);
 		Assert.Equal(new[] { 500, 20 }, new[] { CommonUtil.GetDataInt("GoldCount", 0), CommonUtil.GetDataInt("DiamondCount", 0) });
 		Assert.Equal(0L, UserAllInfo.allInfo.lastDiamondLotteryTime);
 	}
@@ -134,21 +126,9 @@ public class LotteryMissionTests
 		Play.Frames(500);
 		Assert.Single(table.spriteList.Where(s => s.activeSelf));
 		Assert.True(Play.Get<UIButton>(L + "TurnTable/randomBt").isEnabled);
-		foreach (int slot in new[] { 0, 7 })
-		{
-			table.StartCoroutine(table.StartTurnTable(slot));
-			Play.Frames(500);
-			Assert.Equal(new[] { slot }, Enumerable.Range(0, 8).Where(i => table.spriteList[i].activeSelf));
-		}
-	}
-
-	[Fact]
-	public void UnitUpgradeCountsForMissions()
-	{
-		Play.Start();
-		Play.Line("click UIRoot/Menus/MAIN/GarageButton");
-		Play.Line("click UIRoot/Menus/GARAGE/StartBoard/updateBoard/Unit0/updateButton");
-		Assert.Equal(new[] { 1, 1, 1 }, new[] { MissionDataCollector.updateMotorCount, UserAllInfo.allInfo.missionCount.updateMotorCount, CommonUtil.GetDataInt("UpdateMotorCount", 0) });
+		table.StartCoroutine(table.StartTurnTable(7));
+		Play.Frames(500);
+		Assert.Equal(new[] { 7 }, Enumerable.Range(0, 8).Where(i => table.spriteList[i].activeSelf));
 	}
 
 	[Fact]

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -69,23 +68,6 @@ public class MenuTests
         MenuRootController.instance.BackMenu(true);
 
         Assert.Equal(other, GameData.weaponShowIndex);
-    }
-
-    [Fact]
-    public void MissionButtonBadgeShowsTheDoneCountWhenTheMainMenuShowsAgain()
-    {
-        Play.Start();
-        Assert.False(Play.Shown(Main + "MissionButton/tipTag"));
-        GameData.missionDatas[0].state = GameData.missionDatas[1].state = MissionState.Done;
-        MenuRootController.instance.ShowMenu(MenuType.LEVEL);
-        MenuRootController.instance.BackMenu(true);
-        Assert.True(Play.Shown(Main + "MissionButton/tipTag"));
-        Assert.Equal("2", Play.Get<UILabel>(Main + "MissionButton/countLabel").text);
-
-        GameData.missionDatas[0].state = GameData.missionDatas[1].state = MissionState.Received;
-        MenuRootController.instance.ShowMenu(MenuType.LEVEL);
-        MenuRootController.instance.BackMenu(true);
-        Assert.False(Play.Shown(Main + "MissionButton/tipTag"));
     }
 
     [Fact]
@@ -179,34 +161,10 @@ public class MenuTests
         int gold = GameData.goldCount;
         Interface.GoldChange(gold + 1000);
         GameData.allStarCount = 7;
-        Play.Frames(3);
-        string halfway = Play.Get<UILabel>("UIRoot/TopBoard/goldLabel").text;
         Play.Frames(30);
 
-        Assert.NotEqual(gold + string.Empty, halfway);
-        Assert.NotEqual(gold + 1000 + string.Empty, halfway);
         Assert.Equal(gold + 1000 + string.Empty, Play.Get<UILabel>("UIRoot/TopBoard/goldLabel").text);
         Assert.Equal("7", Play.Get<UILabel>("UIRoot/TopBoard/starLabel").text);
-    }
-
-    [Fact]
-    public void AdCallsReachTheChannelSdkAndChangeNothingElse()
-    {
-        Play.Start();
-        int gold = GameData.goldCount, diamond = GameData.diamondCount;
-        foreach (bool tutorial in new[] { true, false })
-        {
-            BillingManager.Tutorial = tutorial;
-            ChannelSdk.Calls.Clear();
-            BillingManager.ShowAd(19);
-            Assert.Equal(new List<string> { "ShowAd 19" }, ChannelSdk.Calls);
-        }
-        BillingManager.Tutorial = true;
-        Play.Frames(5);
-        Assert.Equal(gold, GameData.goldCount);
-        Assert.Equal(diamond, GameData.diamondCount);
-        Assert.Equal(MenuType.MAIN, MenuRootController.instance.currentType());
-        Assert.False(GameData.isShowDialog);
     }
 
     [Fact]

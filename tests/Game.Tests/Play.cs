@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -73,13 +74,19 @@ public static class Play
         Assert.True(string.IsNullOrEmpty(answer), answer);
     }
 
-    public static string Show(string path)
-    {
-        return GameHost.Run("show " + path);
-    }
-
     public static bool Shown(string path)
     {
         return Find(path).activeInHierarchy;
+    }
+
+    /// <summary>
+    /// Changes the game server's saved file, as other players or the server's staff would.
+    /// </summary>
+    public static void Server(Action<JObject> change)
+    {
+        string file = Path.Combine(Path.GetDirectoryName(PlayerPrefs.FilePath), "GameServer.json");
+        JObject db = JObject.Parse(File.ReadAllText(file));
+        change(db);
+        File.WriteAllText(file, db.ToString());
     }
 }

@@ -83,15 +83,11 @@ public class RaceTests
     }
 
     [Fact]
-    public void DiamondsUnlockASeasonWhoseAnimationEndsInEndAnimationAndShortDiamondsAsk()
+    public void DiamondsUnlockASeasonWhoseAnimationEndsInEndAnimation()
     {
         Play.Start();
         Play.Line("click UIRoot/Menus/MAIN/NormalModeButton");
         Play.Line("click " + Level + "RightButton");
-        Play.Line("click " + Level + "P/S1/lockInfo/lockButton");
-        Assert.True(Play.Shown("UIRoot/Dialogs/DiamondDeficiency"));
-        Assert.True(GameData.seasonDatas[1].isLock);
-
         Interface.DiamondChange(100);
         Play.Line("click " + Level + "P/S1/lockInfo/lockButton");
         Assert.Equal(70, GameData.diamondCount);

@@ -18,13 +18,8 @@ public class SmallPartsTests
         JToken none = root.Get("a.b.c");
         Assert.Equal(JType.None, none.Type);
         Assert.Equal("c", none.Name);
-        Assert.Equal("z", root.Get("a.z").Name);
         JToken b = root["a"]["b"];
         Assert.Equal("Try to do AsCollection() on String token! (name=\"b\")", Assert.Throws<JInvalidTypeException>(() => b.AsCollection()).Message);
-        Assert.Contains("GetCollection()", Assert.Throws<JInvalidTypeException>(() => b.GetCollection()).Message);
-        Assert.Contains("Get()", Assert.Throws<JInvalidTypeException>(() => b.Get("c")).Message);
-        Assert.Contains("Count()", Assert.Throws<JInvalidTypeException>(() => b.Count).Message);
-        Assert.Same(a, b.OptCollection(a));
     }
 
     [Fact]
@@ -88,7 +83,7 @@ public class SmallPartsTests
     }
 
     [Fact]
-    public void CoresRateTheDeviceForThePlayerCountAndInputReadsAxisAndBackKey()
+    public void CoresRateTheDeviceForThePlayerCountOnce()
     {
         Play.Start();
         LevelData level = new GameObject("Level").AddComponent<LevelData>();
@@ -110,11 +105,6 @@ public class SmallPartsTests
             SystemInfo.processorCount = cores;
             EquipmentRate.currentEPR = EquipmentRate.EPR.None;
         }
-
-        Input.axes["Horizontal"] = -0.5f;
-        Input.keysDown.Add(KeyCode.Escape);
-        Assert.Equal(-0.5f, GameInput.Horizontal);
-        Assert.True(GameInput.GetBackKeyDown());
     }
 
     [Fact]

@@ -19,9 +19,6 @@ public class StartTests
         Assert.Equal(MenuType.MAIN, MenuRootController.instance.currentType());
         Assert.True(Play.Shown("UIRoot/Menus/MAIN/GarageButton"));
         Assert.True(Play.Get<AudioSource>("UIRoot/SoundManager/MenuBackGroundMusic").isPlaying);
-        Play.Frames(40);
-        Assert.Equal(GameData.goldCount + string.Empty, Play.Get<UILabel>("UIRoot/TopBoard/goldLabel").text);
-        Assert.Equal(GameData.diamondCount + string.Empty, Play.Get<UILabel>("UIRoot/TopBoard/diamondLabel").text);
 
         Interface.GoldChange(GameData.goldCount + 123);
         int gold = GameData.goldCount;

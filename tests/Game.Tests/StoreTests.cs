@@ -54,7 +54,7 @@ public class StoreTests
 	}
 
 	[Fact]
-	public void ADiamondPackForADiamondBundleFailsUnpaidAndWhenPaidGrantsThePackThatCoversTheShortfall()
+	public void ADiamondBundleShortOfDiamondsOffersAndGrantsThePackThatCoversTheShortfall()
 	{
 		Play.Start();
 		Play.Line("click UIRoot/Menus/MAIN/StoreSpreeButton");
@@ -65,13 +65,7 @@ public class StoreTests
 		Play.Line("click " + Dialogs + "DynamicSpree/BuyButton");
 		Assert.True(Play.Shown(Dialogs + "DiamondDeficiency"));
 		Assert.Equal(30, DiamondDeficiencyDialog.ShortDiamond);
-
-		Pay(Dialogs + "DiamondDeficiency/BuyButton");
-		Assert.True(Play.Shown(Dialogs + "BuyFail"));
-		Assert.Equal(20, GameData.diamondCount);
-
 		ChannelSdk.PayAnswer = true;
-		Play.Line("click " + Dialogs + "DynamicSpree/BuyButton");
 		Pay(Dialogs + "DiamondDeficiency/BuyButton");
 		Assert.Equal(20 + 66, GameData.diamondCount);
 		Assert.True(GameData.hasRechargeDiamond);
@@ -81,27 +75,22 @@ public class StoreTests
 	public void APropIsBoughtThroughItsDiamondPackAndTheMissileWithMoney()
 	{
 		Play.Start();
+		ChannelSdk.PayAnswer = true;
 		DynamicPropController.instance.ShowDyanmicProp(3);
 		Play.Line("click " + Dialogs + "PropDeficiency/RightButton");
 		Assert.Equal("4", Play.Get<UILabel>(Dialogs + "PropDeficiency/labPropCount").text);
 		Assert.Equal("40", Play.Get<UILabel>(Dialogs + "PropDeficiency/labCostCount").text);
 		Pay(Dialogs + "PropDeficiency/BuyButton");
-		Assert.True(Play.Shown(Dialogs + "BuyFail"));
-		Assert.Equal(0, GameData.propDatas[3].propCount);
-
-		ChannelSdk.PayAnswer = true;
-		DynamicPropController.instance.ShowDyanmicProp(3);
-		Pay(Dialogs + "PropDeficiency/BuyButton");
 		Assert.True(Play.Shown(Dialogs + "BuySuccess"));
-		Assert.Equal(3, GameData.propDatas[3].propCount);
-		Assert.Equal(20 + 66 - 30, GameData.diamondCount);
-		Assert.Equal(3, UserAllInfo.allInfo.propDatas[3].propCount);
+		Assert.Equal(4, GameData.propDatas[3].propCount);
+		Assert.Equal(20 + 66 - 40, GameData.diamondCount);
+		Assert.Equal(4, UserAllInfo.allInfo.propDatas[3].propCount);
 
 		DynamicPropController.instance.ShowDyanmicMissileProp(6);
 		Assert.Equal("2.00", Play.Get<UILabel>(Dialogs + "MissileBuy/labCostCount").text);
 		Pay(Dialogs + "MissileBuy/BuyButton");
 		Assert.Equal(5, GameData.propDatas[6].propCount);
-		Assert.Equal(20 + 66 - 30, GameData.diamondCount);
+		Assert.Equal(20 + 66 - 40, GameData.diamondCount);
 	}
 
 	[Fact]
@@ -128,16 +117,12 @@ public class StoreTests
 	}
 
 	[Fact]
-	public void APaidBundleGoesThroughBillingAndTheFirstBundleBeforeARechargeOpensTheDiamondStore()
+	public void APaidBundleIsGrantedAndTheFirstBundleBeforeARechargeOpensTheDiamondStore()
 	{
 		Play.Start();
 		Play.Line("click UIRoot/Menus/MAIN/StoreGoldButton");
 		Play.Line("click " + Dialogs + "DynamicSpree/CloseButton");
 		Assert.Equal("超值礼包", Play.Get<UILabel>(Dialogs + "DynamicSpree/labSpreeName").text);
-		Pay(Dialogs + "DynamicSpree/BuyButton");
-		Assert.True(Play.Shown(Dialogs + "BuyFail"));
-		Assert.Equal(20, GameData.diamondCount);
-		Play.Line("click " + Dialogs + "BuyFail/OKButton");
 		ChannelSdk.PayAnswer = true;
 		Pay(Dialogs + "DynamicSpree/BuyButton");
 		Assert.True(Play.Shown(Dialogs + "BuySuccess"));

@@ -124,7 +124,7 @@ public class LotteryMissionTests
 		Play.Line("click " + L + "TurnTable/randomBt");
 		Assert.Contains("not shown", GameHost.Run("click " + L + "TurnTable/randomBt"));
 		Play.Frames(500);
-		Assert.Single(table.spriteList.Where(s => s.activeSelf));
+		Assert.Single(table.spriteList, s => s.activeSelf);
 		Assert.True(Play.Get<UIButton>(L + "TurnTable/randomBt").isEnabled);
 		table.StartCoroutine(table.StartTurnTable(7));
 		Play.Frames(500);

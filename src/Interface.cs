@@ -8,7 +8,7 @@ using UnityEngine;
 /// re-read (GoldCount, DiamondCount, Prop{i}Count, Weapon{i}Count, Motor{i}HiredTimes) in step with
 /// the answer, then calls back. Without a network the callback gets -1 or false and nothing changes.
 /// Codes: 10000 done, 10003 exists (CheckUsername: the username is bound to an account; LoginAccount
-/// and ThirdLogin: logged in; BindingAccount: the e-mail is bound to another account), 10005 nickname
+/// and ThirdLogin: logged in; BindingAccount: the e-mail is already bound), 10005 nickname
 /// taken, 10010 no such account, 10011 wrong password, 10019 blocked account, -1 failure (CheckUsername:
 /// also no account bound to the username, which AccountLoginController then logs in as a guest).
 /// </summary>

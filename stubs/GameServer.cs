@@ -88,7 +88,7 @@ public static class GameServer
     public static int BindingAccount(string username, string account, string password)
     {
         JObject db = Load();
-        if (Users(db).Any(r => (string)r["account"] == account && (string)r["username"] != username))
+        if (Users(db).Any(r => (string)r["account"] == account))
         {
             return 10003;
         }

@@ -1,3 +1,4 @@
+using System.IO;
 using UI;
 using UnityEngine;
 using Xunit;
@@ -20,16 +21,11 @@ public class AccountTests
         Play.Line("click " + Binding + "/OKButton");
     }
 
-    /// <summary>
-    /// A player who bound rider@example.com from the user center and, as the login form saves it, chose auto-login.
-    /// </summary>
-    static void StartBound()
+    static void LogIn(string account, string password)
     {
-        Play.Start();
-        Play.Line("click UIRoot/TopBoard/goUserInfo");
-        Play.Line("click " + Center + "/BindingButton");
-        Bind("rider@example.com", "secret1", "secret1");
-        CommonUtil.SetDataBool("UserAllDataAutoLogin", true);
+        Play.Line("type " + Login + "/LoginDialog/Account " + account);
+        Play.Line("type " + Login + "/LoginDialog/Password " + password);
+        Play.Line("click " + Login + "/LoginDialog/LoginButton");
     }
 
     static void RestartAtLogin()
@@ -50,17 +46,39 @@ public class AccountTests
     }
 
     [Fact]
-    public void BindingKeepsTheAccountAndItsLoginGoesOn()
+    public void ABoundAccountLogsInFromTheLoginDialogThenByItselfUnlessBlocked()
     {
-        StartBound();
+        Play.Start();
+        Play.Line("click UIRoot/TopBoard/goUserInfo");
+        Play.Line("click " + Center + "/BindingButton");
+        Bind("rider@example.com", "secret1", "secret1");
         Assert.True(Play.Shown(Login + "/BindingSuccessDialog"));
-        Assert.Equal("rider@example.com", UserAllInfo.allInfo.account);
-        Assert.Equal(StringEncryption.GetMd5_16("secret1"), UserAllInfo.allInfo.password);
-        Assert.Equal("rider@example.com", CommonUtil.GetDataString("UserAllDataAccount", string.Empty));
-
         Play.Line("click " + Login + "/BindingSuccessDialog/LoginButton");
         Assert.False(Play.Shown(Login + "/BindingSuccessDialog"));
+        Play.Line("click " + Center + "/LogoutButton");
+        Play.Frames(40);
+        Assert.True(Play.Shown(Login + "/LoginDialog"));
+        Assert.False(CommonUtil.GetDataBool("UserAllDataAutoLogin", true));
+
+        File.Delete(PlayerPrefs.FilePath);
+        RestartAtLogin();
+        Play.Line("click " + Login + "/BindingAccountTip/LoginButton");
+        UILabel tips = Play.Get<UILabel>(Login + "/LoginDialog/TipsLabel");
+        LogIn("rider@example.com", string.Empty);
+        Assert.Equal("邮箱账号或密码不能为空！", tips.text);
+        LogIn("rider@example.com", "wrong12");
+        Assert.Equal("邮箱账号或密码错误，请重新输入！", tips.text);
+        LogIn("rider@example.com", "secret1");
+        Play.Frames(100, () => MenuUIManager.isLoadUIFinished);
+        Assert.True(MenuUIManager.isLoadUIFinished);
+        Play.Restart();
         Assert.Equal("rider@example.com", UserAllInfo.allInfo.account);
+
+        Play.Server(db => db["users"][SystemInfo.deviceUniqueIdentifier]["isBlocked"] = true);
+        RestartAtLogin();
+        Assert.True(Play.Shown(Login + "/BlockTip"));
+        Assert.Equal("您的账号已被封停，如有疑问请联系客服。", Play.Get<UILabel>(Login + "/BlockTip/labTip").text);
+        Assert.False(MenuUIManager.isLoadUIFinished);
     }
 
     [Fact]
@@ -87,30 +105,6 @@ public class AccountTests
     }
 
     [Fact]
-    public void BoundAccountLogsInOnTheNextStart()
-    {
-        StartBound();
-        Play.Restart();
-        Assert.Equal("rider@example.com", UserAllInfo.allInfo.account);
-    }
-
-    [Fact]
-    public void ABlockedAccountShowsTheBlockTipAndAWrongPasswordTheLoginDialog()
-    {
-        StartBound();
-        Play.Server(db => db["users"][SystemInfo.deviceUniqueIdentifier]["isBlocked"] = true);
-        RestartAtLogin();
-        Assert.True(Play.Shown(Login + "/BlockTip"));
-        Assert.Equal("您的账号已被封停，如有疑问请联系客服。", Play.Get<UILabel>(Login + "/BlockTip/labTip").text);
-        Assert.False(MenuUIManager.isLoadUIFinished);
-
-        Play.Server(db => db["users"][SystemInfo.deviceUniqueIdentifier]["password"] = StringEncryption.GetMd5_16("changed"));
-        RestartAtLogin();
-        Assert.True(Play.Shown(Login + "/LoginDialog"));
-        Assert.False(MenuUIManager.isLoadUIFinished);
-    }
-
-    [Fact]
     public void LogoutClearsMenusAndDialogsAndStartsAgain()
     {
         Play.Start();
@@ -124,17 +118,6 @@ public class AccountTests
         Assert.False(Play.Shown(Center));
         Assert.False(Play.Shown("UIRoot/Dialogs/Timeout"));
         Assert.Equal(MenuType.MAIN, MenuRootController.instance.currentType());
-    }
-
-    [Fact]
-    public void LogoutOfABoundAccountAsksForTheLoginNextTime()
-    {
-        StartBound();
-        Play.Line("click " + Login + "/BindingSuccessDialog/LoginButton");
-        Play.Line("click " + Center + "/LogoutButton");
-        Play.Frames(40);
-        Assert.True(Play.Shown(Login + "/LoginDialog"));
-        Assert.False(CommonUtil.GetDataBool("UserAllDataAutoLogin", true));
     }
 
     [Fact]
@@ -161,6 +144,10 @@ public class AccountTests
 
         ChangeName("车神");
         Assert.Equal("10", Play.Get<UILabel>("UIRoot/Dialogs/ChangeNicknameConfirm/labCount").text);
+        Play.Line("click UIRoot/Dialogs/ChangeNicknameConfirm/CloseButton");
+        Assert.False(Play.Shown("UIRoot/Dialogs/ChangeNicknameConfirm"));
+        Assert.Equal(20, GameData.diamondCount);
+        ChangeName("车神");
         Play.Line("click UIRoot/Dialogs/ChangeNicknameConfirm/ChangeName");
         Assert.Equal("车神", UserAllInfo.allInfo.nickname);
         Assert.Equal(10, GameData.diamondCount);

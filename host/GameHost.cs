@@ -55,14 +55,14 @@ public static class GameHost
     }
 
     /// <summary>
-    /// A prefab is built like a scene object; the engine takes it out of the scene.
+    /// A prefab is built like a scene object; the engine takes it out of the scene. A listed texture is a blank image.
     /// </summary>
     static UnityEngine.Object LoadPrefab(string name)
     {
         JObject section = (JObject)data["Prefabs"][name];
         if (section == null)
         {
-            return null;
+            return data["Textures"].Values<string>().Contains(name) ? NewAsset(typeof(Texture), name) : null;
         }
         GameObject root = new GameObject(name);
         Build(section, root);
@@ -116,6 +116,10 @@ public static class GameHost
                 }
             }
             Fill(pair.Key, pair.Key.gameObject, 0, IsWidget(pair.Key.GetType()), pair.Value == null ? null : ((JObject)pair.Value).Properties().Select(p => p.Name));
+        }
+        foreach (JProperty entry in section.Properties().Where(p => p.Value["$layer"] != null))
+        {
+            NGUITools.SetLayer(MakePath(entry.Name, root), LayerMask.NameToLayer((string)entry.Value["$layer"]));
         }
     }
 
@@ -324,11 +328,14 @@ public static class GameHost
     }
 
     /// <summary>
-    /// NGUI reaches only shown objects, and none whose collider is turned off.
+    /// NGUI reaches only shown objects, none whose collider is turned off, and only those on a layer of the event
+    /// camera's mask.
     /// </summary>
     static bool Touchable(GameObject go)
     {
-        return go != null && go.activeInHierarchy && (go.GetComponent<Collider>() == null || go.GetComponent<Collider>().enabled);
+        UICamera camera = (UICamera)UnityEngine.Object.FindObjectOfType(typeof(UICamera));
+        return go != null && go.activeInHierarchy && (go.GetComponent<Collider>() == null || go.GetComponent<Collider>().enabled)
+            && (camera == null || (camera.eventReceiverMask.value & 1 << go.layer) != 0);
     }
 
     /// <summary>
@@ -347,6 +354,29 @@ public static class GameHost
         return null;
     }
 
+    /// <summary>
+    /// A finger put down on a shown object, moved sideways by distance pixels over frames and lifted: the engine's
+    /// Input follows it, and NGUI sends OnPress down and up but no click after a drag.
+    /// </summary>
+    public static string Drag(string path, float distance)
+    {
+        GameObject go = EngineHost.FindPath(path);
+        if (!Touchable(go))
+        {
+            return "not shown: " + path;
+        }
+        Input.mouseButtonsDown[0] = Input.mouseButtons[0] = true;
+        go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        for (int i = 0; i <= 5; i++)
+        {
+            Input.mousePosition = new Vector3(Screen.width / 2 + distance * i / 5, Screen.height / 2, 0f);
+            EngineHost.Frame();
+        }
+        Input.mouseButtons[0] = false;
+        go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+        return null;
+    }
+
     public static string Type(string path, string text)
     {
         GameObject go = EngineHost.FindPath(path);
@@ -359,7 +389,8 @@ public static class GameHost
     }
 
     /// <summary>
-    /// The label texts and the active objects under a path, one line each.
+    /// The active objects under a path, one line each (NAME#N for the n-th of same-named siblings), with their label
+    /// texts, toggle states, images and music.
     /// </summary>
     public static string Show(string path)
     {
@@ -380,10 +411,16 @@ public static class GameHost
             return;
         }
         UILabel label = go.GetComponent<UILabel>();
-        text.AppendLine(label != null ? path + " = " + label.text : path);
+        UIToggle toggle = go.GetComponent<UIToggle>();
+        AudioSource music = go.GetComponent<AudioSource>();
+        UITexture image = go.GetComponent<UITexture>();
+        text.AppendLine(path + (label != null ? " = " + label.text : toggle != null ? (toggle.value ? " = on" : " = off")
+            : image != null && image.mainTexture != null ? " = " + image.mainTexture.name
+            : music != null ? " = " + (music.clip != null ? music.clip.name + " " : string.Empty) + (music.isPlaying ? "playing" : "stopped") : string.Empty));
         foreach (Transform child in go.transform)
         {
-            Show(child.gameObject, path + "/" + child.name, text);
+            int n = go.transform.Cast<Transform>().TakeWhile(c => c != child).Count(c => c.name == child.name);
+            Show(child.gameObject, path + "/" + child.name + (n > 0 ? "#" + (n + 1) : string.Empty), text);
         }
     }
 
@@ -405,6 +442,10 @@ public static class GameHost
             case "click":
                 answer = Click(words[1]);
                 break;
+            case "drag":
+                float distance;
+                answer = words.Length > 2 && float.TryParse(words[2], out distance) ? Drag(words[1], distance) : "drag PATH DISTANCE";
+                break;
             case "type":
                 answer = Type(words[1], words.Length > 2 ? words[2] : string.Empty);
                 break;
@@ -415,7 +456,7 @@ public static class GameHost
                 EngineHost.Frames(3);
                 return Show(words[1]);
             default:
-                return "lines: click PATH | type PATH TEXT | frames N | show PATH | quit";
+                return "lines: click PATH | drag PATH DISTANCE | type PATH TEXT | frames N | show PATH | quit";
         }
         EngineHost.Frames(3);
         return answer ?? string.Empty;

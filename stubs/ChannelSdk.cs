@@ -34,7 +34,8 @@ public static class ChannelSdk
             case "versionCode": return "v1.01";
             case "getTalkingDataAppID": return "YOUR_TALKINGDATA_APP_ID";
             case "getTalkingDataChannelID": return "AppStore";
-            case "isNetworkConnected": return NetworkConnected;
+            // GAME_NETWORK_OFF=N: the device loses its network N frames into the run (0: it starts offline).
+            case "isNetworkConnected": return NetworkConnected && !(int.TryParse(System.Environment.GetEnvironmentVariable("GAME_NETWORK_OFF"), out int off) && Time.frameCount >= off);
             case "isMuteGame":
             case "muteGame": return IsMuteGame;
             case "isMaskMuityplayer": return MaskMuityplayer;

@@ -1,9 +1,12 @@
-// Stand-in for the popup-ad service: the ads are listed in the scene's data and their images come
-// from Resources; nothing is downloaded. With no ads listed, GetAd finds none and bundles show.
 using System;
 using System.Collections.Generic;
+using UI;
 using UnityEngine;
 
+/// <summary>
+/// The popup ads: the ads the ad service gives (here listed in the data file) with their images from Resources; an ad
+/// of a bundle shows in place of the bundle's dialog, and a touch on the shown ad buys that bundle.
+/// </summary>
 public class PopupAdsController : MonoBehaviour
 {
     public static PopupAdsController instance;
@@ -46,6 +49,11 @@ public class PopupAdsController : MonoBehaviour
             }
         }
         return null;
+    }
+
+    public void BuyCurrentAd()
+    {
+        DynamicSpreeController.instance.TryBuySpree(DynamicSpreeController.instance.GetSpreeDataById(int.Parse(currentAd.id)));
     }
 
     public List<PopupAds> GetAdsList(PopupAdsPos pos)

@@ -155,7 +155,6 @@ namespace UnityEngine
         public static Color white { get { return new Color(1f, 1f, 1f); } }
         public static Color black { get { return new Color(0f, 0f, 0f); } }
         public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f); } }
-        public static Color red { get { return new Color(1f, 0f, 0f); } }
     }
 
     public static class Mathf
@@ -200,12 +199,6 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random rng = new System.Random();
-
-        // Stand-in only: makes the sequence repeatable for tests.
-        public static void InitState(int seed)
-        {
-            rng = new System.Random(seed);
-        }
 
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }

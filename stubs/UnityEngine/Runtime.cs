@@ -150,7 +150,7 @@ namespace UnityEngine
         static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo[]> methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo[]>();
         internal static int holdBack;
 
-        // The object at this full path from a root, active or not.
+        // The object at this full path from a root, active or not; NAME#N is the n-th of same-named siblings.
         public static GameObject FindPath(string path)
         {
             return Find("/" + path.TrimStart('/'), false);
@@ -275,13 +275,13 @@ namespace UnityEngine
             Array.Clear(Input.mouseButtonsDown, 0, Input.mouseButtonsDown.Length);
         }
 
-        // Destroys every object, prefabs and kept ones too, and resets the engine's statics.
+        // Destroys every object, prefabs and kept ones too (OnDisable and OnDestroy, as at the end of a run), and
+        // resets the engine's statics.
         public static void Reset()
         {
-            foreach (GameObject go in objects)
+            foreach (GameObject go in objects.ToArray())
             {
-                go.destroyed = true;
-                go.components.ForEach(c => c.destroyed = true);
+                DestroyNow(go);
             }
             objects.Clear();
             behaviours.Clear();
@@ -310,13 +310,13 @@ namespace UnityEngine
             string[] parts = path.Trim('/').Split('/');
             foreach (GameObject go in objects)
             {
-                if (go.prefab || activeOnly && !go.activeInHierarchy || go.name != parts[parts.Length - 1])
+                if (go.prefab || activeOnly && !go.activeInHierarchy || !Named(go.transform, parts[parts.Length - 1]))
                 {
                     continue;
                 }
                 Transform t = go.transform;
                 int i = parts.Length - 1;
-                while (i > 0 && t.parent != null && t.parent.name == parts[i - 1])
+                while (i > 0 && t.parent != null && Named(t.parent, parts[i - 1]))
                 {
                     t = t.parent;
                     i--;
@@ -327,6 +327,13 @@ namespace UnityEngine
                 }
             }
             return null;
+        }
+
+        static bool Named(Transform t, string part)
+        {
+            string[] name = part.Split('#');
+            return t.name == name[0] && (name.Length == 1 || t.parent != null
+                && t.parent.Cast<Transform>().Where(c => c.name == t.name).ElementAtOrDefault(int.TryParse(name[1], out int n) ? n - 1 : -1) == t);
         }
 
         internal static void LoadScene(string name)

@@ -14,22 +14,6 @@ public class GarageTests
         Play.Line("click UIRoot/Menus/MAIN/GarageButton");
     }
 
-    /// <summary>
-    /// A drag to the left across MotorViewButton, then the release.
-    /// </summary>
-    static void SwipeLeft()
-    {
-        Input.mouseButtonsDown[0] = true;
-        Input.mousePosition = new Vector3(300, 100, 0);
-        Play.Frames(1);
-        Input.mouseButtons[0] = true;
-        Input.mousePosition = new Vector3(200, 100, 0);
-        Play.Frames(1);
-        Input.mouseButtons[0] = false;
-        Play.Find("UIRoot/Menus/GARAGE/MotorViewButton").SendMessage("OnPress", false);
-        Play.Frames(3);
-    }
-
     [Fact]
     public void UpgradeWithGoldRaisesTheGradeChargesItAndTheNextRunKeepsIt()
     {
@@ -110,12 +94,14 @@ public class GarageTests
     public void ASwipeShowsTheNextMotorWithItsNameAndGrade()
     {
         ToGarage();
-        SwipeLeft();
+        Play.Line("drag UIRoot/Menus/GARAGE/MotorViewButton -100");
 
         Assert.Equal(1, GameData.motorShowIndex);
         Assert.Equal("D级力帆火刃", Play.Get<UILabel>("UIRoot/TopBoard/goMotorInfo/nameLabel").text);
         Assert.Equal("Icon_Motor_Grade_D", Play.Get<UISprite>("UIRoot/TopBoard/goMotorInfo/iconSprite").spriteName);
         Assert.True(Play.Shown("UIRoot/Menus/GARAGE/StartBoard/lockBoard/HireMotorButton"));
+        Play.Line("drag UIRoot/Menus/GARAGE/MotorViewButton 100");
+        Assert.Equal(0, GameData.motorShowIndex);
     }
 
     [Fact]
@@ -123,7 +109,7 @@ public class GarageTests
     {
         ToGarage();
         Interface.GoldChange(1000);
-        SwipeLeft();
+        Play.Line("drag UIRoot/Menus/GARAGE/MotorViewButton -100");
         Play.Line("click UIRoot/Menus/GARAGE/StartBoard/lockBoard/HireMotorButton");
 
         Assert.Equal(700, GameData.goldCount);

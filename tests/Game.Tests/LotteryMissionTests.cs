@@ -86,7 +86,6 @@ public class LotteryMissionTests
 		Play.Start();
 		Interface.DiamondChange(100000);
 		Play.Line("click UIRoot/Menus/MAIN/LotteryButton");
-		UnityEngine.Random.InitState(7);
 		int motors = 0;
 		for (int n = 0; n < 30; n++)
 		{

@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -18,10 +17,6 @@ public class RaceTests
     static void Fresh()
     {
         Play.Start();
-        foreach (FieldInfo f in typeof(PlayExeMessage).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
-        {
-            f.SetValue(null, null);
-        }
         GameStaticData.ais.Clear();
         EliminateRank.Instance().racers.Clear();
     }
@@ -147,6 +142,7 @@ public class RaceTests
         Assert.Equal(256, GuideShowController.instance.NGUICamera.eventReceiverMask.value);
         Assert.Equal(8, nitro.layer);
         Assert.True(Play.Shown("UIRoot/Guides/FUEL") && GameData.isShowDialog);
+        Assert.Equal("not shown: UIRoot/Menus/MAIN/GarageButton", GameHost.Run("click UIRoot/Menus/MAIN/GarageButton"));
 
         GuideExeMessage.instance.CloseGuide();
         Assert.Equal(32, GuideShowController.instance.NGUICamera.eventReceiverMask.value);

@@ -69,7 +69,7 @@ public class SmallPartsTests
         TipController tip = go.AddComponent<TipController>();
         tip.Tip = go.AddComponent<UILabel>();
         tip.ShowTime = 2f;
-        tip.TipColor = Color.red;
+        tip.TipColor = new Color(1f, 0f, 0f);
         go.SetActive(true);
 
         Play.Frames(30);

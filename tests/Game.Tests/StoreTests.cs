@@ -9,6 +9,7 @@ using Xunit;
 public class StoreTests
 {
 	const string Dialogs = "UIRoot/Dialogs/";
+	const string Item = "UIRoot/Menus/STORE/Spree/GenerateDynamicSpreeItem/goGrid/DynamicSpreeItem(Clone)";
 
 	/// <summary>
 	/// A click as NGUI delivers it, without the frames the typed line runs, so the wait dialog can be seen.
@@ -24,12 +25,6 @@ public class StoreTests
 		Assert.True(Play.Shown(Dialogs + "BuyWait"));
 		Play.Frames(1);
 		Assert.False(Play.Shown(Dialogs + "BuyWait"));
-	}
-
-	static DynamicSpreeShow Offered(int spreeId)
-	{
-		return Play.Find("UIRoot/Menus/STORE/Spree/GenerateDynamicSpreeItem/goGrid").GetComponentsInChildren<DynamicSpreeShow>()
-			.FirstOrDefault(show => show.labSpreeName.text == DynamicSpreeController.instance.GetSpreeDataById(spreeId).spreeName);
 	}
 
 	[Fact]
@@ -61,7 +56,7 @@ public class StoreTests
 		Play.Line("click " + Dialogs + "DynamicSpree/CloseButton");
 		Play.Line("click " + Dialogs + "DynamicSpree/CloseButton");
 		Assert.False(Play.Shown(Dialogs + "DynamicSpree"));
-		Offered(106).SendMessage("OnClick");
+		Play.Line("click " + Item + "#4");
 		Play.Line("click " + Dialogs + "DynamicSpree/BuyButton");
 		Assert.True(Play.Shown(Dialogs + "DiamondDeficiency"));
 		Assert.Equal(30, DiamondDeficiencyDialog.ShortDiamond);
@@ -114,6 +109,10 @@ public class StoreTests
 		Assert.False(Play.Shown(Dialogs + "DynamicSpree"));
 		Assert.False(DynamicSpreeController.instance.ShowSpree(105, 1));
 		Assert.Equal(gold + 1000, GameData.goldCount);
+		Play.Line("click " + Item + "#3");
+		Assert.Equal("PopupAd103", Play.Get<UITexture>(Dialogs + "PopAds/texAd").mainTexture.name);
+		Play.Line("click " + Dialogs + "PopAds/texAd");
+		Assert.Contains("doBilling SP103", ChannelSdk.Calls.Last());
 	}
 
 	[Fact]
@@ -132,7 +131,7 @@ public class StoreTests
 		Play.Line("click " + Dialogs + "BuySuccess/OKButton");
 		Play.Line("click " + Dialogs + "DynamicSpree/CloseButton");
 
-		Offered(101).SendMessage("OnClick");
+		Play.Line("click " + Item);
 		Play.Line("click " + Dialogs + "DynamicSpree/BuyButton");
 		Assert.Equal("免费礼包", Play.Get<UILabel>(Dialogs + "DynamicSpree/labSpreeName").text);
 		Assert.True(StoreBoardController.instance.toggles[0].value);

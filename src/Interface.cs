@@ -227,12 +227,16 @@ public static class Interface
         Done(onDone, isDone);
     }
 
+    /// <summary>
+    /// Unlocks a season and its first level.
+    /// </summary>
     public static void UnlockSeason(int seasonIndex, int diamond, Action<bool> onDone)
     {
-        bool isDone = Send(new JObject { { "seasonDatas[" + seasonIndex + "].isLock", false }, { "diamond", diamond } });
+        bool isDone = Send(new JObject { { "seasonDatas[" + seasonIndex + "].isLock", false }, { "seasonDatas[" + seasonIndex + "].levelDatas[0].isLock", false }, { "diamond", diamond } });
         if (isDone)
         {
             UserAllInfo.allInfo.seasonDatas[seasonIndex].isLock = GameData.seasonDatas[seasonIndex].isLock = false;
+            UserAllInfo.allInfo.seasonDatas[seasonIndex].levelDatas[0].isLock = GameData.seasonDatas[seasonIndex].levelDatas[0].isLock = false;
             SetDiamond(diamond);
         }
         Done(onDone, isDone);
@@ -291,7 +295,7 @@ public static class Interface
 
     /// <summary>
     /// Stores what the scripts changed in UserAllInfo themselves (CommonUtil.setLocalRewardByType,
-    /// weapon uses, draw times, bundle flags), so that the next login gives it back.
+    /// weapon and hire uses, draw times, bundle flags, race results), so that the next login gives it back.
     /// </summary>
     public static void RecordChange()
     {

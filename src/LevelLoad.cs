@@ -75,6 +75,7 @@ public class LevelLoad : MonoBehaviour {
 		if(GameData.selectedLevel.levelType != LevelType.Guide){
 			InitWeaponInfo();
 		}
+		Interface.RecordChange();
 		Time.timeScale = 1.0f;
 		asyncOP = Application.LoadLevelAsync(GameData.selectedLevel.levelScene);
 		yield return asyncOP;

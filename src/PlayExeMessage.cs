@@ -135,15 +135,70 @@ public class PlayExeMessage : MonoBehaviour
 	}
 
 	/// <summary>
-	/// After a video ad the race's gold, the coins taken and the bounty of a place on the podium, is paid once more.
+	/// The race kit's finish. A level race keeps the level's best rank and record time (a podium place only) and its
+	/// finished tasks, pays its gold (rollers, spirals, every three knock-downs; for a podium place its bounty,
+	/// a race without damage and a new record; the Chain's bonus on all) and counts for the missions; stars are
+	/// recomputed and all of it goes to the server. The guide race pays its reward once.
+	/// </summary>
+	public void GameOver()
+	{
+		LevelData level = GameData.selectedLevel;
+		if (level.levelType == LevelType.Guide && !GameData.hasGetGuideReward)
+		{
+			UserAllInfo.allInfo.settingDatas.hasGetGuideReward = GameData.hasGetGuideReward = true;
+			Interface.GoldChange(GameData.goldCount + GameData.guideGoldCount);
+			Interface.RecordChange();
+		}
+		if (level.levelType != LevelType.Classic && level.levelType != LevelType.Fence && level.levelType != LevelType.Knockout)
+		{
+			return;
+		}
+		LevelSaveData save = UserAllInfo.allInfo.seasonDatas[level.seasonIndex].levelDatas[level.levelIndex];
+		int[] bounty = { GameData.levelDefaultCoinRankFirst, GameData.levelDefaultCoinRankSecond, GameData.levelDefaultCoinRankThird };
+		level.GetCoinCount += level.RollerCount * GameData.levelDefaultCoinRoller + level.SpiralCount * GameData.levelDefaultCoinSpiral +
+			level.KnockedCount / 3 * GameData.levelDefaultCoinKnocked;
+		if (level.isFail)
+		{
+			TalkingDataAnalytics.FailLevel(level);
+		}
+		else
+		{
+			level.GetCoinCount += bounty[level.OverRank - 1] + (level.DamageCount == 0 ? GameData.levelDefaultCoinNoDamage : 0);
+			if (save.recordTime <= 0 || level.OverTime < save.recordTime)
+			{
+				save.recordTime = level.OverTime;
+				level.GetCoinCount += GameData.levelDefaultCoinRecordTime;
+			}
+			save.playerRank = save.playerRank > 0 ? Mathf.Min(save.playerRank, level.OverRank) : level.OverRank;
+			// The pass-level missions count first places (MissionShowController: 获得第一名).
+			MissionDataCollector.CollectPassLevel(level.OverRank == 1 ? 1 : 0);
+			MissionDataCollector.CollectDailyPassLevel(level.OverRank == 1 ? 1 : 0);
+			TalkingDataAnalytics.CompletedLevel(level);
+		}
+		if (GameData.selectedProp.isCoin)
+		{
+			level.GetCoinCount = (int)(level.GetCoinCount * (1 + GameData.selectedProp.coinValue / 100));
+		}
+		// The counts in TaskType's order: Roller, Spiral, Knocked, GetCoin, NoDamage.
+		int[] counts = { level.RollerCount, level.SpiralCount, level.KnockedCount, level.GetCoinCount, level.DamageCount == 0 ? 1 : 0 };
+		for (int i = 0; i < level.tasks.Length; i++)
+		{
+			save.tasks[i].isFinished |= counts[(int)level.tasks[i].type] >= level.tasks[i].exeCount;
+		}
+		MissionDataCollector.CollectCoinGet(level.GetCoinCount);
+		MissionDataCollector.CollectRoller(level.RollerCount);
+		MissionDataCollector.CollectSpiral(level.SpiralCount);
+		GameData.LoadLevelData();
+		Interface.GoldChange(GameData.goldCount + level.GetCoinCount);
+		Interface.RecordChange();
+	}
+
+	/// <summary>
+	/// After a video ad the race's gold is paid once more.
 	/// </summary>
 	public void ReceiveDoubleGold()
 	{
-		int[] bounty = { GameData.levelDefaultCoinRankFirst, GameData.levelDefaultCoinRankSecond, GameData.levelDefaultCoinRankThird };
-		int rank = GameData.selectedLevel.OverRank;
-		int gold = GameData.selectedLevel.GetCoinCount + (rank >= 1 && rank <= 3 ? bounty[rank - 1] : 0);
-		GameData.goldCount = CommonUtil.GetDataInt("GoldCount", 500);
-		Interface.GoldChange(GameData.goldCount + gold, false, (ondone) => { });
+		Interface.GoldChange(GameData.goldCount + GameData.selectedLevel.GetCoinCount);
 	}
 
 	/// <summary>

@@ -1,6 +1,6 @@
 // Stand-in for the racing kit (an outside Unity asset, not rebuilt): plain, with no physics. Each racer's own scripts
 // move it; the kit measures how far every racer has come, counts the player's laps of RaceLength, ranks the racers and,
-// once the player has run the level's laps, sets the level's result and shows the end board.
+// once the player has run the level's laps, sets the level's result, has the menu book it and shows the end board.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -94,7 +94,7 @@ namespace RacingGameKit
 		}
 
 		/// <summary>
-		/// Ends the race with the player at this place (a fence level places by time) and shows the end board.
+		/// Ends the race with the player at this place (a fence level places by time), books it and shows the end board.
 		/// </summary>
 		public void Finish(int rank)
 		{
@@ -107,6 +107,7 @@ namespace RacingGameKit
 			level.OverTime = level.CurrentTime;
 			level.OverRank = rank;
 			level.isFail = level.GetRank(level.OverTime) > 3;
+			PlayExeMessage.instance.GameOver();
 			endBoard.SetActive(true);
 		}
 	}

@@ -61,25 +61,30 @@ public class RaceTests
     }
 
     [Fact]
-    public void EarnedStarsUnlockSeasonsAndLevelsForGoodButNotWithoutNetwork()
+    public void AWonRaceKeepsItsRankRecordGoldAndStarsWhichUnlockTheNextLevelForGoodButNotWithoutNetwork()
     {
-        Play.Start();
+        Fresh();
+        Race("P/S0/L0");
+        Play.Frames(1200, () => MenuRootController.instance.currentType() == MenuType.OVER);
+        // First place 100, no damage 25, a new record 100; 3 stars for the place and 1 for the task of 200 gold.
+        Assert.True(GameData.goldCount == 725 && GameData.allStarCount == 4 && MissionDataCollector.passLevelCount == 1);
         ChannelSdk.NetworkConnected = false;
-        GameData.allStarCount = 18;
-        Play.Line("click UIRoot/Menus/MAIN/NormalModeButton");
-        Assert.True(GameData.seasonDatas[1].isLock);
-        Assert.True(Play.Shown(Level + "P/S1/lockInfo"));
+        Play.Line("click UIRoot/Menus/OVER/NextLevelButton");
+        Assert.Equal(MenuType.MAIN, MenuRootController.instance.currentType());
+        Assert.True(GameData.seasonDatas[0].levelDatas[1].isLock);
 
         ChannelSdk.NetworkConnected = true;
-        Play.Frames(3);
-        Assert.False(GameData.seasonDatas[1].isLock || UserAllInfo.allInfo.seasonDatas[1].isLock);
-        Assert.False(GameData.seasonDatas[1].levelDatas[1].isLock);
-        Assert.True(GameData.seasonDatas[1].levelDatas[2].isLock);
-        Assert.False(Play.Shown(Level + "P/S1/lockInfo"));
+        Play.Line("click UIRoot/Menus/MAIN/NormalModeButton");
+        Assert.False(GameData.seasonDatas[0].levelDatas[1].isLock);
+        Assert.True(GameData.seasonDatas[0].levelDatas[2].isLock);
 
         Play.Restart();
-        Assert.Equal(0, GameData.allStarCount);
-        Assert.False(GameData.seasonDatas[1].isLock || GameData.seasonDatas[0].levelDatas[5].isLock);
+        Assert.True(GameData.goldCount == 725 && GameData.allStarCount == 4 && MissionDataCollector.passLevelCount == 1);
+        Assert.False(GameData.seasonDatas[0].levelDatas[1].isLock);
+        Play.Line("click UIRoot/Menus/MAIN/NormalModeButton");
+        Play.Line("click " + Level + "P/S0/L0");
+        Assert.Equal("第一名", Play.Get<UILabel>(Info + "labStarInfo").text);
+        Assert.StartsWith("[A3A3A3]最佳记录", Play.Get<UILabel>(Info + "labRecordTime").text);
     }
 
     [Fact]
@@ -91,7 +96,7 @@ public class RaceTests
         Interface.DiamondChange(100);
         Play.Line("click " + Level + "P/S1/lockInfo/lockButton");
         Assert.Equal(70, GameData.diamondCount);
-        Assert.False(UserAllInfo.allInfo.seasonDatas[1].isLock);
+        Assert.False(UserAllInfo.allInfo.seasonDatas[1].isLock || UserAllInfo.allInfo.seasonDatas[1].levelDatas[0].isLock);
         Assert.True(GameData.isPlayAnimation);
         Play.Frames(100, () => !GameData.isPlayAnimation);
         Assert.False(GameData.isPlayAnimation);
@@ -135,6 +140,7 @@ public class RaceTests
         Assert.Equal(MenuType.MAIN, MenuRootController.instance.currentType());
         Assert.False(GameData.isInGuideScene || GameData.isNeedMenuGuide || GameData.isNeedUpdateGuide);
         Assert.False(UserAllInfo.allInfo.settingDatas.isNeedMenuGuide || CommonUtil.GetDataBool("isNeedUpdateGuide", true));
+        Assert.True(GameData.goldCount == 500 + GameData.guideGoldCount && UserAllInfo.allInfo.settingDatas.hasGetGuideReward);
     }
 
     [Fact]
@@ -196,9 +202,12 @@ public class RaceTests
         Play.Frames(1200, () => MenuRootController.instance.currentType() == MenuType.OVER);
         Assert.Equal(MenuType.OVER, MenuRootController.instance.currentType());
         Assert.Equal(3, GameData.selectedLevel.CurrentLap);
-        Play.Line("click UIRoot/Menus/OVER/NextLevelButton");
+        Play.Line("click UIRoot/Menus/OVER/HomeButton");
         Assert.Equal(MenuType.MAIN, MenuRootController.instance.currentType());
         Assert.True(Play.Shown("UIRoot/GarageCamera"));
+
+        Play.Restart();
+        Assert.True(CommonUtil.GetDataInt("Motor1HiredTimes", 0) == 1 && GameData.weaponDatas[3].weaponCount == 1);
     }
 
     [Fact]
@@ -301,6 +310,7 @@ public class RaceTests
         Hit("Player", "AI2/weapon");
         Assert.Equal(RaceState.Finished, GameStaticData.myRaceManager.raceState);
         Assert.Equal(4, GameData.selectedLevel.OverRank);
+        Assert.True(GameData.goldCount == 500 && UserAllInfo.allInfo.seasonDatas[0].levelDatas[2].playerRank == 0);
     }
 
     [Fact]

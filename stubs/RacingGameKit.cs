@@ -1,6 +1,7 @@
 // Stand-in for the racing kit (an outside Unity asset, not rebuilt): plain, with no physics. Each racer's own scripts
-// move it; the kit measures how far every racer has come, counts the player's laps of RaceLength, ranks the racers and,
-// once the player has run the level's laps, sets the level's result and shows the end board.
+// move it; the kit measures how far every racer has come and when it has run the laps, counts the player's laps of
+// RaceLength, ranks the racers and, once the player has run the level's laps, sets the level's result and shows the end
+// board.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -17,6 +18,9 @@ namespace RacingGameKit
 
 		[NonSerialized]
 		public float RacerDistance;
+		// The race's clock when this racer had run the laps; 0 before.
+		[NonSerialized]
+		public float RacerTime;
 
 		Vector3 lastPosition;
 
@@ -31,6 +35,11 @@ namespace RacingGameKit
 		{
 			RacerDistance += Vector3.Distance(transform.position, lastPosition);
 			lastPosition = transform.position;
+			Race_Manager race = GameStaticData.myRaceManager;
+			if (RacerTime == 0 && RacerDistance >= race.RaceLength * race.lapTotal)
+			{
+				RacerTime = GameData.selectedLevel.CurrentTime;
+			}
 		}
 	}
 

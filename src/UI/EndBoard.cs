@@ -51,6 +51,7 @@ namespace UI {
 				case LevelType.MultiplayerClassic:
 				case LevelType.MultiplayerKnockout:
 					// Multiplayer keeps the background music, unlike the other modes.
+					MuiltyplayerController.instance.EndGame();
 					MenuRootController.instance.ShowMenu(MenuType.MUITYPLAY_RANK);
 					break;
 			}

@@ -7,6 +7,7 @@ namespace UI {
 		public static MuiltyplayerController instance;
 		public int CurrentPlayerCount;
 		public MultiRewardInfo[] RewardInfo;
+		public MultiplayRewardItem[] rewardItems;
 		
 		/// <summary>
 		/// Share of CurrentPlayerCount per hour, from hour 0 to hour 24. It has 25 entries so that
@@ -42,6 +43,42 @@ namespace UI {
 			return null; 
 		}
 	
+		/// <summary>
+		/// The race's end: each racer's place (by the distance run among those still in the race, then the knocked-out
+		/// ones, the last knocked out first), time and finish go to GameData.MuityplayerInfos, and the player's place
+		/// reward is granted, kept on the server and shown.
+		/// </summary>
+		public void EndGame()
+		{
+			List<RacingGameKit.Racer_Register> racers = new List<RacingGameKit.Racer_Register>(FindObjectsOfType<RacingGameKit.Racer_Register>());
+			racers.Sort((a, b) => b.RacerDistance.CompareTo(a.RacerDistance));
+			List<MotorInput> knocked = EliminateRank.Instance().racers;
+			for (int i = knocked.Count - 1; i >= 0; i--)
+			{
+				racers.Add(knocked[i].GetComponent<RacingGameKit.Racer_Register>());
+			}
+			for (int i = 0; i < racers.Count; i++)
+			{
+				MuityplayerInfo info = GameData.MuityplayerInfos[racers[i].RacerIndex];
+				info.Rank = i + 1;
+				info.Time = racers[i].RacerTime;
+				info.IsFinish = racers[i].RacerTime > 0;
+			}
+			List<MultiRewardData> rewards = GetRewardList(GameData.selectedLevel.levelType, GameData.MuityplayerInfos[0].Rank);
+			for (int i = 0; i < rewardItems.Length; i++)
+			{
+				rewardItems[i].gameObject.SetActive(i < rewards.Count);
+				if (i < rewards.Count)
+				{
+					CommonUtil.setLocalRewardByType(rewards[i].type, rewards[i].count);
+					rewardItems[i].Name.text = CommonUtil.getRewardByType(rewards[i].type, rewards[i].count);
+					rewardItems[i].Icon.spriteName = CommonUtil.getRewardSpriteName(rewards[i].type, rewards[i].count);
+					rewardItems[i].Count.text = rewards[i].count.ToString();
+				}
+			}
+			Interface.RecordChange();
+		}
+
 		public void StartClassicGame()
 		{
 			UI.MuiltyplayerBoard.instance.levelData.levelType = LevelType.MultiplayerClassic;

@@ -234,30 +234,4 @@ public class CompetitionTests
 		Assert.True(Play.Shown("UIRoot/Dialogs/EditUserNickname"));
 		Assert.Equal(MenuType.MAIN, MenuRootController.instance.currentType());
 	}
-
-	[Fact]
-	public void TheMultiplayerRankRowsShowTheRacersWithThePlayersRowMarked()
-	{
-		Play.Start();
-		try
-		{
-			GameData.MuityplayerInfos = new[] {
-				new MuityplayerInfo { Nickname = "我", Rank = 2, MotorType = MotorType.BaoMa, Time = 95.5f },
-				new MuityplayerInfo { Nickname = "甲", Rank = 1, Time = 90f },
-				new MuityplayerInfo { Nickname = " ", Rank = 3, Time = 99f } };
-			MenuRootController.instance.ShowMenu(MenuType.MUITYPLAY_RANK);
-			Play.Frames(2);
-
-			const string Rank = "UIRoot/Menus/MUITYPLAY_RANK/RankItem";
-			Assert.Equal("甲", Text(Rank + "1/Nickname"));
-			Assert.False(Play.Shown(Rank + "1/PlayerBG"));
-			Assert.Equal("我 宝马幻影 01:35.500", Text(Rank + "2/Nickname") + " " + Text(Rank + "2/MotorName") + " " + Text(Rank + "2/RecordTime"));
-			Assert.True(Play.Shown(Rank + "2/PlayerBG"));
-			Assert.Equal("游客", Text(Rank + "3/Nickname"));
-		}
-		finally
-		{
-			GameData.MuityplayerInfos = null;
-		}
-	}
 }

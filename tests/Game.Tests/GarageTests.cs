@@ -17,7 +17,7 @@ public class GarageTests
     /// <summary>
     /// A drag to the left across MotorViewButton, then the release.
     /// </summary>
-    static void SwipeLeft()
+    internal static void SwipeLeft()
     {
         Input.mouseButtonsDown[0] = true;
         Input.mousePosition = new Vector3(300, 100, 0);

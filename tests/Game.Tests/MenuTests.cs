@@ -104,32 +104,6 @@ public class MenuTests
     }
 
     [Fact]
-    public void MultiplayerButtonsChangeMotorRoomAndRecord()
-    {
-        Play.Start();
-        MenuRootController.instance.ShowMenu(MenuType.MUILTY_PLAYER);
-        UI.MuiltyplayerController.instance.StartClassicGame();
-        MenuRootController.instance.ShowMenu(MenuType.MATCH_PALYER);
-        Play.Line("click UIRoot/Menus/MATCH_PALYER/ChangeRoomButton");
-        Assert.Equal(MenuType.MATCH_PALYER, MenuRootController.instance.currentType());
-        Assert.True(Play.Shown("UIRoot/Menus/MATCH_PALYER"));
-        Assert.Equal("多人竞速", Title());
-        MenuRootController.instance.BackMenu(true);
-        Assert.Equal(MenuType.GARAGE, MenuRootController.instance.currentType());
-
-        MenuRootController.instance.ShowMenu(MenuType.MATCH_PALYER);
-        Play.Line("click UIRoot/Menus/MATCH_PALYER/MuityplayChangeMotor");
-        Assert.Equal(MenuType.GARAGE, MenuRootController.instance.currentType());
-
-        MenuRootController.instance.ShowMenu(MenuType.MUITYPLAY_RANK);
-        SoundManager.instance.PlayGameBackGroundMusic();
-        Play.Line("click UIRoot/Menus/MUITYPLAY_RANK/EnterMuityplayRecordButton");
-        Assert.Equal(MenuType.MUITYPLAY_RECORD, MenuRootController.instance.currentType());
-        Assert.False(SoundManager.instance.GameBackGroundMusic.isPlaying);
-        Assert.False(Play.Shown("UIRoot/Menus/MUITYPLAY_RANK"));
-    }
-
-    [Fact]
     public void DialogButtonsOpenTheirDialogsOverTheMainMenuAndClosingPopsThem()
     {
         Play.Start();

@@ -202,7 +202,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void NextLevelGoesToTheNextUnlockedLevelOnlyAndQuitLeavesForTheMenu()
+    public void NextLevelGoesToTheNextUnlockedLevelOnly()
     {
         Play.Start();
         LevelData[] season0 = Play.Get<SeasonData>(Level + "P/S0").levelDatas;
@@ -218,10 +218,6 @@ public class RaceTests
         Assert.False(PlayExeMessage.instance.seasonController.hasNextLevel());
         GameData.selectedLevel = Play.Get<SeasonData>(Level + "P/S9").levelDatas[5];
         Assert.False(PlayExeMessage.instance.seasonController.hasNextLevel());
-
-        MenuRootController.instance.ShowMenu(MenuType.MUITYPLAY_RANK);
-        Play.Line("click UIRoot/Menus/MUITYPLAY_RANK/QuitMuityplayButton");
-        Assert.Equal(MenuType.MAIN, MenuRootController.instance.currentType());
     }
 
     [Fact]
@@ -230,13 +226,61 @@ public class RaceTests
         Play.Start();
         UI.EndBoard board = Play.Get<UI.EndBoard>(Buttons + "EndBoard");
         GameData.selectedLevel = Play.Get<LevelData>(Level + "P/S0/L0");
-        foreach (var route in new[] { Tuple.Create(LevelType.Knockout, MenuType.OVER), Tuple.Create(LevelType.CompetitionFence, MenuType.END_COMP),
-            Tuple.Create(LevelType.MultiplayerClassic, MenuType.MUITYPLAY_RANK) })
+        foreach (var route in new[] { Tuple.Create(LevelType.Knockout, MenuType.OVER), Tuple.Create(LevelType.CompetitionFence, MenuType.END_COMP) })
         {
             GameData.selectedLevel.levelType = route.Item1;
             board.OverGame();
             Assert.Equal(route.Item2, MenuRootController.instance.currentType());
         }
+    }
+
+    [Fact]
+    public void OnlyAnOwnedOrHiredMotorRacesAndAMultiplayerRaceRanksTheRoomAndRewardsThePlaceOnce()
+    {
+        Fresh();
+        const string Garage = "UIRoot/Menus/GARAGE/StartBoard/", Room = "UIRoot/Menus/MATCH_PALYER/", Rank = "UIRoot/Menus/MUITYPLAY_RANK/";
+        Play.Line("click UIRoot/Menus/MAIN/MuityplayerButton");
+        Play.Line("type UIRoot/Dialogs/EditUserNickname/NickNameOKButton/nickName 小飞侠");
+        Play.Line("click UIRoot/Dialogs/EditUserNickname/NickNameOKButton");
+        Play.Line("click UIRoot/Menus/MAIN/MuityplayerButton");
+        Play.Line("click UIRoot/Menus/MUILTY_PLAYER/KnockoutButton");
+        Assert.False(Play.Shown("UIRoot/Menus/MUILTY_PLAYER/MuiltyplayerBoard/goAds"));
+        GarageTests.SwipeLeft();
+        Play.Line("click " + Garage + "startButton");
+        Assert.Equal(MenuType.GARAGE, MenuRootController.instance.currentType());
+        Play.Line("click " + Garage + "lockBoard/HireMotorButton");
+        Assert.Equal("多人淘汰", Play.Get<UILabel>("UIRoot/TopBoard/goTypeInfo/typeInfo").text);
+        Play.Frames(20);
+        Assert.Equal("小飞侠", Play.Get<UILabel>(Room + "Room/0/Nickname").text);
+        Play.Line("click " + Room + "ChangeRoomButton");
+        Assert.True(Play.Shown(Room + "Room/0/Matching"));
+        Play.Line("click " + Room + "MuityplayChangeMotor");
+        Play.Line("click " + Garage + "startButton");
+        Play.Frames(300, () => GameStaticData.myRaceManager != null && GameStaticData.myRaceManager.raceState == RaceState.Started);
+        Assert.Equal("我", Play.Get<UI.NickNameLabel>("Player/NickNameLabel").nameText.text);
+        Assert.Equal(GameData.MuityplayerInfos[1].Nickname, Play.Get<UI.NickNameLabel>("AI1/NickNameLabel").nameText.text);
+        Hit("AI1", "Player/missile");
+
+        Play.Frames(1200, () => MenuRootController.instance.currentType() == MenuType.MUITYPLAY_RANK);
+        Play.Frames(2);
+        UI.MuityplayerInfo me = GameData.MuityplayerInfos[0];
+        Assert.Equal(GameData.MuityplayerInfos[1].Nickname, Play.Get<UILabel>(Rank + "RankItem6/Nickname").text);
+        Assert.Equal("小飞侠", Play.Get<UILabel>(Rank + "RankItem" + me.Rank + "/Nickname").text);
+        Assert.True(me.IsFinish && me.Time > 0 && Play.Shown(Rank + "RankItem" + me.Rank + "/PlayerBG"));
+        int gold = 200 + int.Parse(Play.Get<UILabel>(Rank + "Reward0/Count").text);
+        Play.Line("click " + Rank + "EnterMuityplayRecordButton");
+        Assert.Equal(MenuType.MUITYPLAY_RECORD, MenuRootController.instance.currentType());
+        Play.Line("click UIRoot/TopBoard/goBackButton");
+        Play.Line("click " + Rank + "QuitMuityplayButton");
+        Assert.Equal(MenuType.MAIN, MenuRootController.instance.currentType());
+        Assert.Equal(gold, GameData.goldCount);
+        Play.Line("click UIRoot/Menus/MAIN/NormalModeButton");
+        Play.Line("click " + Level + "P/S0/L0");
+        Play.Line("click " + Info + "goStartButton");
+        Assert.Equal(MenuType.GARAGE, MenuRootController.instance.currentType());
+
+        Play.Restart();
+        Assert.Equal(gold, GameData.goldCount);
     }
 
     [Fact]

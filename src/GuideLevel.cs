@@ -37,9 +37,24 @@ public class GuideLevel : MonoBehaviour
 		DialogRootController.instance.ShowDialog(DialogType.GuideTipConfirm);
 	}
 	
+	/// <summary>
+	/// Back from the guide race: while the menu guide is needed, it starts at the garage's first part.
+	/// </summary>
+	public void StartMenuGuide()
+	{
+		GameData.isInGuideScene=false;
+		if(GameData.isNeedMenuGuide)
+		{
+			GameData.isShowMenuGuide=true;
+			MenuRootController.instance.ShowMenu(MenuType.GARAGE);
+			GuideExeMessage.instance.ShowGuide(GuideType.START_UPDATE_MOTOR);
+		}
+	}
+	
 	public void PassGuide()
 	{
 		GameData.isInGuideScene=false;
+		GameData.isShowMenuGuide=false;
 		this.RecordGuide(true);
 		DialogRootController.instance.Show(false);	
 	}

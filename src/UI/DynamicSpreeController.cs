@@ -283,7 +283,8 @@ namespace UI
 
         public void TryBuySpree(DynamicSpreeData _data)
         {
-            if (_data == null)
+            // A one-time gift already bought is not granted again.
+            if (_data == null || !_data.isBuyMore && _data.hasBuy)
             {
                 return;
             }
@@ -294,6 +295,7 @@ namespace UI
                 if (GameData.hasRechargeDiamond)
                 {
                     Debug.LogError("1...");
+                    DialogRootController.instance.CloseDialog();
                     _data.CostSuccess();
                 }
                 else
@@ -306,11 +308,13 @@ namespace UI
             else if (_data.costType == SpreeCostType.FreeSpree)
             {
                 Debug.LogError("3...");
+                DialogRootController.instance.CloseDialog();
                 _data.CostSuccess();
             }
             else if (_data.costType == SpreeCostType.FreeDiamod)
             {
                 Debug.LogError("5...");
+                DialogRootController.instance.CloseDialog();
                 _data.CostSuccess();
             }
             else

@@ -95,18 +95,6 @@ public class GarageTests
     }
 
     [Fact]
-    public void TheMenuGuideUpgradeOfTheFirstPartIsFree()
-    {
-        ToGarage();
-        GameData.isShowMenuGuide = true;
-        Play.Line("click " + Units + "0/updateButton");
-        GameData.isShowMenuGuide = false;
-
-        Assert.Equal(1, UserAllInfo.allInfo.motorDatas[0].motorUnits[0].unitGrade);
-        Assert.Equal(500, GameData.goldCount);
-    }
-
-    [Fact]
     public void ASwipeShowsTheNextMotorWithItsNameAndGrade()
     {
         ToGarage();

@@ -154,14 +154,17 @@ public class LotteryMissionTests
 		Play.Start();
 		MissionDataCollector.CollectUpdateMotor(5);
 		Play.Restart();
-		Assert.Equal("1", Play.Get<UILabel>("UIRoot/Menus/MAIN/MissionButton/countLabel").text);
+		Assert.Equal("1", Play.Get<UILabel>("UIRoot/Menus/MAIN/MissionButton/tipTag/countLabel").text);
 		Play.Line("click UIRoot/Menus/MAIN/MissionButton");
+		Assert.False(Play.Shown(M + "C1/progressSlider/progressLabel"));
 		Assert.Equal("领取", Play.Get<UILabel>(M + "C1/Get/L").text);
 		Play.Line("click " + M + "C1/Get");
 		Assert.Equal(new[] { 1000, 1000 }, new[] { UserAllInfo.allInfo.gold, CommonUtil.GetDataInt("GoldCount", 0) });
 		Assert.Equal(1, UserAllInfo.allInfo.missionDatas[1].missionLevel);
-		Assert.Equal("5/20", Play.Get<UILabel>(M + "C1/progressLabel").text);
+		Assert.Equal("5/20", Play.Get<UILabel>(M + "C1/progressSlider/progressLabel").text);
 		Assert.False(Play.Shown(M + "C1/Get"));
+		Play.Line("click UIRoot/TopBoard/goBackButton");
+		Assert.False(Play.Shown("UIRoot/Menus/MAIN/MissionButton/tipTag/countLabel"));
 	}
 
 	[Fact]

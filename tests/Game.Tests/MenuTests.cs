@@ -71,35 +71,24 @@ public class MenuTests
     }
 
     [Fact]
-    public void GarageAndMissionButtonsAreBlockedWhileTheMenuGuideShows()
-    {
-        Play.Start();
-        GameData.isShowMenuGuide = true;
-        Play.Line("click " + Main + "GarageButton");
-        Play.Line("click " + Main + "MissionButton");
-        GameData.isShowMenuGuide = false;
-
-        Assert.Equal(MenuType.MAIN, MenuRootController.instance.currentType());
-        Assert.DoesNotContain("ShowAd 22", ChannelSdk.Calls);
-    }
-
-    [Fact]
-    public void StoreButtonsOpenTheStoreWithExactlyTheirTabOn()
+    public void StoreButtonsAndTabsShowExactlyTheirPage()
     {
         Play.Start();
         string[] buttons = { "StoreDiamondButton", "StoreGoldButton", "StoreSpreeButton" };
+        string[] pages = { "Diamond", "GoldByMoney", "Gold", "Spree" };
         int[] tabs = { 0, 2, 3 };
         for (int i = 0; i < buttons.Length; i++)
         {
             Play.Line("click " + Main + buttons[i]);
             Assert.Equal(MenuType.STORE, MenuRootController.instance.currentType());
             Assert.Equal("商城", Title());
-            UIToggle[] toggles = StoreBoardController.instance.toggles;
-            Assert.Equal(new[] { tabs[i] }, Enumerable.Range(0, 4).Where(t => toggles[t].value));
+            Assert.Equal(new[] { pages[tabs[i]] }, pages.Where(p => Play.Shown("UIRoot/Menus/STORE/" + p)));
             DialogRootController.instance.Clear();
             MenuRootController.instance.BackMenu(true);
         }
-        StoreBoardController.instance.ShowGoldByMoney();
+        Play.Line("click " + Main + "StoreGoldButton");
+        Play.Line("click UIRoot/Menus/STORE/StoreBoardController/GoldByMoney");
+        Assert.Equal(new[] { "GoldByMoney" }, pages.Where(p => Play.Shown("UIRoot/Menus/STORE/" + p)));
         Assert.Equal(new[] { false, true, false, false }, StoreBoardController.instance.toggles.Select(t => t.value));
     }
 
@@ -163,8 +152,8 @@ public class MenuTests
         GameData.allStarCount = 7;
         Play.Frames(30);
 
-        Assert.Equal(gold + 1000 + string.Empty, Play.Get<UILabel>("UIRoot/TopBoard/goldLabel").text);
-        Assert.Equal("7", Play.Get<UILabel>("UIRoot/TopBoard/starLabel").text);
+        Assert.Equal(gold + 1000 + string.Empty, Play.Get<UILabel>("UIRoot/TopBoard/goGold/goldLabel").text);
+        Assert.Equal("7", Play.Get<UILabel>("UIRoot/TopBoard/goStar/starLabel").text);
     }
 
     [Fact]

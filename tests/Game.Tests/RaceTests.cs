@@ -119,7 +119,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void TheGuideRaceSetsItsFlagsAndPassingItClearsThemForGood()
+    public void TheGuideRaceThenTheMenuGuideWithAFreeUpgradeClearTheNeedsForGood()
     {
         Fresh();
         Play.Line("click UIRoot/Menus/MAIN/GuideButton");
@@ -132,9 +132,22 @@ public class RaceTests
         Play.Frames(800, () => GuideShowController.instance.CurrentType() == GuideType.FINISH);
         Assert.True(GameData.isInGuideScene);
         Play.Line("click UIRoot/Guides/FINISH/OKButton");
+        Assert.Equal(MenuType.GARAGE, MenuRootController.instance.currentType());
+        Assert.True(Play.Shown("UIRoot/Guides/START_UPDATE_MOTOR") && UserAllInfo.allInfo.settingDatas.isNeedMenuGuide);
+        Play.Line("click UIRoot/Menus/GARAGE/StartBoard/updateBoard/Unit0/updateButton");
+        Assert.Equal(1, UserAllInfo.allInfo.motorDatas[0].motorUnits[0].unitGrade);
+        Assert.Equal(500, GameData.goldCount);
+        Play.Line("click UIRoot/TopBoard/goBackButton");
+        Play.Line("click UIRoot/Menus/MAIN/GarageButton");
+        Play.Line("click UIRoot/Menus/MAIN/MissionButton");
         Assert.Equal(MenuType.MAIN, MenuRootController.instance.currentType());
-        Assert.False(GameData.isInGuideScene || GameData.isNeedMenuGuide || GameData.isNeedUpdateGuide);
+        Play.Line("click UIRoot/Menus/MAIN/WeaponButton");
+        Play.Line("click UIRoot/Guides/START_SELECT_WEAPON/OKButton");
+        Assert.False(GameData.isInGuideScene || GameData.isShowMenuGuide || GameData.isNeedUpdateGuide);
         Assert.False(UserAllInfo.allInfo.settingDatas.isNeedMenuGuide || CommonUtil.GetDataBool("isNeedUpdateGuide", true));
+
+        Play.Restart();
+        Assert.False(GameData.isNeedMenuGuide);
     }
 
     [Fact]
@@ -255,8 +268,10 @@ public class RaceTests
         Assert.StartsWith("not shown", GameHost.Run("click " + Buttons + "UseMissileButton"));
         Play.Frames(205);
         Play.Line("click " + Buttons + "UseMissileButton");
-        Assert.True(Play.Shown("UIRoot/Dialogs/MissileBuy"));
-        DialogRootController.instance.CloseDialog();
+        Assert.Equal("2.00", Play.Get<UILabel>("UIRoot/Dialogs/MissileBuy/labCostCount").text);
+        ChannelSdk.PayAnswer = true;
+        Play.Line("click UIRoot/Dialogs/MissileBuy/BuyButton");
+        Assert.Equal(5, GameData.propDatas[6].propCount);
 
         Play.Line("click " + Buttons + "UseShieldButton");
         Assert.Equal(10, GameData.diamondCount);
@@ -265,8 +280,12 @@ public class RaceTests
         Interface.DiamondChange(5);
         Play.Frames(405);
         Play.Line("click " + Buttons + "UseShieldButton");
-        Assert.True(Play.Shown("UIRoot/Dialogs/PropDeficiency"));
-        Assert.Equal(5, GameData.diamondCount);
+        Play.Line("click UIRoot/Dialogs/PropDeficiency/RightButton");
+        Assert.Equal("4", Play.Get<UILabel>("UIRoot/Dialogs/PropDeficiency/labPropCount").text);
+        Assert.Equal("40", Play.Get<UILabel>("UIRoot/Dialogs/PropDeficiency/labCostCount").text);
+        Play.Line("click UIRoot/Dialogs/PropDeficiency/BuyButton");
+        Assert.Equal(4, UserAllInfo.allInfo.propDatas[3].propCount);
+        Assert.Equal(5 + 66 - 40, GameData.diamondCount);
     }
 
     [Fact]

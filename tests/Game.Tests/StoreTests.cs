@@ -9,6 +9,7 @@ using Xunit;
 public class StoreTests
 {
 	const string Dialogs = "UIRoot/Dialogs/";
+	const string Store = "UIRoot/Menus/STORE/";
 
 	/// <summary>
 	/// A click as NGUI delivers it, without the frames the typed line runs, so the wait dialog can be seen.
@@ -33,20 +34,21 @@ public class StoreTests
 	}
 
 	[Fact]
-	public void AGoldPackFailsUnpaidAndIsGrantedOnlyWhenPaid()
+	public void APackFailsUnpaidAndIsGrantedOnlyWhenPaid()
 	{
 		Play.Start();
-		Play.Line("click UIRoot/Menus/MAIN/StoreGoldButton");
+		Play.Line("click UIRoot/Menus/MAIN/StoreDiamondButton");
 		int gold = GameData.goldCount;
 
-		Pay("UIRoot/Menus/STORE/GoldByMoney/MoneyBuyGoldButton1");
+		Pay(Store + "Diamond/MoneyBuyDiamondButton3");
 		Assert.True(Play.Shown(Dialogs + "BuyFail"));
-		Assert.Equal(gold, GameData.goldCount);
+		Assert.Equal(20, GameData.diamondCount);
 		Assert.False(GameData.hasRechargeDiamond);
 		Play.Line("click " + Dialogs + "BuyFail/OKButton");
 
 		ChannelSdk.PayAnswer = true;
-		Pay("UIRoot/Menus/STORE/GoldByMoney/MoneyBuyGoldButton1");
+		Play.Line("click " + Store + "StoreBoardController/GoldByMoney");
+		Pay(Store + "GoldByMoney/MoneyBuyGoldButton1");
 		Assert.True(Play.Shown(Dialogs + "BuySuccess"));
 		Assert.Equal(gold + 8000, GameData.goldCount);
 		Assert.Equal(gold + 8000, CommonUtil.GetDataInt("GoldCount", 0));
@@ -72,28 +74,6 @@ public class StoreTests
 	}
 
 	[Fact]
-	public void APropIsBoughtThroughItsDiamondPackAndTheMissileWithMoney()
-	{
-		Play.Start();
-		ChannelSdk.PayAnswer = true;
-		DynamicPropController.instance.ShowDyanmicProp(3);
-		Play.Line("click " + Dialogs + "PropDeficiency/RightButton");
-		Assert.Equal("4", Play.Get<UILabel>(Dialogs + "PropDeficiency/labPropCount").text);
-		Assert.Equal("40", Play.Get<UILabel>(Dialogs + "PropDeficiency/labCostCount").text);
-		Pay(Dialogs + "PropDeficiency/BuyButton");
-		Assert.True(Play.Shown(Dialogs + "BuySuccess"));
-		Assert.Equal(4, GameData.propDatas[3].propCount);
-		Assert.Equal(20 + 66 - 40, GameData.diamondCount);
-		Assert.Equal(4, UserAllInfo.allInfo.propDatas[3].propCount);
-
-		DynamicPropController.instance.ShowDyanmicMissileProp(6);
-		Assert.Equal("2.00", Play.Get<UILabel>(Dialogs + "MissileBuy/labCostCount").text);
-		Pay(Dialogs + "MissileBuy/BuyButton");
-		Assert.Equal(5, GameData.propDatas[6].propCount);
-		Assert.Equal(20 + 66 - 40, GameData.diamondCount);
-	}
-
-	[Fact]
 	public void TheServerBundlesAreListedOfferedAndAOneTimeBundleIsNotOfferedAgain()
 	{
 		Play.Start();
@@ -106,6 +86,7 @@ public class StoreTests
 		int gold = GameData.goldCount;
 		Play.Line("click " + Dialogs + "DynamicSpree/BuyButton");
 		Assert.True(Play.Shown(Dialogs + "BuySuccess"));
+		Assert.StartsWith("not shown", GameHost.Run("click " + Dialogs + "DynamicSpree/BuyButton"));
 		Assert.Equal(gold + 1000, GameData.goldCount);
 		Assert.True(CommonUtil.GetDataBool("Spree105", false));
 
@@ -132,11 +113,11 @@ public class StoreTests
 		Play.Line("click " + Dialogs + "BuySuccess/OKButton");
 		Play.Line("click " + Dialogs + "DynamicSpree/CloseButton");
 
+		Play.Line("click " + Store + "StoreBoardController/Spree");
 		Offered(101).SendMessage("OnClick");
 		Play.Line("click " + Dialogs + "DynamicSpree/BuyButton");
 		Assert.Equal("免费礼包", Play.Get<UILabel>(Dialogs + "DynamicSpree/labSpreeName").text);
-		Assert.True(StoreBoardController.instance.toggles[0].value);
-		Assert.False(StoreBoardController.instance.toggles[2].value);
+		Assert.True(Play.Shown(Store + "Diamond") && !Play.Shown(Store + "Spree"));
 		Assert.False(GameData.hasBuyFirstSpree);
 	}
 
@@ -165,8 +146,8 @@ public class StoreTests
 	public void AnUnpaidOrderQueriedFailsAndAReissueGrantsOnlyThePackOfItsPayCode()
 	{
 		Play.Start();
-		Play.Line("click UIRoot/Menus/MAIN/StoreGoldButton");
-		Pay("UIRoot/Menus/STORE/GoldByMoney/MoneyBuyGoldButton2");
+		Play.Line("click UIRoot/Menus/MAIN/StoreDiamondButton");
+		Pay(Store + "Diamond/MoneyBuyDiamondButton2");
 		Play.Line("click " + Dialogs + "BuyFail/OKButton");
 		int gold = GameData.goldCount;
 		BillingManager.instance.DoQuery();

@@ -220,7 +220,7 @@ public class AccountTests
     {
         Play.Start();
         Play.Line("click UIRoot/TopBoard/goUserInfo");
-        MenuRootController.instance.BackMenu(true);
+        Play.Line("click UIRoot/TopBoard/goBackButton");
         Play.Line("click UIRoot/Menus/MAIN/MuityplayerButton");
         Play.Line("type UIRoot/Dialogs/EditUserNickname/NickNameOKButton/nickName 第一名");
         Play.Line("click UIRoot/Dialogs/EditUserNickname/NickNameOKButton");

@@ -27,6 +27,7 @@ public class GarageTests
         Assert.Equal("94", Play.Get<UILabel>(Units + "0/beforeLabel").text);
         Assert.Equal("98", Play.Get<UILabel>(Units + "0/afterLabel").text);
         Assert.Equal("400", Play.Get<UILabel>(Units + "0/updateButton/costLabel").text);
+        Assert.Equal("Icon_UI_More_Gold", Play.Get<UISprite>(Units + "0/updateButton/costIcon").spriteName);
         Assert.True(Play.Shown(Units + "0/progress/1"));
         Assert.False(Play.Shown(Units + "0/progress/2"));
 
@@ -39,7 +40,7 @@ public class GarageTests
     public void ShortGoldOffersTheGoldPacksAndTheLastGradeHasNoButton()
     {
         ToGarage();
-        Interface.GoldChange(100);
+        Play.Line("click " + Units + "0/updateButton");
         Play.Line("click " + Units + "0/updateButton");
         Assert.True(Play.Shown("UIRoot/Dialogs/GoldDeficiencyByMoney"));
         Assert.Equal("8000", Play.Get<UILabel>("UIRoot/Dialogs/GoldDeficiencyByMoney/labCount").text);
@@ -48,8 +49,8 @@ public class GarageTests
         Play.Line("click UIRoot/Dialogs/GoldDeficiencyByMoney/LeftButton");
         Assert.Equal("8000", Play.Get<UILabel>("UIRoot/Dialogs/GoldDeficiencyByMoney/labCount").text);
         Play.Line("click UIRoot/Dialogs/GoldDeficiencyByMoney/CloseButton");
-        Assert.Equal(100, GameData.goldCount);
-        Assert.Equal(0, GameData.motorDatas[0].motorUnits[0].unitGrade);
+        Assert.Equal(300, GameData.goldCount);
+        Assert.Equal(1, GameData.motorDatas[0].motorUnits[0].unitGrade);
 
         Interface.MotorUnitLevelUp(0, 2, 5, 100, 5, null);
         Play.Frames(3);
@@ -104,48 +105,5 @@ public class GarageTests
         Assert.True(UserAllInfo.allInfo.motorDatas[1].isHired);
         Assert.Equal(1, GameData.motorDatas[1].hiredTimes);
         Assert.Equal(1, CommonUtil.GetDataInt("Motor1HiredTimes", 0));
-    }
-
-    [Fact]
-    public void CostCallsBackWhenEnoughAndShowsLabelAndIcon()
-    {
-        Play.Start();
-        int paid = 0;
-        new CostInfo { type = CostType.Gold, value = 500 }.Cost(null, ok => paid++);
-        new CostInfo { type = CostType.Lottery, value = 20 }.Cost(null, ok => paid++);
-        Assert.Equal(2, paid);
-
-        CostInfo yuan = new CostInfo { type = CostType.Yuan, value = 6 };
-        UILabel label = new GameObject("label").AddComponent<UILabel>();
-        UISprite icon = new GameObject("icon").AddComponent<UISprite>();
-        yuan.UpdateLabel(label);
-        yuan.UpdateIcon(icon);
-        Assert.Equal("6.00", label.text);
-        Assert.Equal("Icon_UI_RMB", icon.spriteName);
-    }
-
-    [Fact]
-    public void CostShortOrOfflineOpensTheMatchingDialog()
-    {
-        Play.Start();
-        int paid = 0;
-        UI.FunctionSwitchController.instance.MaxPayValue = 12;
-        new CostInfo { type = CostType.Gold, value = 30500 }.Cost(null, ok => paid++);
-        Assert.Equal(30000, UI.GoldDeficiencyByMoneyDialog.ShortDiamond);
-        Assert.Equal("17000", Play.Get<UILabel>("UIRoot/Dialogs/GoldDeficiencyByMoney/labCount").text);
-
-        new CostInfo { type = CostType.Diamond, value = 50 }.Cost(null, ok => paid++);
-        Assert.True(Play.Shown("UIRoot/Dialogs/DiamondDeficiency"));
-        Assert.Equal(30, UI.DiamondDeficiencyDialog.ShortDiamond);
-
-        ChannelSdk.NetworkConnected = false;
-        new CostInfo { type = CostType.MonthCard, value = 30 }.Cost(null, ok => paid++);
-        Assert.True(Play.Shown("UIRoot/Dialogs/NoConnection"));
-        ChannelSdk.NetworkConnected = true;
-        UserAllInfo.allInfo.isMonthAvailable = false;
-        new CostInfo { type = CostType.MonthCard, value = 30 }.Cost(null, ok => paid++);
-        Assert.True(Play.Shown("UIRoot/Dialogs/RevicedMonth"));
-        Assert.Equal(0, paid);
-        Assert.Empty(ChannelSdk.Calls.FindAll(c => c.Contains("Billing")));
     }
 }

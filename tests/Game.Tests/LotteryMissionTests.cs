@@ -12,13 +12,6 @@ public class LotteryMissionTests
 	const string M = "UIRoot/Menus/MISSION/";
 	const string RedPoint = "UIRoot/Menus/MAIN/LotteryButton/RedPoint";
 
-	static void ShowMain()
-	{
-		MenuRootController.instance.ShowMenu(MenuType.LOTTERY);
-		MenuRootController.instance.ShowMenu(MenuType.MAIN);
-		Play.Frames(3);
-	}
-
 	static UI.LotteryController Lottery()
 	{
 		return Play.Get<UI.LotteryController>(L + "LotteryController");
@@ -32,14 +25,15 @@ public class LotteryMissionTests
 		Play.Line("click UIRoot/Menus/MAIN/LotteryButton");
 		Assert.True(Play.Shown(L + "DiamondOnce"));
 		Play.Line("click " + L + "GoldOnce");
-		ShowMain();
+		Play.Line("click UIRoot/TopBoard/goBackButton");
 		Assert.True(Play.Shown(RedPoint));
 		Play.Line("click UIRoot/Menus/MAIN/LotteryButton");
 		Play.Line("click " + L + "DiamondOnce");
-		ShowMain();
+		Play.Line("click UIRoot/TopBoard/goBackButton");
 		Assert.False(Play.Shown(RedPoint));
 		UserAllInfo.allInfo.lastGoldLotteryTime = UI.UIInfo.ConvertDateTimeLong(DateTime.Now.AddHours(-25));
-		ShowMain();
+		Play.Line("click UIRoot/Menus/MAIN/LotteryButton");
+		Play.Line("click UIRoot/TopBoard/goBackButton");
 		Assert.True(Play.Shown(RedPoint));
 
 		UI.FunctionSwitchController.instance.IsLotteryOpened = false;
@@ -61,11 +55,8 @@ public class LotteryMissionTests
 		int gold = 500 + (award.type == LotteryAwardType.Gold ? award.count : 0);
 		Assert.Equal(new[] { diamond, diamond, diamond }, new[] { GameData.diamondCount, UserAllInfo.allInfo.diamond, CommonUtil.GetDataInt("DiamondCount", 0) });
 		Assert.Equal(new[] { gold, gold }, new[] { UserAllInfo.allInfo.gold, CommonUtil.GetDataInt("GoldCount", 0) });
-		if (award.type == LotteryAwardType.Performance || award.type == LotteryAwardType.RevivalSprint)
-		{
-			int prop = award.type == LotteryAwardType.Performance ? 5 : 4;
-			Assert.Equal(1, UserAllInfo.allInfo.propDatas[prop].propCount);
-		}
+		int prop = award.type == LotteryAwardType.Performance ? 5 : award.type == LotteryAwardType.RevivalSprint ? 4 : -1;
+		Assert.Equal(UserAllInfo.allInfo.propDatas.Select((p, i) => i == prop ? 1 : 0), UserAllInfo.allInfo.propDatas.Select(p => p.propCount));
 	}
 
 	[Fact]

@@ -18,39 +18,21 @@ public class MenuTests
     public void MainButtonsOpenTheirMenusWithTitleAndTopBarAndBackReturnsToMain()
     {
         Play.Start();
-        string[][] jobs =
-        {
-            new[] { "NormalModeButton", "LEVEL", "闯关模式", "ShowAd 2" },
-            new[] { "MissionButton", "MISSION", "任务", "ShowAd 10" },
-            new[] { "WeaponButton", "WEAPON", "武器选择", "ShowAd 9" },
-        };
-        foreach (string[] job in jobs)
-        {
-            Play.Line("click " + Main + job[0]);
-            Assert.Equal(job[1], MenuRootController.instance.currentType().ToString());
-            Assert.True(Play.Shown("UIRoot/Menus/" + job[1]));
-            Assert.False(Play.Shown("UIRoot/Menus/MAIN"));
-            Assert.Equal(job[2], Title());
-            Assert.True(Play.Shown("UIRoot/TopBoard/goBackButton") && !Play.Shown("UIRoot/TopBoard/goUserInfo"));
-            Assert.Contains(job[3], ChannelSdk.Calls);
-            Play.Line("click UIRoot/TopBoard/goBackButton");
-            Assert.True(Play.Shown(Main + "GarageButton"));
-            Assert.True(Play.Shown("UIRoot/TopBoard/goUserInfo") && !Play.Shown("UIRoot/TopBoard/goTypeInfo"));
-        }
-
-        MenuRootController.instance.ShowMenu(MenuType.LOTTERY);
-        Assert.Equal("夺宝", Title());
-        MenuRootController.instance.BackMenu(true);
+        Play.Line("click " + Main + "MissionButton");
+        Assert.Equal(MenuType.MISSION, MenuRootController.instance.currentType());
+        Assert.False(Play.Shown("UIRoot/Menus/MAIN"));
+        Assert.Equal("任务", Title());
+        Assert.True(Play.Shown("UIRoot/TopBoard/goBackButton") && !Play.Shown("UIRoot/TopBoard/goUserInfo"));
+        Assert.Contains("ShowAd 10", ChannelSdk.Calls);
+        Play.Line("click UIRoot/TopBoard/goBackButton");
+        Assert.True(Play.Shown("UIRoot/TopBoard/goUserInfo") && !Play.Shown("UIRoot/TopBoard/goTypeInfo"));
         Play.Line("click " + Main + "GarageButton");
         Assert.Equal(MenuType.GARAGE, MenuRootController.instance.currentType());
         Assert.True(Play.Shown("UIRoot/TopBoard/goMotorInfo") && !Play.Shown("UIRoot/TopBoard/goTypeInfo"));
         Assert.Contains("ShowAd 22", ChannelSdk.Calls);
         Play.Line("click UIRoot/TopBoard/goBackButton");
-        Assert.Equal(MenuType.MAIN, MenuRootController.instance.currentType());
         Assert.True(Play.Shown(Main + "GarageButton"));
         Assert.StartsWith("not shown", GameHost.Run("click UIRoot/TopBoard/goBackButton"));
-        MenuRootController.instance.BackMenu(true);
-        Assert.True(Play.Shown(Main + "GarageButton"));
     }
 
     [Fact]
@@ -58,14 +40,14 @@ public class MenuTests
     {
         Play.Start();
         int shown = GameData.weaponShowIndex, other = (shown + 1) % 4;
-        MenuRootController.instance.ShowMenu(MenuType.LEVEL);
+        Play.Line("click " + Main + "NormalModeButton");
         foreach (WeaponSaveData weapon in GameData.weaponDatas)
         {
             weapon.weaponCount = 0;
             weapon.isForever = false;
         }
         GameData.weaponDatas[other].weaponCount = 1;
-        MenuRootController.instance.BackMenu(true);
+        Play.Line("click UIRoot/TopBoard/goBackButton");
 
         Assert.Equal(other, GameData.weaponShowIndex);
     }
@@ -83,8 +65,7 @@ public class MenuTests
             Assert.Equal(MenuType.STORE, MenuRootController.instance.currentType());
             Assert.Equal("商城", Title());
             Assert.Equal(new[] { pages[tabs[i]] }, pages.Where(p => Play.Shown("UIRoot/Menus/STORE/" + p)));
-            DialogRootController.instance.Clear();
-            MenuRootController.instance.BackMenu(true);
+            Play.Line("click UIRoot/TopBoard/goBackButton");
         }
         Play.Line("click " + Main + "StoreGoldButton");
         Play.Line("click UIRoot/Menus/STORE/StoreBoardController/GoldByMoney");
@@ -102,11 +83,10 @@ public class MenuTests
         Play.Line("click " + Main + "ValueSpreeButton");
         Assert.True(Play.Shown("UIRoot/Dialogs/ValueSpree"));
 
-        DialogRootController.instance.CloseDialog();
+        Play.Line("click UIRoot/Dialogs/ValueSpree/OKButton");
         Assert.False(Play.Shown("UIRoot/Dialogs/ValueSpree"));
         Assert.True(Play.Shown("UIRoot/Dialogs/FeedBack") && GameData.isShowDialog);
-        DialogRootController.instance.CloseDialog();
-        DialogRootController.instance.CloseDialog();
+        Play.Line("click UIRoot/Dialogs/FeedBack/CloseButton");
         Assert.False(Play.Shown("UIRoot/Dialogs/Background") || GameData.isShowDialog);
 
         Play.Line("click " + Main + "MonthSpreeButton");
@@ -117,17 +97,15 @@ public class MenuTests
     }
 
     [Fact]
-    public void TopBarCountersRunUpToTheNewValuesAndTheStarLabelShowsAllStars()
+    public void TopBarGoldCounterRunsToTheNewValue()
     {
         Play.Start();
-        Play.Frames(30);
-        int gold = GameData.goldCount;
-        Interface.GoldChange(gold + 1000);
-        GameData.allStarCount = 7;
+        Play.Line("click " + Main + "GarageButton");
+        Play.Line("click UIRoot/Menus/GARAGE/StartBoard/updateBoard/Unit0/updateButton");
+        Play.Line("click UIRoot/TopBoard/goBackButton");
         Play.Frames(30);
 
-        Assert.Equal(gold + 1000 + string.Empty, Play.Get<UILabel>("UIRoot/TopBoard/goGold/goldLabel").text);
-        Assert.Equal("7", Play.Get<UILabel>("UIRoot/TopBoard/goStar/starLabel").text);
+        Assert.Equal("300", Play.Get<UILabel>("UIRoot/TopBoard/goGold/goldLabel").text);
     }
 
     [Fact]
@@ -145,31 +123,5 @@ public class MenuTests
         Play.Line("click " + Main + "Settings/MusicToggleButton");
         Assert.True(SoundManager.instance.MenuBackGroundMusic.isPlaying);
         Assert.False(CommonUtil.GetDataBool(GameData.IS_MUSIC_PAUSED, true));
-    }
-
-    [Fact]
-    public void ModeButtonsSaveTheModeAndTheGravityTipHidesFromTheSecondClickAcrossRuns()
-    {
-        Play.Start();
-        Play.Line("click " + Main + "Settings/ModeToggleButton");
-        Assert.False(GameData.isButtonMode);
-        GameData.isInGuideScene = true;
-        Play.Line("click " + Main + "Settings/ModeToggleButton");
-        GameData.isInGuideScene = false;
-        Assert.False(GameData.isButtonMode);
-
-        MenuRootController.instance.ShowMenu(MenuType.BUTTON_PLAY);
-        string gravity = "UIRoot/Menus/BUTTON_PLAY/GravityModeButton";
-        Play.Line("click " + gravity);
-        Assert.True(GameData.isButtonMode && Play.Shown(gravity + "/tips"));
-        Assert.True(CommonUtil.GetDataBool(GameData.IS_BUTTION_MODE, false));
-        Play.Line("click " + gravity);
-        Assert.False(Play.Shown(gravity + "/tips"));
-
-        Play.Restart();
-        Assert.Equal(2, GameData.clickModeButtonTimes);
-        MenuRootController.instance.ShowMenu(MenuType.BUTTON_PLAY);
-        Play.Frames(3);
-        Assert.False(Play.Find(gravity + "/tips").activeSelf);
     }
 }

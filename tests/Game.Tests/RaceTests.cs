@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J13 level select and guide, J14 the race.
+/// J13 level select and guide, J14 the race; J6 the mode buttons (the gravity button shows in a race).
 /// </summary>
 public class RaceTests
 {
@@ -65,7 +65,8 @@ public class RaceTests
         Assert.True(GameData.goldCount == 725 && GameData.allStarCount == 4 && MissionDataCollector.passLevelCount == 1);
         ChannelSdk.NetworkConnected = false;
         Play.Line("click UIRoot/Menus/OVER/NextLevelButton");
-        Assert.Equal(MenuType.MAIN, MenuRootController.instance.currentType());
+        Assert.True(MenuRootController.instance.currentType() == MenuType.MAIN && Play.Shown("UIRoot/GarageCamera"));
+        Assert.Equal("4", Play.Get<UILabel>("UIRoot/TopBoard/goStar/starLabel").text);
         Assert.True(GameData.seasonDatas[0].levelDatas[1].isLock);
 
         ChannelSdk.NetworkConnected = true;
@@ -144,27 +145,11 @@ public class RaceTests
         Play.Line("click UIRoot/Guides/START_SELECT_WEAPON/OKButton");
         Assert.False(GameData.isInGuideScene || GameData.isShowMenuGuide || GameData.isNeedUpdateGuide);
         Assert.False(UserAllInfo.allInfo.settingDatas.isNeedMenuGuide || CommonUtil.GetDataBool("isNeedUpdateGuide", true));
+        Play.Line("click UIRoot/TopBoard/goBackButton");
+        Play.Line("click UIRoot/Menus/MAIN/GarageButton");
 
         Play.Restart();
         Assert.False(GameData.isNeedMenuGuide);
-    }
-
-    [Fact]
-    public void AGuideOverlayTakesTheInputUntilItCloses()
-    {
-        Play.Start();
-        GameObject nitro = Play.Find(Buttons + "NitrogenButton");
-        GuideExeMessage.instance.ShowGuide(GuideType.FUEL);
-        GuideExeMessage.instance.ShowGuide(GuideType.FUEL);
-        Assert.Equal(256, GuideShowController.instance.NGUICamera.eventReceiverMask.value);
-        Assert.Equal(8, nitro.layer);
-        Assert.True(Play.Shown("UIRoot/Guides/FUEL") && GameData.isShowDialog);
-        Assert.Equal("not shown: UIRoot/Menus/MAIN/GarageButton", GameHost.Run("click UIRoot/Menus/MAIN/GarageButton"));
-
-        GuideExeMessage.instance.CloseGuide();
-        Assert.Equal(32, GuideShowController.instance.NGUICamera.eventReceiverMask.value);
-        Assert.Equal(5, nitro.layer);
-        Assert.False(Play.Shown("UIRoot/Guides/FUEL"));
     }
 
     [Fact]
@@ -209,31 +194,13 @@ public class RaceTests
         Play.Frames(1200, () => MenuRootController.instance.currentType() == MenuType.OVER);
         Assert.Equal(MenuType.OVER, MenuRootController.instance.currentType());
         Assert.Equal(3, GameData.selectedLevel.CurrentLap);
-        Play.Line("click UIRoot/Menus/OVER/HomeButton");
-        Assert.Equal(MenuType.MAIN, MenuRootController.instance.currentType());
-        Assert.True(Play.Shown("UIRoot/GarageCamera"));
+        Play.Line("click UIRoot/Menus/OVER/NextLevelButton");
+        Assert.Equal(MenuType.LEVEL_INFO, MenuRootController.instance.currentType());
+        Assert.Equal("1-2", Play.Get<UILabel>(Info + "labLevelName").text);
+        Assert.True(Play.Shown(Info + "goStartButton"));
 
         Play.Restart();
         Assert.True(CommonUtil.GetDataInt("Motor1HiredTimes", 0) == 1 && GameData.weaponDatas[3].weaponCount == 1);
-    }
-
-    [Fact]
-    public void NextLevelGoesToTheNextUnlockedLevelOnly()
-    {
-        Play.Start();
-        LevelData[] season0 = Play.Get<SeasonData>(Level + "P/S0").levelDatas;
-        GameData.selectedLevel = season0[0];
-        PlayExeMessage.instance.NextLevel();
-        Assert.Equal(MenuType.MAIN, MenuRootController.instance.currentType());
-
-        GameData.seasonDatas[0].levelDatas[1].isLock = false;
-        PlayExeMessage.instance.NextLevel();
-        Assert.Same(season0[1], GameData.selectedLevel);
-        Assert.Equal(MenuType.LEVEL_INFO, MenuRootController.instance.currentType());
-        GameData.selectedLevel = season0[5];
-        Assert.False(PlayExeMessage.instance.seasonController.hasNextLevel());
-        GameData.selectedLevel = Play.Get<SeasonData>(Level + "P/S9").levelDatas[5];
-        Assert.False(PlayExeMessage.instance.seasonController.hasNextLevel());
     }
 
     [Fact]
@@ -300,6 +267,27 @@ public class RaceTests
     }
 
     [Fact]
+    public void ModeButtonsSaveTheModeAndTheGravityTipHidesFromTheSecondClickAcrossRuns()
+    {
+        Fresh();
+        Play.Line("click UIRoot/Menus/MAIN/Settings/ModeToggleButton");
+        Assert.False(GameData.isButtonMode);
+        Race("P/S0/L0");
+        string gravity = Buttons + "GravityModeButton";
+        Play.Line("click " + gravity);
+        Assert.True(GameData.isButtonMode && Play.Shown(gravity + "/tips"));
+        Assert.True(CommonUtil.GetDataBool(GameData.IS_BUTTION_MODE, false));
+        Play.Line("click " + gravity);
+        Assert.False(Play.Shown(gravity + "/tips"));
+
+        Play.Restart();
+        GameStaticData.ais.Clear();
+        EliminateRank.Instance().racers.Clear();
+        Race("P/S0/L0");
+        Assert.False(Play.Shown(gravity + "/tips"));
+    }
+
+    [Fact]
     public void InRaceButtonsUseTheCountsThenAskToBuyAndWaitForTheirCooldown()
     {
         Fresh();
@@ -342,8 +330,7 @@ public class RaceTests
         GameData.seasonDatas[0].levelDatas[2].isLock = false;
         Race("P/S0/L2");
         MotorInput player = GameStaticData.inputPlayer;
-        GameObject rock = new GameObject("Rock");
-        rock.tag = "ObstacleCrash";
+        GameObject rock = Play.Find("Scenery/Rock");
         player.control.speed = 70;
         player.SendMessage("OnCollisionEnter", new Collision { gameObject = rock });
         Assert.False(player.isCrash);

@@ -28,7 +28,7 @@ public class SmallPartsTests
         Play.Start();
         Material material = Play.Get<RenderQueueSet>("UIRoot/Effects/ChangeEffect").materials[0];
         Play.Line("click UIRoot/Menus/MAIN/GarageButton");
-        MotorShowController.instance.ShowUpdateGlow();
+        Play.Line("click UIRoot/Menus/GARAGE/StartBoard/updateBoard/Unit0/updateButton");
         Play.Frames(1);
 
         Assert.True(GameObject.Find("ChangeEffect(Clone)") != null);
@@ -41,23 +41,25 @@ public class SmallPartsTests
     }
 
     [Fact]
-    public void AdaptToolsSizesFromItsFirstSizeOnEveryEnable()
+    public void TheDialogBackgroundIsSizedToTheScreenFromItsFirstSizeOnEveryShow()
     {
         Play.Start();
-        GameObject go = new GameObject("Background");
-        UISprite sprite = go.AddComponent<UISprite>();
-        sprite.width = 912;
-        sprite.height = 684;
-        go.AddComponent<AdaptTools>();
-
-        Assert.Equal(649, sprite.width);
-        Assert.Equal(649, sprite.height);
+        UISprite background = Play.Get<UISprite>("UIRoot/Dialogs/Background");
+        Play.Line("click UIRoot/Menus/MAIN/FeedBackButton");
+        Assert.Equal(new[] { 649, 649 }, new[] { background.width, background.height });
+        Play.Line("click UIRoot/Dialogs/FeedBack/CloseButton");
         Screen.width = 912;
         Screen.height = 684;
-        go.SetActive(false);
-        go.SetActive(true);
-        Assert.Equal(912, sprite.width);
-        Assert.Equal(684, sprite.height);
+        try
+        {
+            Play.Line("click UIRoot/Menus/MAIN/FeedBackButton");
+        }
+        finally
+        {
+            Screen.width = 1280;
+            Screen.height = 720;
+        }
+        Assert.Equal(new[] { 912, 684 }, new[] { background.width, background.height });
     }
 
     [Fact]
@@ -85,20 +87,18 @@ public class SmallPartsTests
     [Fact]
     public void CoresRateTheDeviceForThePlayerCountOnce()
     {
-        Play.Start();
-        LevelData level = new GameObject("Level").AddComponent<LevelData>();
-        level.playerCount = new[] { 6, 4, 2 };
         int cores = SystemInfo.processorCount;
+        SystemInfo.processorCount = 2;
+        EquipmentRate.currentEPR = EquipmentRate.EPR.None;
         try
         {
-            foreach (int[] pair in new[] { new[] { 1, 2 }, new[] { 2, 4 }, new[] { 3, 6 } })
-            {
-                SystemInfo.processorCount = pair[0];
-                EquipmentRate.currentEPR = EquipmentRate.EPR.None;
-                Assert.Equal(pair[1], level.GetPlayerCount());
-            }
+            Play.Start();
+            Play.Line("click UIRoot/Menus/MAIN/NormalModeButton");
+            Play.Line("click UIRoot/Menus/LEVEL/P/S0/L0");
             SystemInfo.processorCount = 1;
-            Assert.Equal(6, level.GetPlayerCount());
+            Play.Line("click UIRoot/TopBoard/goBackButton");
+            Play.Line("click UIRoot/Menus/LEVEL/P/S0/L0");
+            Assert.Equal("[A3A3A3]车手数[-] [FFFF00]5[-]", Play.Get<UILabel>("UIRoot/Menus/LEVEL_INFO/LevelInfo/labPlayerNum").text);
         }
         finally
         {

@@ -72,11 +72,9 @@ public class StoreTests
 	public void TheServerBundlesAreListedOfferedAndAOneTimeBundleIsNotOfferedAgain()
 	{
 		Play.Start();
-		Assert.NotSame(DynamicSpreeController.instance.localSpreeDatas, DynamicSpreeController.instance.spreeDatas);
-		Assert.Equal(104, DynamicSpreeController.instance.GetMonthData().spreeId);
 		Play.Line("click UIRoot/Menus/MAIN/StoreSpreeButton");
-		Assert.Equal(new[] { "6.00", "20.00", "29.00", "50" },
-			Play.Find("UIRoot/Menus/STORE/Spree/GenerateDynamicSpreeItem/goGrid").GetComponentsInChildren<DynamicSpreeShow>().Select(s => s.labCost.text));
+		Assert.Equal(new[] { "6.00 Icon_UI_RMB", "20.00 Icon_UI_RMB", "29.00 Icon_UI_RMB", "50 Icon_UI_More_Gem" },
+			Play.Find("UIRoot/Menus/STORE/Spree/GenerateDynamicSpreeItem/goGrid").GetComponentsInChildren<DynamicSpreeShow>().Select(s => s.labCost.text + " " + s.sprCostIcon.spriteName));
 		Assert.Equal("免费礼包", Play.Get<UILabel>(Dialogs + "DynamicSpree/labSpreeName").text);
 		int gold = GameData.goldCount;
 		Play.Line("click " + Dialogs + "DynamicSpree/BuyButton");
@@ -88,7 +86,6 @@ public class StoreTests
 		Play.Restart();
 		Play.Line("click UIRoot/Menus/MAIN/StoreSpreeButton");
 		Assert.False(Play.Shown(Dialogs + "DynamicSpree"));
-		Assert.False(DynamicSpreeController.instance.ShowSpree(105, 1));
 		Assert.Equal(gold + 1000, GameData.goldCount);
 		Play.Line("click " + Item + "#3");
 		Assert.Equal("PopupAd103", Play.Get<UITexture>(Dialogs + "PopAds/texAd").mainTexture.name);

@@ -69,6 +69,8 @@ public class LotteryMissionTests
 		Assert.True(Play.Shown("UIRoot/Dialogs/NoConnection"));
 		Assert.Equal(new[] { 500, 20 }, new[] { CommonUtil.GetDataInt("GoldCount", 0), CommonUtil.GetDataInt("DiamondCount", 0) });
 		Assert.Equal(0L, UserAllInfo.allInfo.lastDiamondLotteryTime);
+		Play.Line("click UIRoot/Dialogs/NoConnection/OKButton");
+		Assert.False(Play.Shown("UIRoot/Dialogs/NoConnection"));
 	}
 
 	[Fact]

@@ -3,6 +3,7 @@ using UI;
 
 /// <summary>
 /// Competition header: name, map, mode styling and the motor index points.
+/// The left and right select buttons step through the allowed motors; the start races it.
 /// </summary>
 public class CompetitionDitailsController : MonoBehaviour 
 {
@@ -15,6 +16,7 @@ public class CompetitionDitailsController : MonoBehaviour
 	public GameObject leftSelectButton;
 	public GameObject rightSelectButton;
 	public UIWidget indexPoints;
+	public LevelData levelData;
 	
 	
 	private void OnEnable()
@@ -37,4 +39,19 @@ public class CompetitionDitailsController : MonoBehaviour
 		indexPoints.UpdateAnchors();
 	}
 	
+	/// <summary>
+	/// The competition's race, as a multiplayer race is set up: fence or classic from actModel, the
+	/// map of actMap and the player's record in it; the chosen motor goes through the purchase gate.
+	/// </summary>
+	public void StartGame()
+	{
+		CompetitionDatas comp = GameData.selectedComp;
+		levelData.levelType = comp.actModel==1?LevelType.CompetitionFence:LevelType.CompetitionClassic;
+		levelData.levelName = comp.actName;
+		levelData.levelScene = "Race"+comp.actMap;
+		levelData.levelMap = UIInfo.GetLevelMapSpriteByMapId(comp.actMap);
+		levelData.recordTime = comp.recordTime;
+		GameData.selectedLevel = levelData;
+		StartBoard.StartGame();
+	}
 }

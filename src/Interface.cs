@@ -98,6 +98,7 @@ public static class Interface
                 CommonUtil.SetDataInt(GameData.MOTOR + i + GameData.HIRED_TIMES, info.motorDatas[i].hiredTimes, false);
             }
             PlayerPrefs.Save();
+            PostKeptResults();
         }
         onDone(code);
     }
@@ -345,6 +346,7 @@ public static class Interface
     /// </summary>
     public static void GetCompetitionInfo(bool isShowWaiting, Action<bool> onDone)
     {
+        PostKeptResults();
         JObject data = isNetworkConnected() ? GameServer.GetCompetitionInfo(UserAllInfo.allInfo.username) : null;
         if (data != null)
         {
@@ -366,6 +368,29 @@ public static class Interface
             CompetitionController.instance.hasPlayersRanking = CompetitionController.instance.compResults.Length > 0;
         }
         Done(onDone, data != null);
+    }
+
+    /// <summary>
+    /// A competition race's time with the motor that ran it; the server keeps the player's best. It is kept in the
+    /// saved data until sent: without a network (GameData.IsNeedPost) it goes with the next login or competitions request.
+    /// </summary>
+    public static void PostCompResult(int actId, int motorId, float recordTime)
+    {
+        JArray kept = JArray.Parse(CommonUtil.GetDataString(GameData.COMP, "[]"));
+        kept.Add(new JObject { { "actId", actId }, { "motorId", motorId }, { "recordTime", recordTime } });
+        CommonUtil.SetDataString(GameData.COMP, kept.ToString());
+        PostKeptResults();
+    }
+
+    static void PostKeptResults()
+    {
+        JArray kept = JArray.Parse(CommonUtil.GetDataString(GameData.COMP, "[]"));
+        GameData.IsNeedPost = kept.Count > 0 && !isNetworkConnected();
+        if (kept.Count > 0 && !GameData.IsNeedPost)
+        {
+            GameServer.PostCompResults(UserAllInfo.allInfo.username, kept);
+            CommonUtil.SetDataString(GameData.COMP, "[]");
+        }
     }
 
     /// <summary>

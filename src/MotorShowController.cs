@@ -36,15 +36,17 @@ public class MotorShowController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Indices too high are clamped to the last motor. The shown motor's id is kept as
-	/// motorShowIndex.
+	/// Indices too high are clamped to the last motor. The garage's shown motor's id (not a
+	/// competition's choice) is kept as motorShowIndex.
 	/// </summary>
 	public void ShowByIndex(int index) {
 		if (index > Motors.Length - 1) {
 			index = Motors.Length - 1;
 		}
 		showIndex = index;
-		GameData.motorShowIndex = UserAllInfo.allInfo.motorShowIndex = Motors[showIndex].motorIndex;
+		if (Motors == motorDatas) {
+			GameData.motorShowIndex = UserAllInfo.allInfo.motorShowIndex = Motors[showIndex].motorIndex;
+		}
 	}
 
 	public void ShowNext() {
@@ -69,6 +71,14 @@ public class MotorShowController : MonoBehaviour {
 			Motors[i] = motorDatas[ids[i]];
 		}
 		ShowByIndex(0);
+	}
+
+	/// <summary>
+	/// Gives back the full list, on the motor the garage showed before a competition narrowed it.
+	/// </summary>
+	public void ShowAllMotors() {
+		Motors = motorDatas;
+		ShowByIndex(GameData.motorShowIndex);
 	}
 
 	public bool isAllBought() {

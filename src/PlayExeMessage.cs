@@ -138,7 +138,8 @@ public class PlayExeMessage : MonoBehaviour
 	/// The race kit's finish. A level race keeps the level's best rank and record time (a podium place only) and its
 	/// finished tasks, pays its gold (rollers, spirals, every three knock-downs; for a podium place its bounty,
 	/// a race without damage and a new record; the Chain's bonus on all) and counts for the missions; stars are
-	/// recomputed and all of it goes to the server. The guide race pays its reward once.
+	/// recomputed and all of it goes to the server. The guide race pays its reward once; a competition race's
+	/// time and motor go to the server.
 	/// </summary>
 	public void GameOver()
 	{
@@ -148,6 +149,10 @@ public class PlayExeMessage : MonoBehaviour
 			UserAllInfo.allInfo.settingDatas.hasGetGuideReward = GameData.hasGetGuideReward = true;
 			Interface.GoldChange(GameData.goldCount + GameData.guideGoldCount);
 			Interface.RecordChange();
+		}
+		if (level.levelType == LevelType.CompetitionClassic || level.levelType == LevelType.CompetitionFence)
+		{
+			Interface.PostCompResult(GameData.selectedComp.actId, GameData.selectedMotor.motorIndex, level.OverTime);
 		}
 		if (level.levelType != LevelType.Classic && level.levelType != LevelType.Fence && level.levelType != LevelType.Knockout)
 		{

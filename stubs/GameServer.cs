@@ -233,6 +233,30 @@ public static class GameServer
     }
 
     /// <summary>
+    /// The player's competition results (actId, motorId, recordTime): an edition keeps the player's best time, with
+    /// the motor that ran it and the player's nickname.
+    /// </summary>
+    public static void PostCompResults(string username, JArray results)
+    {
+        JObject db = Load();
+        JObject rec = User(db, username);
+        foreach (JToken result in results)
+        {
+            int actId = (int)result["actId"];
+            // A new edition first gets its rival results.
+            Competition(db, Template(actId), actId % 10000, username);
+            JArray stored = (JArray)db["results"][actId.ToString()];
+            JToken best = stored.FirstOrDefault(r => (string)r["username"] == username);
+            if (best == null || (float)result["recordTime"] < (float)best["recordTime"])
+            {
+                best?.Remove();
+                stored.Add(new JObject { { "username", username }, { "nickName", rec["nickname"] }, { "motorId", result["motorId"] }, { "recordTime", result["recordTime"] } });
+            }
+        }
+        Save(db);
+    }
+
+    /// <summary>
     /// Last week's editions the player placed in, each with the rewards its place earns:
     /// rewardInfo[0] is the actId, rewardInfo[i] the count of reward type i - 1.
     /// </summary>

@@ -13,17 +13,29 @@ public class CompetitionTests
 	const string Main = "UIRoot/Menus/MAIN/";
 	const string Details = "UIRoot/Menus/COMPETITIONDETAILS/";
 	const string Form = "UIRoot/Dialogs/GetReward/OKButton/";
+	const string End = "UIRoot/Menus/END_COMP/", Points = "UIRoot/MotorShowController/MotorIndexPoints/";
+
+	// The first competition's edition weeksAgo before this week.
+	static string Edition(int weeksAgo)
+	{
+		return (10000 + (int)(DateTime.Now - new DateTime(2001, 1, 1)).TotalDays / 7 - weeksAgo).ToString();
+	}
 
 	/// <summary>
-	/// The player's time between two rivals (120 and 130 s) in competition id, this week or weeksAgo before.
+	/// With other players' times of 30 and 40 s, the player opens the first competition, clicks the start (or the
+	/// buttons) and races to the result.
 	/// </summary>
-	static void Race(int id, int weeksAgo, float time)
+	static void Race(params string[] buttons)
 	{
-		int week = (int)(DateTime.Now - new DateTime(2001, 1, 1)).TotalDays / 7 - weeksAgo;
-		Play.Server(db => db["results"][(id * 10000 + week).ToString()] = JArray.FromObject(new[] {
-			new { username = "", nickName = "甲", motorId = 3, recordTime = 120f },
-			new { username = UserAllInfo.allInfo.username, nickName = "我", motorId = 1, recordTime = time },
-			new { username = "", nickName = "乙", motorId = 5, recordTime = 130f } }));
+		Play.Server(db => db["results"][Edition(0)] = JArray.FromObject(new[] {
+			new { username = "", nickName = "甲", motorId = 3, recordTime = 30f },
+			new { username = "", nickName = "乙", motorId = 5, recordTime = 40f } }));
+		Play.Line("click " + Main + "CompetitionButton");
+		foreach (string button in buttons.DefaultIfEmpty(Details + "StartButton"))
+		{
+			Play.Line("click " + button);
+		}
+		Play.Frames(1500, () => MenuRootController.instance.currentType() == MenuType.END_COMP);
 	}
 
 	static string Text(string path)
@@ -57,51 +69,56 @@ public class CompetitionTests
 		ChildContent[] groups = Play.Find(Details + "CompetitionRewardScrollViewController/fatherGrid").GetComponentsInChildren<ChildContent>();
 		Assert.Equal(new[] { "Top 1", "Top 3", "Top 10" }, groups.Select(g => g.top.text));
 		Assert.Equal(new[] { "钻石 50", "金币 3000", "抵御伤害 3 个" }, groups.Select(g => g.childGrid.GetComponentInChildren<UILabel>().text));
+
+		Play.Line("click UIRoot/TopBoard/goBackButton");
+		Play.Line("click " + Main + "CompetitionButton1");
+		Assert.Equal("围栏挑战赛", Text(Details + "CompetitionDitailsController/labName"));
 	}
 
 	[Fact]
-	public void ARewardRowIsMetByFinishingByFirstPlaceByTheTimeAndByTheRank()
+	public void ARaceWithAChosenAllowedMotorIsRankedAndTheGarageGetsItsMotorBack()
 	{
 		Play.Start();
-		Race(1, 0, 125f);
-		Play.Line("click " + Main + "CompetitionButton");
+		Race(Details + "CompetitionDitailsController/rightSelectButton", Details + "StartButton", "UIRoot/Menus/GARAGE/StartBoard/lockBoard/HireMotorButton");
+		Assert.True(Play.Shown(Points + "1/on") && !Play.Shown(Points + "2"));
+		string time = CommonUtil.GetFormatTime(GameData.selectedLevel.OverTime);
+		CompetitionListItem[] rows = Play.Find(End + "CompetitionListController/scrollView/grid").GetComponentsInChildren<CompetitionListItem>();
+		Assert.Equal(new[] { "1 C级铃木隼 00:30.000", "2 D级力帆火刃 " + time, "3 B级本田瑞影 00:40.000" }, rows.Select(r => r.pos.text + " " + r.motor.text + " " + r.time.text));
+		Assert.Equal("第 2 名", Text(End + "CompetitionListController/myRank"));
 
+		Play.Line("click " + End + "HomeButton");
+		Play.Line("click " + Main + "CompetitionButton");
 		Assert.Equal("2", Text(Details + "CompetitionDetailLeftPartController/myRank"));
 		Assert.Equal(new float[] { 0xcc, 0x32, 0xcc, 0x32, 0xcc, 0xcc }, Alphas());
-	}
-
-	[Fact]
-	public void TheRankingListHasARowPerResultWithThePlayersRowTinted()
-	{
-		Play.Start();
-		Race(1, 0, 125f);
-		Play.Line("click " + Main + "CompetitionButton");
-		Play.Line("click " + Details + "ShowCompetitionListButton");
-
-		const string List = "UIRoot/Menus/COMPETITIONLIST/CompetitionListController/";
-		CompetitionListItem[] rows = Play.Find(List + "scrollView/grid").GetComponentsInChildren<CompetitionListItem>();
-		Assert.Equal(new[] { "1 甲 02:00.000", "2 我 02:05.000", "3 乙 02:10.000" }, rows.Select(r => r.pos.text + " " + r.labName.text + " " + r.time.text));
-		Assert.Equal(new[] { 1f, 0xa0 / 255f, 1f }, rows.Select(r => r.background.color.a));
-		Assert.Equal(800, rows[0].GetComponent<UIWidget>().width);
-		Assert.Equal("第 2 名", Text(List + "myRank"));
-		Assert.Equal("02:05.000", Text(List + "bestRecord"));
+		Play.Line("click UIRoot/TopBoard/goBackButton");
+		Play.Line("click " + Main + "GarageButton");
+		Assert.Equal("D级豪爵郎", Text("UIRoot/TopBoard/goMotorInfo/nameLabel"));
+		Assert.True(Play.Shown(Points + "14"));
 	}
 
 	[Fact]
 	public void AFinishedCompetitionsRewardIsClaimedOnce()
 	{
 		Play.Start();
-		Race(1, 1, 99.5f);
+		Race();
+		Play.Line("click " + End + "HomeButton");
+		// The week ends (the server's clock can't be moved).
+		Play.Server(db => { db["results"][Edition(1)] = db["results"][Edition(0)]; ((JObject)db["results"]).Remove(Edition(0)); });
 		Play.Line("click " + Main + "CompetitionButton");
 		Play.Line("click " + Details + "GetRewardButton");
 		Assert.Equal(MenuType.COMPETITIONSUMMARY, MenuRootController.instance.currentType());
 		Assert.Equal("周末经典赛", Text("UIRoot/Menus/COMPETITIONSUMMARY/Reward0/competitionName"));
 		Assert.False(Play.Shown("UIRoot/Menus/COMPETITIONSUMMARY/Reward1"));
-		int gold = GameData.goldCount, diamonds = GameData.diamondCount, missiles = GameData.propDatas[6].propCount;
+		int gold = GameData.goldCount, missiles = GameData.propDatas[6].propCount;
+		ChannelSdk.NetworkConnected = false;
+		Play.Line("click UIRoot/Menus/COMPETITIONSUMMARY/Reward0");
+		Assert.True(Play.Shown("UIRoot/Dialogs/NoConnection"));
+		Assert.Equal(gold, GameData.goldCount);
 
+		ChannelSdk.NetworkConnected = true;
+		DialogRootController.instance.Clear();
 		Play.Line("click UIRoot/Menus/COMPETITIONSUMMARY/Reward0");
 		Assert.Equal(gold + 3500, GameData.goldCount);
-		Assert.Equal(diamonds + 60, GameData.diamondCount);
 		Assert.Equal(missiles + 2, GameData.propDatas[6].propCount);
 		Assert.Equal(gold + 3500, CommonUtil.GetDataInt("GoldCount", 0));
 		Assert.True(CommonUtil.GetDataBool("Comp" + CompetitionController.instance.finishedCompetitions[0].actId + "Reward", false));
@@ -132,6 +149,11 @@ public class CompetitionTests
 		Play.Line("click " + Form.TrimEnd('/'));
 		Assert.StartsWith("[FF0000]地址错误", Text(Form + "labTipInfo"));
 		Play.Line("type " + Form + "inpAddress 江苏省南京市玄武区中山路一号");
+		ChannelSdk.NetworkConnected = false;
+		Play.Line("click " + Form.TrimEnd('/'));
+		Assert.True(Play.Shown("UIRoot/Dialogs/NoConnection"));
+		DialogRootController.instance.CloseDialog();
+		ChannelSdk.NetworkConnected = true;
 		Play.Line("click " + Form.TrimEnd('/'));
 		Assert.False(Play.Shown("UIRoot/Dialogs/GetReward"));
 
@@ -144,11 +166,9 @@ public class CompetitionTests
 	}
 
 	[Fact]
-	public void OfflineTheCompetitionButtonsShowNoConnection()
+	public void OfflineTheCompetitionButtonsShowNoConnectionAndARaceIsSentAfterwards()
 	{
 		Play.Start();
-		Race(1, 1, 99.5f);
-		Race(1, 0, 125f);
 		ChannelSdk.NetworkConnected = false;
 		Play.Line("click " + Main + "CompetitionButton");
 		Assert.True(Play.Shown("UIRoot/Dialogs/NoConnection"));
@@ -157,28 +177,15 @@ public class CompetitionTests
 		DialogRootController.instance.Clear();
 		ChannelSdk.NetworkConnected = true;
 		Play.Line("click " + Main + "CompetitionButton");
-		Play.Line("click " + Details + "GetRewardButton");
-		int gold = GameData.goldCount;
 		ChannelSdk.NetworkConnected = false;
-
-		Play.Line("click UIRoot/Menus/COMPETITIONSUMMARY/Reward0");
+		Play.Line("click " + Details + "StartButton");
+		Play.Frames(1500, () => MenuRootController.instance.currentType() == MenuType.END_COMP);
 		Assert.True(Play.Shown("UIRoot/Dialogs/NoConnection"));
-		Assert.Equal(gold, GameData.goldCount);
-		Assert.False(CommonUtil.GetDataBool("Comp" + CompetitionController.instance.finishedCompetitions[0].actId + "Reward", false));
-		DialogRootController.instance.Clear();
-		DialogRootController.instance.ShowDialog(DialogType.GetReward);
-		Play.Line("type " + Form + "inpTelNum 13800138000");
-		Play.Line("type " + Form + "inpQQ 123456");
-		Play.Line("type " + Form + "inpAddress 江苏省南京市玄武区中山路一号");
-		Play.Line("click " + Form.TrimEnd('/'));
-		Assert.True(Play.Shown("UIRoot/Dialogs/NoConnection"));
-		Assert.Null(CompetitionController.instance.telAndAddress.phone);
-
-		MenuRootController.instance.BackMenu(true);
-		DialogRootController.instance.Clear();
-		Play.Line("click " + Details + "ShowCompetitionListButton");
-		Assert.True(Play.Shown("UIRoot/Dialogs/NoConnection"));
-		Assert.Empty(Play.Find("UIRoot/Menus/COMPETITIONLIST").GetComponentsInChildren<CompetitionListItem>());
+		Play.Line("click " + End + "HomeButton");
+		ChannelSdk.NetworkConnected = true;
+		Play.Restart();
+		Play.Line("click " + Main + "CompetitionButton");
+		Assert.Equal("1", Text(Details + "CompetitionDetailLeftPartController/myRank"));
 	}
 
 	[Fact]

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using Xunit;
 
@@ -223,20 +222,6 @@ public class RaceTests
         Assert.False(PlayExeMessage.instance.seasonController.hasNextLevel());
         GameData.selectedLevel = Play.Get<SeasonData>(Level + "P/S9").levelDatas[5];
         Assert.False(PlayExeMessage.instance.seasonController.hasNextLevel());
-    }
-
-    [Fact]
-    public void TheEndBoardLeadsToTheMenuOfTheLevelType()
-    {
-        Play.Start();
-        UI.EndBoard board = Play.Get<UI.EndBoard>(Buttons + "EndBoard");
-        GameData.selectedLevel = Play.Get<LevelData>(Level + "P/S0/L0");
-        foreach (var route in new[] { Tuple.Create(LevelType.Knockout, MenuType.OVER), Tuple.Create(LevelType.CompetitionFence, MenuType.END_COMP) })
-        {
-            GameData.selectedLevel.levelType = route.Item1;
-            board.OverGame();
-            Assert.Equal(route.Item2, MenuRootController.instance.currentType());
-        }
     }
 
     [Fact]

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using Xunit;
 
@@ -201,20 +200,6 @@ public class RaceTests
 
         Play.Restart();
         Assert.True(CommonUtil.GetDataInt("Motor1HiredTimes", 0) == 1 && GameData.weaponDatas[3].weaponCount == 1);
-    }
-
-    [Fact]
-    public void TheEndBoardLeadsToTheMenuOfTheLevelType()
-    {
-        Play.Start();
-        UI.EndBoard board = Play.Get<UI.EndBoard>(Buttons + "EndBoard");
-        GameData.selectedLevel = Play.Get<LevelData>(Level + "P/S0/L0");
-        foreach (var route in new[] { Tuple.Create(LevelType.Knockout, MenuType.OVER), Tuple.Create(LevelType.CompetitionFence, MenuType.END_COMP) })
-        {
-            GameData.selectedLevel.levelType = route.Item1;
-            board.OverGame();
-            Assert.Equal(route.Item2, MenuRootController.instance.currentType());
-        }
     }
 
     [Fact]

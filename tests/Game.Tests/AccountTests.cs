@@ -108,15 +108,15 @@ public class AccountTests
     public void LogoutClearsMenusAndDialogsAndStartsAgain()
     {
         Play.Start();
+        Play.Line("click UIRoot/Menus/MAIN/FeedBackButton");
         Play.Line("click UIRoot/TopBoard/goUserInfo");
-        DialogRootController.instance.ShowDialog(DialogType.Timeout);
         MenuUIManager.isLoadUIFinished = false;
         Play.Line("click " + Center + "/LogoutButton");
         Play.Frames(100, () => MenuUIManager.isLoadUIFinished);
 
         Assert.True(Play.Shown("UIRoot/Menus/MAIN"));
         Assert.False(Play.Shown(Center));
-        Assert.False(Play.Shown("UIRoot/Dialogs/Timeout"));
+        Assert.False(Play.Shown("UIRoot/Dialogs/FeedBack"));
         Assert.Equal(MenuType.MAIN, MenuRootController.instance.currentType());
     }
 
@@ -169,7 +169,7 @@ public class AccountTests
         ChangeName("飞侠");
         Assert.True(Play.Shown("UIRoot/Dialogs/NoConnection"));
         ChannelSdk.NetworkConnected = true;
-        DialogRootController.instance.CloseDialog();
+        Play.Line("click UIRoot/Dialogs/NoConnection/OKButton");
         ChangeName("车神王");
         Assert.Equal("已经存在的昵称，请重新输入！", Error());
         Assert.Equal(string.Empty, UserAllInfo.allInfo.nickname);

@@ -116,7 +116,7 @@ public class CompetitionTests
 		Assert.Equal(gold, GameData.goldCount);
 
 		ChannelSdk.NetworkConnected = true;
-		DialogRootController.instance.Clear();
+		Play.Line("click UIRoot/Dialogs/NoConnection/OKButton");
 		Play.Line("click UIRoot/Menus/COMPETITIONSUMMARY/Reward0");
 		Assert.Equal(gold + 3500, GameData.goldCount);
 		Assert.Equal(missiles + 2, GameData.propDatas[6].propCount);
@@ -125,18 +125,7 @@ public class CompetitionTests
 		Assert.True(Play.Shown("UIRoot/Dialogs/GetReward"));
 		Assert.True(Play.Shown("UIRoot/Menus/COMPETITIONSUMMARY/Reward0/haveGet"));
 
-		Play.Line("click UIRoot/Dialogs/GetReward/CloseButton");
-		Play.Line("click UIRoot/Menus/COMPETITIONSUMMARY/Reward0");
-		Assert.Equal(gold + 3500, GameData.goldCount);
-		Assert.False(Play.Shown("UIRoot/Dialogs/GetReward"));
-	}
-
-	[Fact]
-	public void TheContactFormChecksPhoneQQAndAddressAndTheNextRunShowsWhatWasPosted()
-	{
-		Play.Start();
-		Play.Line("click " + Main + "CompetitionButton");
-		DialogRootController.instance.ShowDialog(DialogType.GetReward);
+		// The prize's contact form.
 		Play.Line("type " + Form + "inpTelNum 12345");
 		Play.Line("click " + Form.TrimEnd('/'));
 		Assert.StartsWith("[FF0000]号码错误", Text(Form + "labTipInfo"));
@@ -152,17 +141,18 @@ public class CompetitionTests
 		ChannelSdk.NetworkConnected = false;
 		Play.Line("click " + Form.TrimEnd('/'));
 		Assert.True(Play.Shown("UIRoot/Dialogs/NoConnection"));
-		DialogRootController.instance.CloseDialog();
+		Play.Line("click UIRoot/Dialogs/NoConnection/OKButton");
 		ChannelSdk.NetworkConnected = true;
 		Play.Line("click " + Form.TrimEnd('/'));
+		Assert.False(Play.Shown("UIRoot/Dialogs/GetReward"));
+		Play.Line("click UIRoot/Menus/COMPETITIONSUMMARY/Reward0");
+		Assert.Equal(gold + 3500, GameData.goldCount);
 		Assert.False(Play.Shown("UIRoot/Dialogs/GetReward"));
 
 		Play.Restart();
 		Play.Line("click " + Main + "CompetitionButton");
-		DialogRootController.instance.ShowDialog(DialogType.GetReward);
-		Assert.Equal("13800138000", Play.Get<UIInput>(Form + "inpTelNum").value);
-		Assert.Equal("123456", Play.Get<UIInput>(Form + "inpQQ").value);
-		Assert.Equal("江苏省南京市玄武区中山路一号", Play.Get<UIInput>(Form + "inpAddress").value);
+		CompetitionController.TelAndAddress posted = CompetitionController.instance.telAndAddress;
+		Assert.Equal(new[] { "13800138000", "123456", "江苏省南京市玄武区中山路一号" }, new[] { posted.phone, posted.qq, posted.address });
 	}
 
 	[Fact]
@@ -174,7 +164,7 @@ public class CompetitionTests
 		Assert.True(Play.Shown("UIRoot/Dialogs/NoConnection"));
 		Assert.Equal(MenuType.MAIN, MenuRootController.instance.currentType());
 
-		DialogRootController.instance.Clear();
+		Play.Line("click UIRoot/Dialogs/NoConnection/OKButton");
 		ChannelSdk.NetworkConnected = true;
 		Play.Line("click " + Main + "CompetitionButton");
 		ChannelSdk.NetworkConnected = false;
@@ -204,7 +194,7 @@ public class CompetitionTests
 		Play.Line("click UIRoot/Menus/MUILTY_PLAYER/KnockoutButton");
 		Assert.Equal(MenuType.GARAGE, MenuRootController.instance.currentType());
 		Assert.Equal(LevelType.MultiplayerKnockout, GameData.selectedLevel.levelType);
-		MenuRootController.instance.BackMenu(true);
+		Play.Line("click UIRoot/TopBoard/goBackButton");
 		Play.Line("click UIRoot/Menus/MUILTY_PLAYER/ClassicButton");
 		Assert.Equal(LevelType.MultiplayerClassic, GameData.selectedLevel.levelType);
 	}
@@ -223,19 +213,19 @@ public class CompetitionTests
 		{
 			ChannelSdk.MaskMuityplayer = 0;
 		}
-		DialogRootController.instance.Clear();
+		Play.Line("click UIRoot/Dialogs/FunctionLock/OKButton");
 		FunctionSwitchController.instance.IsMultiplayerModeOpened = false;
 		Play.Line("click " + Main + "MuityplayerButton");
 		Assert.True(Play.Shown("UIRoot/Dialogs/FunctionTip"));
 		Assert.False(FunctionSwitchController.instance.IsSelectedCompetitionMode);
 
-		DialogRootController.instance.Clear();
+		Play.Line("click UIRoot/Dialogs/FunctionTip/OKButton");
 		FunctionSwitchController.instance.IsMultiplayerModeOpened = true;
 		ChannelSdk.NetworkConnected = false;
 		Play.Line("click " + Main + "MuityplayerButton");
 		Assert.True(Play.Shown("UIRoot/Dialogs/NoConnection"));
 
-		DialogRootController.instance.Clear();
+		Play.Line("click UIRoot/Dialogs/NoConnection/OKButton");
 		ChannelSdk.NetworkConnected = true;
 		Play.Line("click " + Main + "MuityplayerButton");
 		Assert.True(Play.Shown("UIRoot/Dialogs/EditUserNickname"));

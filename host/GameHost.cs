@@ -339,7 +339,8 @@ public static class GameHost
     }
 
     /// <summary>
-    /// A touch on a shown object: NGUI's OnPress down and up, then OnClick, to every script on it.
+    /// A touch on a shown object that does not move: the engine's Input holds the finger for a frame, NGUI sends
+    /// OnPress down and up, then OnClick, to every script on it.
     /// </summary>
     public static string Click(string path)
     {
@@ -348,7 +349,10 @@ public static class GameHost
         {
             return "not shown: " + path;
         }
+        Input.mouseButtonsDown[0] = Input.mouseButtons[0] = true;
         go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        EngineHost.Frame();
+        Input.mouseButtons[0] = false;
         go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
         go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
         return null;
@@ -425,7 +429,8 @@ public static class GameHost
     }
 
     /// <summary>
-    /// Runs one typed line; returns what to print, or null to quit.
+    /// Runs one typed line ("back": the device's back key, down for a frame); returns what to print, or null once the
+    /// game has quit.
     /// </summary>
     public static string Run(string line)
     {
@@ -449,6 +454,9 @@ public static class GameHost
             case "type":
                 answer = Type(words[1], words.Length > 2 ? words[2] : string.Empty);
                 break;
+            case "back":
+                Input.keysDown.Add(KeyCode.Escape);
+                break;
             case "frames":
                 EngineHost.Frames(int.Parse(words[1]));
                 return answer;
@@ -456,9 +464,9 @@ public static class GameHost
                 EngineHost.Frames(3);
                 return Show(words[1]);
             default:
-                return "lines: click PATH | drag PATH DISTANCE | type PATH TEXT | frames N | show PATH | quit";
+                return "lines: click PATH | drag PATH DISTANCE | type PATH TEXT | back | frames N | show PATH | quit";
         }
         EngineHost.Frames(3);
-        return answer ?? string.Empty;
+        return Application.quitRequested ? null : answer ?? string.Empty;
     }
 }

@@ -229,15 +229,16 @@ public static class Interface
     }
 
     /// <summary>
-    /// Unlocks a season and its first level.
+    /// Unlocks a season and its first level, marked new.
     /// </summary>
     public static void UnlockSeason(int seasonIndex, int diamond, Action<bool> onDone)
     {
-        bool isDone = Send(new JObject { { "seasonDatas[" + seasonIndex + "].isLock", false }, { "seasonDatas[" + seasonIndex + "].levelDatas[0].isLock", false }, { "diamond", diamond } });
+        bool isDone = Send(new JObject { { "seasonDatas[" + seasonIndex + "].isLock", false }, { "seasonDatas[" + seasonIndex + "].levelDatas[0].isLock", false }, { "seasonDatas[" + seasonIndex + "].levelDatas[0].isNew", true }, { "diamond", diamond } });
         if (isDone)
         {
             UserAllInfo.allInfo.seasonDatas[seasonIndex].isLock = GameData.seasonDatas[seasonIndex].isLock = false;
             UserAllInfo.allInfo.seasonDatas[seasonIndex].levelDatas[0].isLock = GameData.seasonDatas[seasonIndex].levelDatas[0].isLock = false;
+            UserAllInfo.allInfo.seasonDatas[seasonIndex].levelDatas[0].isNew = GameData.seasonDatas[seasonIndex].levelDatas[0].isNew = true;
             SetDiamond(diamond);
         }
         Done(onDone, isDone);
@@ -296,14 +297,14 @@ public static class Interface
 
     /// <summary>
     /// Stores what the scripts changed in UserAllInfo themselves (CommonUtil.setLocalRewardByType,
-    /// weapon and hire uses, draw times, bundle flags, race results), so that the next login gives it back.
+    /// weapon and hire uses, draw times, bundle flags, race results, the garage's shown motor), so that the next login gives it back.
     /// </summary>
     public static void RecordChange()
     {
         UserAllInfo info = UserAllInfo.allInfo;
         Send(new JObject { { "gold", info.gold }, { "diamond", info.diamond }, { "lastGoldLotteryTime", info.lastGoldLotteryTime }, { "lastDiamondLotteryTime", info.lastDiamondLotteryTime },
             { "motorDatas", JArray.FromObject(info.motorDatas) }, { "weaponDatas", JArray.FromObject(info.weaponDatas) }, { "propDatas", JArray.FromObject(info.propDatas) },
-            { "seasonDatas", JArray.FromObject(info.seasonDatas) }, { "settingDatas", JObject.FromObject(info.settingDatas) } });
+            { "seasonDatas", JArray.FromObject(info.seasonDatas) }, { "settingDatas", JObject.FromObject(info.settingDatas) }, { "motorShowIndex", info.motorShowIndex } });
     }
     #endregion
 

@@ -38,6 +38,17 @@ public class MenuRootController : MonoBehaviour
 		diamondBuyQueue.Init();
 	}
 
+	/// <summary>
+	/// The device's back key on the main menu, with no dialog open, asks the channel to exit the game.
+	/// </summary>
+	void Update()
+	{
+		if (GameInput.GetBackKeyDown() && current == MenuType.MAIN && !GameData.isShowDialog)
+		{
+			BillingManager.ExitGame();
+		}
+	}
+
 	public MenuType currentType()
 	{
 		return current;

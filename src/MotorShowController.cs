@@ -37,7 +37,7 @@ public class MotorShowController : MonoBehaviour {
 
 	/// <summary>
 	/// Indices too high are clamped to the last motor. The garage's shown motor's id (not a
-	/// competition's choice) is kept as motorShowIndex.
+	/// competition's choice) is kept as motorShowIndex and sent to the server.
 	/// </summary>
 	public void ShowByIndex(int index) {
 		if (index > Motors.Length - 1) {
@@ -46,6 +46,7 @@ public class MotorShowController : MonoBehaviour {
 		showIndex = index;
 		if (Motors == motorDatas) {
 			GameData.motorShowIndex = UserAllInfo.allInfo.motorShowIndex = Motors[showIndex].motorIndex;
+			Interface.RecordChange();
 		}
 	}
 

@@ -148,6 +148,7 @@ public class PlayExeMessage : MonoBehaviour
 		{
 			UserAllInfo.allInfo.settingDatas.hasGetGuideReward = GameData.hasGetGuideReward = true;
 			Interface.GoldChange(GameData.goldCount + GameData.guideGoldCount);
+			Interface.DiamondChange(GameData.diamondCount + GameData.guideDiamondCount);
 			Interface.RecordChange();
 		}
 		if (level.levelType == LevelType.CompetitionClassic || level.levelType == LevelType.CompetitionFence)

@@ -103,6 +103,10 @@ public class TopBoardController : MonoBehaviour {
             // Records the target right away so the tween is started only once per change.
             goldCount = GameData.goldCount;
         }
+        // With no tween left (iTween.Stop ends them all), the label shows the count.
+        else if (GetComponent<iTween>() == null) {
+            UpdateGoldText(goldCount);
+        }
     }
 
     public void UpdateGoldText(int value) {
@@ -114,6 +118,10 @@ public class TopBoardController : MonoBehaviour {
             iTween.ValueTo(gameObject, iTween.Hash("from", diamondCount, "to", GameData.diamondCount, "onupdate",
                 "UpdateDiamondText", "ignoretimescale", true));
             diamondCount = GameData.diamondCount;
+        }
+        // With no tween left (iTween.Stop ends them all), the label shows the count.
+        else if (GetComponent<iTween>() == null) {
+            UpdateDiamondText(diamondCount);
         }
     }
 

@@ -80,7 +80,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void ASwipeShowsTheNextMotorWithItsNameAndGrade()
+    public void ASwipeShowsTheNextMotorWithItsNameAndGradeAndTheGarageOpensOnItAfterARestart()
     {
         ToGarage();
         Play.Line("drag UIRoot/Menus/GARAGE/MotorViewButton -100");
@@ -89,6 +89,13 @@ public class GarageTests
         Assert.Equal("D级力帆火刃", Play.Get<UILabel>("UIRoot/TopBoard/goMotorInfo/nameLabel").text);
         Assert.Equal("Icon_Motor_Grade_D", Play.Get<UISprite>("UIRoot/TopBoard/goMotorInfo/iconSprite").spriteName);
         Assert.True(Play.Shown("UIRoot/Menus/GARAGE/StartBoard/lockBoard/HireMotorButton"));
+        Play.Line("click UIRoot/Menus/GARAGE/MotorViewButton");
+        Assert.Equal(MenuType.MOTOR_VIEW, MenuRootController.instance.currentType());
+        Assert.Equal(1, GameData.motorShowIndex);
+
+        Play.Restart();
+        Play.Line("click UIRoot/Menus/MAIN/GarageButton");
+        Assert.Equal("D级力帆火刃", Play.Get<UILabel>("UIRoot/TopBoard/goMotorInfo/nameLabel").text);
         Play.Line("drag UIRoot/Menus/GARAGE/MotorViewButton 100");
         Assert.Equal(0, GameData.motorShowIndex);
     }

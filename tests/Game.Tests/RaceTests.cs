@@ -97,6 +97,8 @@ public class RaceTests
         Assert.False(GameData.isPlayAnimation);
         Play.Frames(2);
         Assert.False(Play.Shown(Level + "P/S1/lockInfo"));
+        Assert.True(Play.Shown(Level + "P/S1/L0/newTag"));
+        Assert.Equal("70", Play.Get<UILabel>("UIRoot/TopBoard/goDiamond/diamondLabel").text);
     }
 
     [Fact]
@@ -137,6 +139,7 @@ public class RaceTests
         Play.Line("click UIRoot/Menus/GARAGE/StartBoard/updateBoard/Unit0/updateButton");
         Assert.Equal(1, UserAllInfo.allInfo.motorDatas[0].motorUnits[0].unitGrade);
         Assert.True(GameData.goldCount == 500 + GameData.guideGoldCount && UserAllInfo.allInfo.settingDatas.hasGetGuideReward);
+        Assert.Equal(20 + GameData.guideDiamondCount, UserAllInfo.allInfo.diamond);
         Play.Line("click UIRoot/TopBoard/goBackButton");
         Assert.Equal("not shown: UIRoot/Menus/MAIN/GarageButton", GameHost.Run("click UIRoot/Menus/MAIN/GarageButton"));
         Assert.Equal(MenuType.MAIN, MenuRootController.instance.currentType());
@@ -159,7 +162,7 @@ public class RaceTests
         Interface.MotorUnitLevelUp(1, 3, 1, 500, 20, null);
         MotorShowController.instance.ShowByIndex(1);
         Interface.PropCountChange(5, 1);
-        CommonUtil.SetDataInt("Weapon3Count", 2);
+        CommonUtil.SetDataInt("Weapon3Count", GameData.weaponDatas[3].weaponCount = 2);
         GameData.weaponShowIndex = 3;
         Play.Line("click UIRoot/Menus/MAIN/NormalModeButton");
         Play.Line("click " + Level + "P/S0/L0");

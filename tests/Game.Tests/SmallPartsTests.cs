@@ -23,6 +23,24 @@ public class SmallPartsTests
     }
 
     [Fact]
+    public void TheBackKeyOnTheMainMenuBringsUpTheExitDialogWhoseExitEndsTheGame()
+    {
+        Play.Start();
+        Play.Line("back");
+        Assert.True(Play.Shown("UIRoot/Dialogs/Exit"));
+        Play.Line("click UIRoot/Dialogs/Exit/CloseButton");
+        Assert.False(Play.Shown("UIRoot/Dialogs/Exit") || GameData.isShowDialog);
+        Play.Line("click UIRoot/Menus/MAIN/GarageButton");
+        Play.Line("back");
+        Assert.False(Play.Shown("UIRoot/Dialogs/Exit"));
+
+        Play.Line("click UIRoot/TopBoard/goBackButton");
+        Play.Line("back");
+        Assert.Null(GameHost.Run("click UIRoot/Dialogs/Exit/ExitButton"));
+        Assert.True(Application.quitRequested);
+    }
+
+    [Fact]
     public void GarageEffectsSetTheirRenderQueueAndGoAwayAfterTheirTime()
     {
         Play.Start();

@@ -51,6 +51,17 @@ public class StoreTests
 	}
 
 	[Fact]
+	public void TheGoldPageTradesDiamondsForGoldWithItsBonus()
+	{
+		Play.Start();
+		Play.Line("click UIRoot/Menus/MAIN/StoreGoldButton");
+		Play.Line("click " + Store + "StoreBoardController/Gold");
+		Play.Line("click " + Store + "Gold/BuyGoldButton1");
+		Assert.Equal(10, UserAllInfo.allInfo.diamond);
+		Assert.Equal(500 + 10 * CostInfo.DiamondToGold + 200, UserAllInfo.allInfo.gold);
+	}
+
+	[Fact]
 	public void ADiamondBundleShortOfDiamondsOffersAndGrantsThePackThatCoversTheShortfall()
 	{
 		Play.Start();

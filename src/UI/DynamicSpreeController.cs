@@ -314,7 +314,6 @@ namespace UI
             else if (_data.costType == SpreeCostType.FreeDiamod)
             {
                 Debug.LogError("5...");
-                DialogRootController.instance.CloseDialog();
                 _data.CostSuccess();
             }
             else

@@ -155,8 +155,22 @@ public class CompetitionTests
 		Assert.Equal(new[] { "13800138000", "123456", "江苏省南京市玄武区中山路一号" }, new[] { posted.phone, posted.qq, posted.address });
 	}
 
+	/// <summary>
+	/// Opens the first competition online, then races it offline from the details (its result is kept) back home.
+	/// </summary>
+	static void RaceOffline()
+	{
+		Play.Line("click " + Main + "CompetitionButton");
+		ChannelSdk.NetworkConnected = false;
+		Play.Line("click " + Details + "StartButton");
+		Play.Frames(1500, () => MenuRootController.instance.currentType() == MenuType.END_COMP);
+		Assert.True(Play.Shown("UIRoot/Dialogs/NoConnection"));
+		Play.Line("click " + End + "HomeButton");
+		ChannelSdk.NetworkConnected = true;
+	}
+
 	[Fact]
-	public void OfflineTheCompetitionButtonsShowNoConnectionAndARaceIsSentAfterwards()
+	public void OfflineTheCompetitionButtonsShowNoConnectionAndARaceIsSentWithTheNextCompetitionsRequest()
 	{
 		Play.Start();
 		ChannelSdk.NetworkConnected = false;
@@ -166,16 +180,31 @@ public class CompetitionTests
 
 		Play.Line("click UIRoot/Dialogs/NoConnection/OKButton");
 		ChannelSdk.NetworkConnected = true;
-		Play.Line("click " + Main + "CompetitionButton");
-		ChannelSdk.NetworkConnected = false;
-		Play.Line("click " + Details + "StartButton");
-		Play.Frames(1500, () => MenuRootController.instance.currentType() == MenuType.END_COMP);
-		Assert.True(Play.Shown("UIRoot/Dialogs/NoConnection"));
-		Play.Line("click " + End + "HomeButton");
-		ChannelSdk.NetworkConnected = true;
-		Play.Restart();
+		RaceOffline();
 		Play.Line("click " + Main + "CompetitionButton");
 		Assert.Equal("1", Text(Details + "CompetitionDetailLeftPartController/myRank"));
+	}
+
+	[Fact]
+	public void ARaceKeptOfflineIsSentAtTheNextStartAndASlowerLaterRaceDoesNotReplaceTheBest()
+	{
+		Play.Start();
+		Play.Line("click " + Main + "GarageButton");
+		Play.Line("click UIRoot/Menus/GARAGE/StartBoard/updateBoard/Unit0/updateButton");
+		Play.Line("click UIRoot/TopBoard/goBackButton");
+		RaceOffline();
+		float best = GameData.selectedLevel.OverTime;
+		Play.Restart();
+		Assert.Equal(best, (float)GameServer.GetMyRanking(UserAllInfo.allInfo.username, int.Parse(Edition(0)))["recordTime"]);
+
+		// The garage's other allowed motor, hired, has no engine upgrade.
+		Play.Line("click " + Main + "CompetitionButton");
+		Play.Line("click " + Details + "CompetitionDitailsController/rightSelectButton");
+		Play.Line("click " + Details + "StartButton");
+		Play.Line("click UIRoot/Menus/GARAGE/StartBoard/lockBoard/HireMotorButton");
+		Play.Frames(1500, () => MenuRootController.instance.currentType() == MenuType.END_COMP);
+		Assert.True(GameData.selectedLevel.OverTime > best);
+		Assert.Equal(CommonUtil.GetFormatTime(best), Text(End + "CompetitionListController/bestRecord"));
 	}
 
 	[Fact]

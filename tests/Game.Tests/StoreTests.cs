@@ -98,14 +98,28 @@ public class StoreTests
 		Play.Line("click UIRoot/Menus/MAIN/StoreSpreeButton");
 		Assert.False(Play.Shown(Dialogs + "DynamicSpree"));
 		Assert.Equal(gold + 1000, GameData.goldCount);
-		Play.Line("click " + Item + "#3");
-		Assert.Equal("PopupAd103", Play.Get<UITexture>(Dialogs + "PopAds/texAd").mainTexture.name);
-		Play.Line("click " + Dialogs + "PopAds/texAd");
-		Assert.Contains("doBilling SP103", ChannelSdk.Calls.Last());
 	}
 
 	[Fact]
-	public void APaidBundleIsGrantedAndTheFirstBundleBeforeARechargeOpensTheDiamondStore()
+	public void AOneTimeBundleBoughtThroughItsPopupAdIsNotGrantedWhenTheAdIsTouchedAgain()
+	{
+		Play.Start();
+		Play.Line("click UIRoot/Menus/MAIN/StoreSpreeButton");
+		Play.Line("click " + Dialogs + "DynamicSpree/CloseButton");
+		Play.Line("click " + Item + "#3");
+		Assert.Equal("PopupAd103", Play.Get<UITexture>(Dialogs + "PopAds/texAd").mainTexture.name);
+		ChannelSdk.PayAnswer = true;
+		Pay(Dialogs + "PopAds/texAd");
+		Assert.Equal(20 + 50, GameData.diamondCount);
+		Play.Line("click " + Dialogs + "BuySuccess/OKButton");
+
+		Play.Line("click " + Dialogs + "PopAds/texAd");
+		Assert.Single(ChannelSdk.Calls, c => c.StartsWith("doBilling"));
+		Assert.Equal(20 + 50, UserAllInfo.allInfo.diamond);
+	}
+
+	[Fact]
+	public void APaidBundleIsGrantedAndTheFirstBundleOpensTheDiamondStoreBeforeARechargeAndIsGivenAfterIt()
 	{
 		Play.Start();
 		Play.Line("click UIRoot/Menus/MAIN/StoreGoldButton");
@@ -126,6 +140,14 @@ public class StoreTests
 		Assert.Equal("免费礼包", Play.Get<UILabel>(Dialogs + "DynamicSpree/labSpreeName").text);
 		Assert.True(Play.Shown(Store + "Diamond") && !Play.Shown(Store + "Spree"));
 		Assert.False(GameData.hasBuyFirstSpree);
+
+		Pay(Store + "Diamond/MoneyBuyDiamondButton3");
+		Play.Line("click " + Dialogs + "BuySuccess/OKButton");
+		Play.Line("click " + Store + "StoreBoardController/Spree");
+		Play.Line("click " + Item);
+		Play.Line("click " + Dialogs + "DynamicSpree/BuyButton");
+		Assert.True(Play.Shown(Dialogs + "BuySuccess") && !Play.Shown(Dialogs + "DynamicSpree"));
+		Assert.True(GameData.hasBuyFirstSpree);
 	}
 
 	[Fact]

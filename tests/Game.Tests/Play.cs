@@ -32,6 +32,8 @@ public static class Play
     public static void Restart(string prefsFile = null, bool toMenu = true)
     {
         EngineHost.Reset();
+        // A new process: what the game clears when it ends (a race left unfinished) is clear again.
+        GameData.Clear();
         PlayerPrefs.FilePath = prefsFile ?? PlayerPrefs.FilePath;
         MenuUIManager.isLoadUIFinished = false;
         GameHost.Start();

@@ -1,3 +1,4 @@
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -13,14 +14,14 @@ public class RaceTests
     /// <summary>
     /// A new player; what a race of an earlier test left in the static race state is cleared, as a new process has it.
     /// </summary>
-    static void Fresh()
+    internal static void Fresh()
     {
         Play.Start();
         GameStaticData.ais.Clear();
         EliminateRank.Instance().racers.Clear();
     }
 
-    static void Race(string level)
+    internal static void Race(string level)
     {
         Play.Line("click UIRoot/Menus/MAIN/NormalModeButton");
         Play.Line("click " + Level + level);
@@ -29,7 +30,7 @@ public class RaceTests
         Assert.Equal(RaceState.Started, GameStaticData.myRaceManager.raceState);
     }
 
-    static void Hit(string racer, string by)
+    internal static void Hit(string racer, string by)
     {
         Play.Find(racer).SendMessage("OnTriggerEnter", Play.Find(by).GetComponent<Collider>());
     }
@@ -152,16 +153,26 @@ public class RaceTests
 
         Play.Restart();
         Assert.False(GameData.isNeedMenuGuide);
+        // A second guide race pays nothing and leads back to the menu without its guide.
+        Play.Line("click UIRoot/Menus/MAIN/GuideButton");
+        Play.Line("click UIRoot/Dialogs/GuideTipConfirm/OKButton");
+        Play.Frames(800, () => GuideShowController.instance.CurrentType() == GuideType.FINISH);
+        Play.Line("click UIRoot/Guides/FINISH/OKButton");
+        Assert.False(GameData.isInGuideScene || Play.Shown("UIRoot/Guides/START_UPDATE_MOTOR"));
+        Assert.Equal(MenuType.MAIN, MenuRootController.instance.currentType());
+        Assert.True(GameData.goldCount == 500 + GameData.guideGoldCount && GameData.diamondCount == 20 + GameData.guideDiamondCount);
     }
 
     [Fact]
     public void ARaceFromTheMenuUsesTheMotorPropsAndWeaponAndEndsOnTheOverMenu()
     {
         Fresh();
-        Interface.MotorHired(500, 1, 2, null);
-        Interface.MotorUnitLevelUp(1, 3, 1, 500, 20, null);
-        MotorShowController.instance.ShowByIndex(1);
+        Play.Line("click UIRoot/Menus/MAIN/GarageButton");
+        Play.Line("drag UIRoot/Menus/GARAGE/MotorViewButton -100");
+        Play.Line("click UIRoot/Menus/GARAGE/StartBoard/lockBoard/HireMotorButton");
+        Play.Line("click UIRoot/TopBoard/goBackButton");
         Interface.PropCountChange(5, 1);
+        // The weapon menu has no buttons in the scenes and the draws are random: the cactus is bought and chosen here.
         CommonUtil.SetDataInt("Weapon3Count", GameData.weaponDatas[3].weaponCount = 2);
         GameData.weaponShowIndex = 3;
         Play.Line("click UIRoot/Menus/MAIN/NormalModeButton");
@@ -172,12 +183,13 @@ public class RaceTests
 
         MotorData motor = GameData.selectedMotor;
         Assert.Equal(motor.motorUnits[0].unitGradeInfos[0].unitValue * 1.1f, motor.CurrentEngineValue, 3);
-        Assert.Equal(motor.motorUnits[3].unitGradeInfos[1].unitValue, motor.CurrentTireValue);
-        Assert.Equal(1, CommonUtil.GetDataInt("Motor1HiredTimes", 0));
-        Assert.Equal(1, UserAllInfo.allInfo.weaponDatas[3].weaponCount);
-        Assert.Equal(1, CommonUtil.GetDataInt("Weapon3Count", 0));
+        Assert.Equal(motor.motorUnits[3].unitGradeInfos[0].unitValue, motor.CurrentTireValue);
         Assert.True(GameData.selectedProp.isAutoNitrogen);
         Assert.Equal(20f, GameData.selectedProp.nitrogenValue);
+        // The hire and the weapon use are spent on the server before the race ends.
+        JToken record = null;
+        Play.Server(db => record = db["users"][UserAllInfo.allInfo.username]);
+        Assert.True((int)record["motorDatas"][1]["hiredTimes"] == 0 && (int)record["weaponDatas"][3]["weaponCount"] == 1);
 
         string[] order = { "MotorCamera", "MinimapCamera", "LapDisplay", "RacePrepare", "UIRoot/Menus/BUTTON_PLAY", "Scenery" };
         int[] at = new int[order.Length];
@@ -200,33 +212,82 @@ public class RaceTests
         Assert.Equal(MenuType.LEVEL_INFO, MenuRootController.instance.currentType());
         Assert.Equal("1-2", Play.Get<UILabel>(Info + "labLevelName").text);
         Assert.True(Play.Shown(Info + "goStartButton"));
-
-        Play.Restart();
-        Assert.True(CommonUtil.GetDataInt("Motor1HiredTimes", 0) == 1 && GameData.weaponDatas[3].weaponCount == 1);
     }
 
     [Fact]
-    public void OnlyAnOwnedOrHiredMotorRacesAndAMultiplayerRaceRanksTheRoomAndRewardsThePlaceOnce()
+    public void AStartOnALockedMotorWaitsInTheGarageUntilItIsBoughtOrHiredButNotAfterLeavingOrSwiping()
     {
-        Fresh();
-        const string Garage = "UIRoot/Menus/GARAGE/StartBoard/", Room = "UIRoot/Menus/MATCH_PALYER/", Rank = "UIRoot/Menus/MUITYPLAY_RANK/";
+        Play.Start();
+        const string Board = "UIRoot/Menus/GARAGE/StartBoard/", View = "drag UIRoot/Menus/GARAGE/MotorViewButton ";
+        Play.Line("click UIRoot/Menus/MAIN/GarageButton");
+        Play.Line(View + "-100");
+        Play.Line("click UIRoot/TopBoard/goBackButton");
+        Play.Line("click UIRoot/Menus/MAIN/NormalModeButton");
+        Play.Line("click " + Level + "P/S0/L0");
+        Play.Line("click " + Info + "goStartButton");
+        Assert.True(MenuRootController.instance.currentType() == MenuType.GARAGE && Play.Shown(Board + "lockBoard"));
+        // Another motor shown, or the garage left, the start no longer waits.
+        Play.Line(View + "100");
+        Assert.Equal(MenuType.GARAGE, MenuRootController.instance.currentType());
+        Play.Line(View + "-100");
+        Play.Line("click " + Board + "startButton");
+        for (int i = 0; i < 3; i++)
+        {
+            Play.Line("click UIRoot/TopBoard/goBackButton");
+        }
+
+        ToKnockout();
+        Play.Line("click " + Board + "lockBoard/BuyMotorButton");
+        Assert.True(MenuRootController.instance.currentType() == MenuType.GARAGE && Play.Shown(Board + "updateBoard"));
+        Play.Line(View + "-100");
+        Play.Line("click " + Board + "startButton");
+        Play.Line("click " + Board + "lockBoard/HireMotorButton");
+        Assert.Equal(MenuType.MATCH_PALYER, MenuRootController.instance.currentType());
+    }
+
+    /// <summary>
+    /// Named in the dialog that the multiplayer button asks with, the player picks the knockout race, in the garage.
+    /// </summary>
+    static void ToKnockout()
+    {
         Play.Line("click UIRoot/Menus/MAIN/MuityplayerButton");
         Play.Line("type UIRoot/Dialogs/EditUserNickname/NickNameOKButton/nickName 小飞侠");
         Play.Line("click UIRoot/Dialogs/EditUserNickname/NickNameOKButton");
         Play.Line("click UIRoot/Menus/MAIN/MuityplayerButton");
         Play.Line("click UIRoot/Menus/MUILTY_PLAYER/KnockoutButton");
-        Assert.False(Play.Shown("UIRoot/Menus/MUILTY_PLAYER/MuiltyplayerBoard/goAds"));
-        Play.Line("drag UIRoot/Menus/GARAGE/MotorViewButton -100");
-        Play.Line("click " + Garage + "startButton");
-        Assert.Equal(MenuType.GARAGE, MenuRootController.instance.currentType());
-        Play.Line("click " + Garage + "lockBoard/HireMotorButton");
+    }
+
+    /// <summary>
+    /// A new player in a knockout room on the motor given.
+    /// </summary>
+    static void Room()
+    {
+        Fresh();
+        ToKnockout();
+        Play.Line("click UIRoot/Menus/GARAGE/StartBoard/startButton");
+    }
+
+    [Fact]
+    public void TheMultiplayerRoomMatchesThePlayerByNicknameAndChangesRoomOrMotor()
+    {
+        const string Match = "UIRoot/Menus/MATCH_PALYER/";
+        Room();
         Assert.Equal("多人淘汰", Play.Get<UILabel>("UIRoot/TopBoard/goTypeInfo/typeInfo").text);
         Play.Frames(20);
-        Assert.Equal("小飞侠", Play.Get<UILabel>(Room + "Room/0/Nickname").text);
-        Play.Line("click " + Room + "ChangeRoomButton");
-        Assert.True(Play.Shown(Room + "Room/0/Matching"));
-        Play.Line("click " + Room + "MuityplayChangeMotor");
-        Play.Line("click " + Garage + "startButton");
+        Assert.Equal("小飞侠", Play.Get<UILabel>(Match + "Room/0/Nickname").text);
+        Assert.True(Play.Shown(Match + "Room/0/Ready") && !Play.Shown(Match + "Room/0/Matching"));
+        Play.Line("click " + Match + "ChangeRoomButton");
+        Assert.True(Play.Shown(Match + "Room/0/Matching"));
+        Assert.Equal("", Play.Get<UILabel>(Match + "Room/0/Nickname").text);
+        Play.Line("click " + Match + "MuityplayChangeMotor");
+        Assert.Equal(MenuType.GARAGE, MenuRootController.instance.currentType());
+    }
+
+    [Fact]
+    public void AMultiplayerRaceRanksTheRoomAndRewardsThePlaceOnce()
+    {
+        const string Rank = "UIRoot/Menus/MUITYPLAY_RANK/";
+        Room();
         Play.Frames(300, () => GameStaticData.myRaceManager != null && GameStaticData.myRaceManager.raceState == RaceState.Started);
         Assert.Equal("我", Play.Get<UI.NickNameLabel>("Player/NickNameLabel").nameText.text);
         Assert.Equal(GameData.MuityplayerInfos[1].Nickname, Play.Get<UI.NickNameLabel>("AI1/NickNameLabel").nameText.text);
@@ -238,17 +299,13 @@ public class RaceTests
         Assert.Equal(GameData.MuityplayerInfos[1].Nickname, Play.Get<UILabel>(Rank + "RankItem6/Nickname").text);
         Assert.Equal("小飞侠", Play.Get<UILabel>(Rank + "RankItem" + me.Rank + "/Nickname").text);
         Assert.True(me.IsFinish && me.Time > 0 && Play.Shown(Rank + "RankItem" + me.Rank + "/PlayerBG"));
-        int gold = 200 + int.Parse(Play.Get<UILabel>(Rank + "Reward0/Count").text);
+        int gold = 500 + int.Parse(Play.Get<UILabel>(Rank + "Reward0/Count").text);
         Play.Line("click " + Rank + "EnterMuityplayRecordButton");
         Assert.Equal(MenuType.MUITYPLAY_RECORD, MenuRootController.instance.currentType());
         Play.Line("click UIRoot/TopBoard/goBackButton");
         Play.Line("click " + Rank + "QuitMuityplayButton");
         Assert.Equal(MenuType.MAIN, MenuRootController.instance.currentType());
         Assert.Equal(gold, GameData.goldCount);
-        Play.Line("click UIRoot/Menus/MAIN/NormalModeButton");
-        Play.Line("click " + Level + "P/S0/L0");
-        Play.Line("click " + Info + "goStartButton");
-        Assert.Equal(MenuType.GARAGE, MenuRootController.instance.currentType());
 
         Play.Restart();
         Assert.Equal(gold, GameData.goldCount);

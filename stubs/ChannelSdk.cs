@@ -4,8 +4,9 @@
 // does not answer gets nothing (false, 0). Billing answers unpaid: doBilling and doMonthBilling ask for
 // the wait dialog, then call back DoFail; only a test that sets PayAnswer gets DoSuccess / DoMonthSuccess
 // (and the game server learns the order was paid). Sign-in (IsComing) calls back the method it is given
-// with SignInAnswer ("0": not signed in through the channel). A video ad calls back DoViewVideoAds; exitGame calls back DoExit, and doExitGame quits the game. Every
-// call is kept in Calls. The host registers CallStatic for the Java class name.
+// with SignInAnswer ("0": not signed in through the channel). A video ad calls back DoViewVideoAds;
+// exitGame calls back DoExit, and doExitGame quits the game. Every call is kept in Calls. The host
+// registers CallStatic for the Java class name.
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -55,7 +55,7 @@ namespace UnityEngine
         public static int targetFrameRate { get; set; } = -1;
         public static string loadedLevelName { get; internal set; } = "";
         // Set by the first Quit: the application ends once, and the start program stops.
-        public static bool quitRequested;
+        public static bool quitRequested { get; internal set; }
 
         public static void LoadLevel(int index)
         {

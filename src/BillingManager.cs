@@ -975,7 +975,7 @@ public class BillingManager : MonoBehaviour
             using (AndroidJavaClass jc = new AndroidJavaClass("com.mogoomobile.billing.BillingManager"))
             {
                 Debug.LogError("调用广告方法.........." + type);
-                jc.CallStatic("ShowAd", type);
+                jc.CallStatic("ShowAd", (int)type);
             }; 
         }
         else
@@ -984,7 +984,7 @@ public class BillingManager : MonoBehaviour
             using (AndroidJavaClass jc = new AndroidJavaClass("com.mogoomobile.billing.BillingManager"))
             {
                 Debug.LogError("调用广告方法.........." + type);
-                jc.CallStatic("ShowAd", type);
+                jc.CallStatic("ShowAd", (int)type);
             }; 
         }
     }

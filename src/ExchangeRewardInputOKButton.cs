@@ -25,7 +25,7 @@ public class ExchangeRewardInputOKButton : MonoBehaviour
 
 	void OnClick()
 	{
-		if (inpTelNum.value.Equals(string.Empty) || (!Regex.IsMatch(inpTelNum.value, @"^\(0\d{2}\)[- ]?\d{8}$|^0\d{2}[- ]?\d{8}$|^\(0\d{3}\)[- ]?\d{7}$|^0\d{3}[- ]?\d{7}$") && !Regex.IsMatch(inpTelNum.label.text, @"^1\d{10}$")))
+		if (inpTelNum.value.Equals(string.Empty) || (!Regex.IsMatch(inpTelNum.value, @"^\(0\d{2}\)[- ]?\d{8}$|^0\d{2}[- ]?\d{8}$|^\(0\d{3}\)[- ]?\d{7}$|^0\d{3}[- ]?\d{7}$") && !Regex.IsMatch(inpTelNum.value, @"^1\d{10}$")))
 		{
 			labTipInfo.text = "[FF0000]号码错误，请参照以下格式填写：\n13212345678 或 025-12345678[-]";
 			return;

@@ -271,19 +271,27 @@ public class MissionShowController : MonoBehaviour {
 		if(missionData.missionLevel < missionData.missinInfo.Length - 1) {
 			//show self update animation
 
-			missionData.missionLevel = GameData.missionDatas[missionData.missionIndex].missionLevel + 1; 
+			missionData.missionLevel = missionData.missionLevel + 1; 
+			// A daily mission's record is its card's slot in the daily list, saved locally.
+			MissionSaveData saveData = missionData.type == MissionType.Add_Up ? GameData.missionDatas[missionData.missionIndex] : GameData.dailyMissionDatas[missionIndex].missionData;
 			
 			//状态修改
 			if(missionData.exeCount < missionData.missinInfo[missionData.missionLevel].totalCount) {
-				GameData.missionDatas[missionData.missionIndex].state = MissionState.Undone;
+				saveData.state = MissionState.Undone;
 			} else {
-				GameData.missionDatas[missionData.missionIndex].state = MissionState.Done;
+				saveData.state = MissionState.Done;
 			}
 
-			Interface.MissionChange(missionData.missionIndex, missionData.missionLevel, missionData.exeCount,
-			                        GameData.missionDatas[missionData.missionIndex].state, (ondone) => {
+			if(missionData.type == MissionType.Add_Up) {
+				Interface.MissionChange(missionData.missionIndex, missionData.missionLevel, missionData.exeCount,
+				                        saveData.state, (ondone) => {
+					PlayUpdateAnimation();
+				});
+			} else {
+				CommonUtil.SetDataInt("DailyMission" + missionIndex + "Level", missionData.missionLevel);
+				CommonUtil.SetDataInt("DailyMission" + missionIndex + "State", (int)saveData.state);
 				PlayUpdateAnimation();
-			});
+			}
 		} else {
 			// On the last tier, lifetime missions save under "Mission{index}State" and daily ones
 			// under "DailyMission{index}State". Daily missions use this card's missionIndex

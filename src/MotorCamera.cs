@@ -136,7 +136,7 @@ public class MotorCamera : MonoBehaviour
 
 		// A crash lowers saturation toward 0.25 and nitro raises it toward 1.5. Otherwise it
 		// returns toward 1, and the effect is switched off within 0.1 of 1.
-		if(carScript.input.isCrash){
+		if(carScript.input.isCrash && luminance){
 			luminance.enabled = true;
 			luminance.saturation = Mathf.Lerp(luminance.saturation, 0.25f, 0.1f);
 		}

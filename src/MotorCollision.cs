@@ -86,10 +86,10 @@ public class MotorCollision : MonoBehaviour
 		if (rigidbody.velocity.magnitude > 10) {
 			glassEffect.SetActive (true);
 			glassEffect.transform.position = other.contacts[0].point;
-			glassEffect.transform.eulerAngles = other.contacts [0].normal * -1f;
+			glassEffect.transform.rotation = Quaternion.LookRotation(other.contacts [0].normal * -1f);
 			metalFireEffect.SetActive (true);
 			metalFireEffect.transform.position = other.contacts [0].point;
-			metalFireEffect.transform.eulerAngles = other.contacts [0].normal * -1f;
+			metalFireEffect.transform.rotation = Quaternion.LookRotation(other.contacts [0].normal * -1f);
 		} else {
 			glassEffect.SetActive (false);
 			metalFireEffect.SetActive (false);

@@ -39,7 +39,6 @@ public class MotorViewButton : MonoBehaviour
 				isLeft = false;
 				isRight = false;
 			}
-			first = second;
 		}
 	}
 

@@ -114,7 +114,7 @@ public class NickNameOKButton : MonoBehaviour
                     //昵称被占用 
                     labError.text = "已经存在的昵称，请重新输入！";
                     break;
-                default:
+                case 10000:
                     if (!string.IsNullOrEmpty(UserAllInfo.allInfo.nickname))
                     {
                         GameData.diamondCount -= costInfo.value;

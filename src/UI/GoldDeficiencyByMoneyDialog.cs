@@ -23,7 +23,7 @@ namespace UI
             _data = DynamicGoldController.instance.GetGoldDataByNeedCount(ShortDiamond);
             // Caps the offer at the highest allowed payment by falling back to the pack matching
             // MaxPayValue.
-            if (_data.costInfo.value > FunctionSwitchController.instance.MaxPayValue)
+            if (_data != null && _data.costInfo.value > FunctionSwitchController.instance.MaxPayValue)
             {
                 _data = DynamicGoldController.instance.GetGoldDataByPayValue(FunctionSwitchController.instance.MaxPayValue);
             }

@@ -98,6 +98,19 @@ public class GarageTests
         Assert.Equal("D级力帆火刃", Play.Get<UILabel>("UIRoot/TopBoard/goMotorInfo/nameLabel").text);
         Play.Line("drag UIRoot/Menus/GARAGE/MotorViewButton 100");
         Assert.Equal(0, GameData.motorShowIndex);
+
+        // A finger that swipes left and holds still for a frame before it lifts still swipes.
+        GameObject view = Play.Find("UIRoot/Menus/GARAGE/MotorViewButton");
+        Input.mouseButtonsDown[0] = Input.mouseButtons[0] = true;
+        view.SendMessage("OnPress", true);
+        foreach (float x in new[] { 0f, -100f, -100f })
+        {
+            Input.mousePosition = new Vector3(x, 0f, 0f);
+            Play.Frames(1);
+        }
+        Input.mouseButtons[0] = false;
+        view.SendMessage("OnPress", false);
+        Assert.Equal(1, GameData.motorShowIndex);
     }
 
     [Fact]

@@ -12,7 +12,7 @@ public class MissionData : MonoBehaviour {
 	public int missionIndex;
 	public MissionInfo[] missinInfo;
 
-	private MissionSaveData SaveData {
+	public MissionSaveData SaveData {
 		get {
 			return type == MissionType.Add_Up ? GameData.missionDatas[missionIndex] : GameData.dailyMissionDatas[missionIndex].missionData;
 		}

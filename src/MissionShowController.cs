@@ -272,24 +272,23 @@ public class MissionShowController : MonoBehaviour {
 			//show self update animation
 
 			missionData.missionLevel = missionData.missionLevel + 1; 
-			// A daily mission's record is its card's slot in the daily list, saved locally.
-			MissionSaveData saveData = missionData.type == MissionType.Add_Up ? GameData.missionDatas[missionData.missionIndex] : GameData.dailyMissionDatas[missionIndex].missionData;
 			
 			//状态修改
 			if(missionData.exeCount < missionData.missinInfo[missionData.missionLevel].totalCount) {
-				saveData.state = MissionState.Undone;
+				missionData.SaveData.state = MissionState.Undone;
 			} else {
-				saveData.state = MissionState.Done;
+				missionData.SaveData.state = MissionState.Done;
 			}
 
 			if(missionData.type == MissionType.Add_Up) {
 				Interface.MissionChange(missionData.missionIndex, missionData.missionLevel, missionData.exeCount,
-				                        saveData.state, (ondone) => {
+				                        missionData.SaveData.state, (ondone) => {
 					PlayUpdateAnimation();
 				});
 			} else {
+				// A daily mission's record is saved locally, under its card's slot.
 				CommonUtil.SetDataInt("DailyMission" + missionIndex + "Level", missionData.missionLevel);
-				CommonUtil.SetDataInt("DailyMission" + missionIndex + "State", (int)saveData.state);
+				CommonUtil.SetDataInt("DailyMission" + missionIndex + "State", (int)missionData.SaveData.state);
 				PlayUpdateAnimation();
 			}
 		} else {

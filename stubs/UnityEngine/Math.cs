@@ -89,8 +89,8 @@ namespace UnityEngine
         // Turns the forward axis to the direction, with the up axis kept upright.
         public static Quaternion LookRotation(Vector3 forward)
         {
-            float m = forward.magnitude;
-            return Euler(-Mathf.Asin(forward.y / m) * Mathf.Rad2Deg, Mathf.Atan2(forward.x, forward.z) * Mathf.Rad2Deg, 0f);
+            float flat = Mathf.Sqrt(forward.x * forward.x + forward.z * forward.z);
+            return Euler(-Mathf.Atan2(forward.y, flat) * Mathf.Rad2Deg, Mathf.Atan2(forward.x, forward.z) * Mathf.Rad2Deg, 0f);
         }
 
         public Vector3 eulerAngles
@@ -177,7 +177,6 @@ namespace UnityEngine
         public static float Sin(float f) { return (float)Math.Sin(f); }
         public static float Cos(float f) { return (float)Math.Cos(f); }
         public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
-        public static float Asin(float f) { return (float)Math.Asin(f); }
         public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
         public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
         public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }

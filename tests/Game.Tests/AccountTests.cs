@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J3 account binding and login dialogs, J4 nickname and avatar.
+/// Account binding and login dialogs, nickname and avatar.
 /// </summary>
 public class AccountTests
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J14 the booking of a finished level race (PlayExeMessage.GameOver): the level's rank and record, the gold and the missions.
+/// The booking of a finished level race (PlayExeMessage.GameOver): the level's rank and record, the gold and the missions.
 /// </summary>
 public class BookingTests
 {

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J15 competitions (details, rewards, ranking list, claiming, the prize contact form) and J16 multiplayer.
+/// Competitions (details, rewards, ranking list, claiming, the prize contact form) and multiplayer.
 /// </summary>
 public class CompetitionTests
 {

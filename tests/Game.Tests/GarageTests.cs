@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J7 garage and J8 paying in game currency.
+/// Garage and paying in game currency.
 /// </summary>
 public class GarageTests
 {

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J11 lottery and J12 missions, through the menus the data file builds.
+/// Lottery and missions, through the menus the data file builds.
 /// </summary>
 public class LotteryMissionTests
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J5 menu navigation, titles and top bar; J6 settings.
+/// Menu navigation, titles and top bar; settings.
 /// </summary>
 public class MenuTests
 {

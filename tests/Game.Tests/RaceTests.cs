@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J13 level select and guide, J14 the race; J6 the mode buttons (the gravity button shows in a race).
+/// Level select and guide, the race; the mode buttons (the gravity button shows in a race).
 /// </summary>
 public class RaceTests
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J17 the TorleLia JSON collection, J18 the small parts.
+/// The TorleLia JSON collection and the small parts.
 /// </summary>
 public class SmallPartsTests
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J1 start-up and J2 local save.
+/// Start-up and local save.
 /// </summary>
 public class StartTests
 {

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J9 real-money store, bundles and props through the billing stand-in, J10 free diamonds for a video ad.
+/// Real-money store, bundles and props through the billing stand-in, free diamonds for a video ad.
 /// </summary>
 public class StoreTests
 {

@@ -1,7 +1,6 @@
 using System.Collections;
 
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 using UI;
 /// <summary>
 /// Turns on plugins one per frame and then the race preparation, which spreads the startup cost

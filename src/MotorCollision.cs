@@ -1,5 +1,4 @@
 using UnityEngine;
-using Collections=System.Collections;
 using UI;
 /// <summary>
 /// Handles crash sounds, crashes on collision and weapon hits, including eliminations in knockout

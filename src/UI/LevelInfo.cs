@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.SampleClassLibrary.Common;
 
 namespace UI{
 	public class LevelInfo : MonoBehaviour {

@@ -146,8 +146,3 @@ namespace UI
 		}
 	}
 }
-
-// LevelInfo.cs names this namespace in a using line; none of the classes it uses lives here.
-namespace Assets.SampleClassLibrary.Common
-{
-}

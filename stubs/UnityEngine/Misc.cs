@@ -133,8 +133,3 @@ namespace UnityEngine
         }
     }
 }
-
-namespace UnityEngine.SocialPlatforms
-{
-    // Declared only so the namespace exists: LoadingManager names it in a using line.
-}

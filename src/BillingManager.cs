@@ -490,7 +490,7 @@ public class BillingManager : MonoBehaviour
     public void DoGetCity(string cityid)
     {
         isGetCity = true;
-        string[] results = cityid.Split((char)'@');
+        string[] results = cityid.Split('@');
         UserAllInfo.allInfo.provinceId = Convert.ToInt32(results[0]);
         UserAllInfo.allInfo.cityId = Convert.ToInt32(results[1]);
 
@@ -902,8 +902,7 @@ public class BillingManager : MonoBehaviour
     /// </returns>
 	public static int Get3DTouchIndex()
 	{
-		int _index = 0;
-		return _index;
+		return 0;
 	}
 
     public void InitWeRec()

@@ -1,10 +1,7 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 
 public class CommonUtil {
-    private static Dictionary<string, int> jy;
-
     //保存数据部分
     //加密密匙
     private const string encryptKey = "wfun";

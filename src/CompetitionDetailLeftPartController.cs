@@ -254,8 +254,7 @@ public class CompetitionDetailLeftPartController : MonoBehaviour
 
 	private int getRewardRankCount(int nowCompetitionPos)
 	{
-		int totalCount=0;
-		return totalCount;
+		return 0;
 	}
 	
 	private string getLeftTime()

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -11,8 +10,6 @@ public class GameDataManager : MonoBehaviour
     public GameObject UI;       //UIRoot和EventSystem
 
     public BillingManager billingManager;
-
-    private static Action<bool> nd;
 
     private void Awake()
     {
@@ -36,10 +33,10 @@ public class GameDataManager : MonoBehaviour
         GameData.LoadSetData();
         // Mission loading waits for the time callback because daily mission selection depends on
         // RewardDate. The finished flag is set only inside this callback.
-        Interface.GetTime(new Action<bool>((bool ondone) => {     
+        Interface.GetTime((bool ondone) => {
             RewardDate.sharedInstance().InitDate();
             GameData.LoadMissionData();
             isLoadDataFinished = true;
-        }));
+        });
     }
 }

@@ -42,6 +42,6 @@ public class SeasonInfo : MonoBehaviour
 	private void UpdateNameLabel()
 	{
 		// Shown season number is one-based: index 0 is season one.
-		nameLabel.text="赛季"+CommonUtil.GetChineseNum((seasonData.seasonIndex+1))+"："+seasonData.seasonName;
+		nameLabel.text="赛季"+CommonUtil.GetChineseNum(seasonData.seasonIndex+1)+"："+seasonData.seasonName;
 	}
 }

@@ -583,9 +583,7 @@ public class GameData
 
                 seasonDatas[i].levelDatas[j].isLock = UserAllInfo.allInfo.seasonDatas[i].levelDatas[j].isLock;
                 seasonDatas[i].levelDatas[j].isNew = UserAllInfo.allInfo.seasonDatas[i].levelDatas[j].isNew;
-                // The array size is written as a literal 2 rather than levelTaskCount. The loop
-                // below fills levelTaskCount entries, so the two must match.
-                seasonDatas[i].levelDatas[j].tasks = new LevelTask[2];
+                seasonDatas[i].levelDatas[j].tasks = new LevelTask[levelTaskCount];
                 for (int k = 0; k < levelTaskCount; k++)
                 {
                     seasonDatas[i].levelDatas[j].tasks[k] = new LevelTask();

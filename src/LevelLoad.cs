@@ -114,7 +114,7 @@ public class LevelLoad : MonoBehaviour {
 		GameData.selectedMotor.CurrentBrakeValue = (1+GameData.selectedMotor.motorUnits[1].unitGradeInfos[GameData.selectedMotor.motorUnits[1].unitGrade].unitValue/1000.0f)*500.0f;
 		GameData.selectedMotor.CurrentNitrogenValue = (1+GameData.selectedMotor.motorUnits[2].unitGradeInfos[GameData.selectedMotor.motorUnits[2].unitGrade].unitValue/100.0f)*
 								GameData.selectedMotor.CurrentEngineValue;
-		GameData.selectedMotor.CurrentMissRate = 1.0f - 0.02f*GameData.selectedMotor.motorUnits[1].unitGrade;
+		GameData.selectedMotor.CurrentMissRate = 1.0f - GameData.baseMissRate*GameData.selectedMotor.motorUnits[1].unitGrade;
 		if(GameData.selectedProp.isPerformance){
 			GameData.selectedMotor.CurrentEngineValue *= 1+GameData.selectedProp.performanceValue/100.0f;
 			GameData.selectedMotor.CurrentBrakeValue *= 1+GameData.selectedProp.performanceValue/100.0f;
@@ -172,6 +172,6 @@ public class LevelLoad : MonoBehaviour {
 				break;
 		}
 		//额外赠送20单位氮气
-		GameData.selectedProp.nitrogenValue += 20.0f;
+		GameData.selectedProp.nitrogenValue += GameData.baseNitrogenValue;
 	}
 }

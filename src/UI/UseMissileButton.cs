@@ -107,7 +107,7 @@ namespace UI
 			PlayExeMessage.instance.UseMissile();
 			
 			btnUse.isEnabled = false;
-			cdTime = 2f;
+			cdTime = GameData.missileCDTime;
 			sprCDTag.fillAmount = 1;
 			
 			// Cancelling first keeps a second press from stacking two repeating timers that would
@@ -129,7 +129,7 @@ namespace UI
 			// from 1 to 0; the real duration depends on frame rate since InvokeRepeating cannot
 			// run faster than frames.
 			cdTime -= 0.01f;
-			sprCDTag.fillAmount = cdTime/2f;
+			sprCDTag.fillAmount = cdTime/GameData.missileCDTime;
 			if(sprCDTag.fillAmount <= 0)
 			{
 				btnUse.isEnabled = true;

@@ -121,7 +121,7 @@ namespace UI
 		{
 			// Fill is the remaining time over 20, so 10 seconds left shows half; the button is
 			// re-enabled once it reaches zero.
-			sprCDTag.fillAmount = GameData.useShieldCDTime / 20f;
+			sprCDTag.fillAmount = GameData.useShieldCDTime / GameData.shieldCDTime;
 			if(sprCDTag.fillAmount <= 0)
 			{
 				btnUse.isEnabled = true;

@@ -33,33 +33,33 @@ public class CompetitionDetailLeftPartController : MonoBehaviour
 	private void SetTwoRewardCount()
 	{
 		int totalRewardCount=GameData.selectedComp.award.Length;
-		int miniCount=0;
-		int maxCount=0;
+		int completionCount=0;
+		int rankCount=0;
 		for(int i=0;i<totalRewardCount;i++)
 		{
 			if(GameData.selectedComp.award[i].ranking==0)
 			{
-				miniCount++;
+				completionCount++;
 			}
 			else
 			{
-				maxCount++;
+				rankCount++;
 			}
 		}
-		competitionRewardCount=miniCount;
-		rankRewardCount=maxCount;
+		competitionRewardCount=completionCount;
+		rankRewardCount=rankCount;
 	}
 	
 	void Update()
 	{
 	
-		foreach(UIWidget mini in  competitionReward.GetComponents<UIWidget>())
+		foreach(UIWidget widget in  competitionReward.GetComponents<UIWidget>())
 		{
-			mini.UpdateAnchors();
+			widget.UpdateAnchors();
 		}
-		foreach(UIWidget max in rankReward.GetComponents<UIWidget>())
+		foreach(UIWidget widget in rankReward.GetComponents<UIWidget>())
 		{
-			max.UpdateAnchors();
+			widget.UpdateAnchors();
 		}
 		
 	}
@@ -218,13 +218,13 @@ public class CompetitionDetailLeftPartController : MonoBehaviour
 			
 			// Anchors are refreshed again after adding children so new rows take their positions
 			// now.
-			foreach(UIWidget mini in  competitionReward.GetComponents<UIWidget>())
+			foreach(UIWidget widget in  competitionReward.GetComponents<UIWidget>())
 			{
-				mini.UpdateAnchors();
+				widget.UpdateAnchors();
 			}
-			foreach(UIWidget max in rankReward.GetComponents<UIWidget>())
+			foreach(UIWidget widget in rankReward.GetComponents<UIWidget>())
 			{
-				max.UpdateAnchors();
+				widget.UpdateAnchors();
 			}
 			
 			if(ShowCompetitionListButton.instance.isEnter)
@@ -265,42 +265,42 @@ public class CompetitionDetailLeftPartController : MonoBehaviour
 	
 	private string getBasicRequriement(int condition)
 	{
-		string bq;
+		string requirement;
 		switch(condition)
 		{
-			case 0:bq="完成";break;
-			case 1:bq="夺得";break;
-			case 2:bq="时间";break;
-			default:bq="完成";break;
+			case 0:requirement="完成";break;
+			case 1:requirement="夺得";break;
+			case 2:requirement="时间";break;
+			default:requirement="完成";break;
 		}
-		return bq;
+		return requirement;
 	}
 	
 	private string getBasicRequriementText(int condition, string timebefore)
 	{
-		string bqt;
+		string requirementText;
 		switch(condition)
 		{
-			case 0:bqt="比赛";break;
-			case 1:bqt="第一";break;
+			case 0:requirementText="比赛";break;
+			case 1:requirementText="第一";break;
 			// timebefore must parse as a float or this throws.
-			case 2:bqt=CommonUtil.GetFormatTime(float.Parse(timebefore));break;
-			default:bqt="比赛";break;
+			case 2:requirementText=CommonUtil.GetFormatTime(float.Parse(timebefore));break;
+			default:requirementText="比赛";break;
 		}
-		return bqt;
+		return requirementText;
 	}
 	
 	private string getDetailRequirementForCompetitionReward(int condition)
 	{
-		string drfcr;
+		string requirement;
 		switch(condition)
 		{
-			case 0:drfcr="完成比赛赢得奖励";break;
-			case 1: drfcr="以第一名的成绩完成比赛";break;
-			case 2:drfcr="在规定时间内完成比赛";break;
-			default:drfcr="完成比赛赢得奖励";break;
+			case 0:requirement="完成比赛赢得奖励";break;
+			case 1: requirement="以第一名的成绩完成比赛";break;
+			case 2:requirement="在规定时间内完成比赛";break;
+			default:requirement="完成比赛赢得奖励";break;
 		}
-		return drfcr;
+		return requirement;
 	}
 	
 	private string getDetailRequirementForRankReward(int ranking)

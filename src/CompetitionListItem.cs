@@ -16,8 +16,8 @@ public class CompetitionListItem : MonoBehaviour
 	void Start()
 	{
 		
-		GameObject obj = GameObject.FindGameObjectWithTag("CompetitionListContent");
+		GameObject content = GameObject.FindGameObjectWithTag("CompetitionListContent");
 		// Row width is copied from the tagged content object; that object must exist at Start.
-		this.GetComponent<UIWidget>().width=obj.GetComponent<UIWidget>().width;
+		this.GetComponent<UIWidget>().width=content.GetComponent<UIWidget>().width;
 	}
 }

@@ -64,7 +64,7 @@ public class GetCompetitionRewardButton : MonoBehaviour
 				//本地存储数量增加
 				for (int i = 1; i < info.rewardInfo.Count; i++)
 				{
-					CommonUtil.setLocalRewardByType(i - 1, (int)info.rewardInfo[i]);//存储不同奖励的添加
+					CommonUtil.setLocalRewardByType(i - 1, info.rewardInfo[i]);//存储不同奖励的添加
 				}
 				giftIcon.SetActive(false);
 				haveGet.SetActive(true);

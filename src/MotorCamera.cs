@@ -121,7 +121,7 @@ public class MotorCamera : MonoBehaviour
 				Vector3 direction = transform.rotation * -Vector3.forward;
 				
 				// The final position comes from rotation, height and distance; the position
-				// computed at 465 is not used.
+				// computed above is not used.
 				transform.position = target.position + new Vector3 (0, haight, 0) + direction * distance;	
 				
 				if(lookAtCrash){					

@@ -78,8 +78,8 @@ public class MotorCollision : MonoBehaviour
 		if (other.contacts.Length == 0) {
 			return;		
 		}
-		var care = other.contacts[0].thisCollider;
-		if (care.GetType () != typeof(BoxCollider)) {
+		var contactCollider = other.contacts[0].thisCollider;
+		if (contactCollider.GetType () != typeof(BoxCollider)) {
 			return;		
 		}
 		if (rigidbody.velocity.magnitude > 10) {

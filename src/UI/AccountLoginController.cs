@@ -30,7 +30,7 @@ namespace UI{
 		}
 
 		void Start() {
-			Action a = delegate {
+			Action startLogin = delegate {
 				isRequseting = false;
 				LoadLoginInfo();
 				if (BillingManager.isThirdLogin()) {
@@ -41,9 +41,9 @@ namespace UI{
 				}
 			};
 			if (BillingManager.IsShowVersion()) {
-				SplashDialog.OnShow(a);
+				SplashDialog.OnShow(startLogin);
 			} else {
-				a();
+				startLogin();
 			}
 		}
 
